@@ -1,0 +1,37 @@
+-- What every part of the module reads: the rights, the accounting periods and the bill-number rules.
+
+-- rights: an operator holds a right when its row is here (ClsPub.Security_Log)
+create table if not exists Gy_UserRight (
+    HUserName varchar(50) not null,
+    HRightName varchar(100) not null,
+    primary key (HUserName, HRightName));
+
+-- accounting periods (Xt_BaseBillFun.Fun_AllowYearPeriod): a closed period takes no bills
+create table if not exists Xt_YearPeriod (
+    HYear int not null,
+    HPeriod int not null,
+    HBeginDate date not null,
+    HEndDate date not null,
+    HClosed boolean not null default false,
+    primary key (HYear, HPeriod));
+insert into Xt_YearPeriod (HYear, HPeriod, HBeginDate, HEndDate)
+select y, p, make_date(y, p, 1), (make_date(y, p, 1) + interval '1 month - 1 day')::date
+from generate_series(2020, 2040) y, generate_series(1, 12) p
+on conflict do nothing;
+
+-- bill-number rules per bill type: the next number is the prefix and the counter, zero-padded
+create table if not exists Gy_BillNoRule (
+    HBillType int primary key,
+    HBillName varchar(50) not null,
+    HPrefix varchar(20) not null,
+    HLength int not null,
+    HCurNo int not null default 0);
+insert into Gy_BillNoRule (HBillType, HBillName, HPrefix, HLength) values
+    (87, '预测单', 'YC', 6)
+on conflict do nothing;
+
+-- draws the next number of a bill type (htype: 1 in every call)
+create or replace function HX_GetICBillNo(htype int, hbilltype int) returns table (HBillNo varchar) as $$
+    update Gy_BillNoRule set HCurNo = HCurNo + 1 where HBillType = hbilltype
+    returning (HPrefix || lpad(HCurNo::text, HLength, '0'))::varchar;
+$$ language sql;

@@ -1,0 +1,8 @@
+namespace Model
+{
+    public class ClsK3_Material_Model : ClsBaseViewModel
+    {
+        public string HModel = "";
+        public long HUnitID;
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Configuration;
+using System.Windows.Forms;
+using Pub_Class;
+
+namespace PlanM
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new Frm_Main());
+        }
+    }
+
+    /// <summary>
+    /// The main window: the module's forms that no other form opens, grouped in a menu. Signing in is the host
+    /// ERP's: the operator is the config's CurUserName.
+    /// </summary>
+    public class Frm_Main : Form
+    {
+        public readonly MenuStrip oMenu = new MenuStrip();
+
+        public Frm_Main()
+        {
+            ClsPub.AppPath = AppDomain.CurrentDomain.BaseDirectory;
+            ClsPub.CurUserName = ConfigurationManager.AppSettings["CurUserName"];
+            Text = "PlanM 计划管理 - " + ClsPub.CurUserName;
+            Width = 900;
+            Height = 600;
+            IsMdiContainer = true;
+            AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
+            MainMenuStrip = oMenu;
+            Controls.Add(oMenu);
+        }
+
+        private void AddItem(string sGroup, string sCaption, Func<Form> oCreate)
+        {
+            ToolStripMenuItem group = null;
+            foreach (ToolStripMenuItem item in oMenu.Items)
+                if (item.Text == sGroup)
+                    group = item;
+            if (group == null)
+                oMenu.Items.Add(group = new ToolStripMenuItem(sGroup));
+            group.DropDownItems.Add(sCaption, null, (s, e) => { Form f = oCreate(); f.MdiParent = this; f.Show(); });
+        }
+    }
+}

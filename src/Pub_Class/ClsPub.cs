@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace Pub_Class
+{
+    /// <summary>
+    /// Shared values and conversions of the module: the operator and program folder set at the start, the
+    /// lenient conversions the forms read cells and boxes with, the server date and the rights check.
+    /// </summary>
+    public static class ClsPub
+    {
+        /// <summary>State of a bill editor. The names the forms use for one state are aliases of one value.</summary>
+        public enum Enum_BillStatus
+        {
+            // 0: a new bill (an editor opened with no status starts a new bill)
+            bsNew = 0, billNew = 0, bsBillNew = 0, Add = 0, classADDNEW = 0, bsAdd = 0, Bill_Add = 0, BillNew = 0,
+            BillStatus_AddNew = 0, 单据新增 = 0, 增加 = 0,
+            // 1: show a saved bill
+            bsShow = 1, billShow = 1, bsOpen = 1, bsBillBrows = 1, Show = 1, classVIEW = 1, bsBrowse = 1, View = 1,
+            Bill_View = 1, BillShow = 1, BillStatus_View = 1, show = 1, Browse = 1, 浏览 = 1, IBS_ModifyBill = 1,
+            TmpNew = 1, Update = 1, Modify = 1, 通用修改 = 1, BillReadonly = 1, view = 1, Enum_BillStatus_Show = 1,
+            OpenCurBill = 1, Editing = 1,
+            // 2: edit a saved bill
+            bsEdit = 2, billEdit = 2, bsBillEdit = 2, Edit = 2, classEDIT = 2, Bill_Edit = 2, BillEdit = 2,
+            BillStatus_Modify = 2,
+            // 3: make K3 materials from a temporary BOM
+            InsertTmp = 3
+        }
+
+        /// <summary>What the template picker was closed with: OK (under every name the forms use) or not.</summary>
+        public enum Enum_OKTag
+        {
+            Cancel = 0,
+            OK = 1, OKTag_OK = 1, isOK = 1, oKYes = 1, oFormOK = 1, OKTagOK = 1, OKBtnClick = 1, YES = 1, ok = 1
+        }
+
+        public enum Security_Log_Operation { Edit = 1 }
+        public enum Security_Log_Oper_Type { pt_Edit = 1 }
+
+        public static string CurUserName = "";
+        public static string AppPath = "";
+        public static string sExeReturnInfo = "";
+
+        public static string isStrNull(object value)
+        {
+            return value == null || value == DBNull.Value ? "" : value.ToString();
+        }
+
+        public static double isDoule(object value)
+        {
+            double d;
+            return double.TryParse(isStrNull(value).Trim(), out d) ? d : 0;
+        }
+
+        public static double isDoule(object value, int digits)
+        {
+            return Math.Round(isDoule(value), digits);
+        }
+
+        public static long isLong(object value)
+        {
+            return (long)isDoule(value);
+        }
+
+        public static int isInt(object value)
+        {
+            return (int)isDoule(value);
+        }
+
+        public static float isSingle(object value)
+        {
+            return (float)isDoule(value);
+        }
+
+        public static bool isBool(object value)
+        {
+            string s = isStrNull(value).Trim().ToLower();
+            return s == "true" || s == "1";
+        }
+
+        /// <summary>The date in value, or 1900-01-01 (the empty date) when it holds none.</summary>
+        public static DateTime isDate(object value)
+        {
+            DateTime d;
+            return DateTime.TryParse(isStrNull(value).Trim(), out d) ? d : new DateTime(1900, 1, 1);
+        }
+
+        /// <summary>The database server's date: with the time for -1 (the default), the day alone otherwise.</summary>
+        public static string GetServerDate(int iType = -1)
+        {
+            DateTime now = (DateTime)new SQLHelper.ClsCN().GetTable("select getdate()").Rows[0][0];
+            return now.ToString(iType == -1 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd");
+        }
+
+        /// <summary>Whether sUser holds the right sRightName (rights table Gy_UserRight); refuses with a message if not.</summary>
+        public static bool Security_Log(string sRightName, int iOperation, bool bShowMsg, string sUser)
+        {
+            DataTable dt = new SQLHelper.ClsCN().GetTable(
+                "select count(*) from Gy_UserRight where HUserName=@p0 and HRightName=@p1", sUser, sRightName);
+            if (Convert.ToInt64(dt.Rows[0][0]) > 0)
+                return true;
+            if (bShowMsg)
+                MessageBox.Show("没有权限：" + sRightName, "提示");
+            return false;
+        }
+
+        public static bool Security_Log(string sRightName, Security_Log_Operation oOperation, bool bShowMsg, string sUser)
+        {
+            return Security_Log(sRightName, (int)oOperation, bShowMsg, sUser);
+        }
+    }
+}
