@@ -5,6 +5,11 @@ create table if not exists Gy_UserRight (
     HUserName varchar(50) not null,
     HRightName varchar(100) not null,
     primary key (HUserName, HRightName));
+-- the configured operator (App.config CurUserName) holds the rights the forms check
+insert into Gy_UserRight (HUserName, HRightName)
+select 'Administrator', r from unnest(array[
+    'Sc_PPOrderBill_K3_Edit', 'Sc_PPOrderBill_K3_Check']) r
+on conflict do nothing;
 
 -- accounting periods (Xt_BaseBillFun.Fun_AllowYearPeriod): a closed period takes no bills
 create table if not exists Xt_YearPeriod (
@@ -35,3 +40,10 @@ create or replace function HX_GetICBillNo(htype int, hbilltype int) returns tabl
     update Gy_BillNoRule set HCurNo = HCurNo + 1 where HBillType = hbilltype
     returning (HPrefix || lpad(HCurNo::text, HLength, '0'))::varchar;
 $$ language sql;
+
+-- the column widths each form keeps (Xt_BaseBillFun.SaveGrid / GetGrid / DefaultGridView)
+create table if not exists Gy_GridLayout (
+    HFormName varchar(100) not null,
+    HColIndex int not null,
+    HWidth int not null,
+    primary key (HFormName, HColIndex));

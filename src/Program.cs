@@ -31,6 +31,7 @@ namespace PlanM
             Width = 900;
             Height = 600;
             IsMdiContainer = true;
+            AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
             AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);

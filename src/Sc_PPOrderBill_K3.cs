@@ -155,7 +155,7 @@ namespace PlanM
             // A document with a non-empty HChecker cannot be deleted.
             if (BillOld.omodel.HChecker != "")
             {
-                MessageBox.Show("此单据已经被审核，不允许审核", "提示");
+                MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;
             }
             if (
@@ -164,10 +164,10 @@ namespace PlanM
             {
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
-                    this.BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                this.BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // A fresh BillOld has HInterID 0, so the checks below tell whether Sub_Next or
                 // Sub_Prev loaded a neighbour. Both search from the deleted number still shown in
@@ -228,6 +228,68 @@ namespace PlanM
             if (CheckGridRow(oSumGrid.OldCell.Row) == false)//检查grd当前行
             {
             }
+        }
+        //显示单据
+        private void Sub_ShowBill()
+        {
+            ClsK3_Customer_View oCus = new ClsK3_Customer_View();
+            ClsK3_Material_View oMater = new ClsK3_Material_View();
+            ClsK3_Unit_View oUnit = new ClsK3_Unit_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            this.txtHBillNo.Text = BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = BillOld.omodel.HDate;
+            this.txtHMaker.Text = BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                ClsSc_PPOrderBillSub_K3 oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[2].Value = oSub.HCusID.ToString();
+                if (oCus.GetInfoByID(oSub.HCusID))
+                {
+                    cells[3].Value = oCus.omodel.HNumber;
+                    cells[4].Value = oCus.omodel.HName;
+                }
+                cells[5].Value = oSub.HMaterID.ToString();
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    cells[6].Value = oMater.omodel.HNumber;
+                    cells[7].Value = oMater.omodel.HName;
+                }
+                cells[8].Value = oSub.HUnitID.ToString();
+                if (oUnit.GetInfoByID(oSub.HUnitID))
+                {
+                    cells[9].Value = oUnit.omodel.HNumber;
+                    cells[10].Value = oUnit.omodel.HName;
+                }
+                cells[11].Value = oSub.HQty;
+                cells[12].Value = oSub.HBeginDate.ToString("yyyy-MM-dd");
+                cells[13].Value = oSub.HEndDate.ToString("yyyy-MM-dd");
+                cells[14].Value = oSub.HRemark;
+                cells[15].Value = oSub.HSourceInterID;
+                cells[16].Value = oSub.HSourceEntryID;
+                cells[17].Value = oSub.HSourceBillNo;
+                cells[18].Value = oSub.HSourceBillType;
+                cells[19].Value = oSub.HRelationQty;
+                cells[20].Value = oSub.HRelationMoney;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
         }
         //放弃单据
         private void Sub_AbandonBill()
@@ -463,7 +525,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
             }
         }
         //新增
@@ -1218,6 +1280,14 @@ namespace PlanM
         private void ReportBeforePostRecord()
         {
 
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
         }
 
         private void ReportFetchRecordByDataTable()

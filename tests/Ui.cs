@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -10,15 +11,19 @@ using Xunit;
 namespace PlanM.Tests
 {
     /// <summary>
-    /// Answers the message boxes and file dialogs that a job opens, as the user would: while the job's modal loop
-    /// runs, a timer on the test's thread finds the dialog, notes a message's text and presses the button.
+    /// Answers the dialogs that a job opens, as the user would: while the job's modal loop runs, a timer on the
+    /// test's thread finds them. A message box's text is noted and its button pressed; a file dialog gets
+    /// FileName; a form with a queued answer (On) gets it once it has opened.
     /// </summary>
     public sealed class Ui : IDisposable
     {
         public readonly List<string> Messages = new List<string>();
         public DialogResult Answer = DialogResult.OK;
         public string FileName;
-        private readonly Timer timer = new Timer { Interval = 50 };
+        public Exception Error;
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        private readonly Dictionary<string, Queue<Action<Form>>> answers = new Dictionary<string, Queue<Action<Form>>>();
+        private readonly HashSet<Form> answered = new HashSet<Form>();
 
         public Ui()
         {
@@ -26,23 +31,59 @@ namespace PlanM.Tests
             timer.Start();
         }
 
+        /// <summary>Queues what the user does in the next form of that kind (its class name, or Name for a plain Form).</summary>
+        public Ui On(string kind, Action<Form> act)
+        {
+            if (!answers.ContainsKey(kind))
+                answers[kind] = new Queue<Action<Form>>();
+            answers[kind].Enqueue(act);
+            return this;
+        }
+
+        /// <summary>Queues the choice of the row of code sNumber in the next lookup picker.</summary>
+        public Ui Pick(string sNumber)
+        {
+            return On("frmBaseView", f =>
+            {
+                DataGridView g = (DataGridView)f.Controls["grdView"];
+                g.CurrentCell = g.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["hnumber"].Value == sNumber).Cells["hnumber"];
+                ((Button)f.Controls["cmdOK"]).PerformClick();
+            });
+        }
+
         private void Tick()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Visible)
+                if (!f.Visible || answered.Contains(f))
                     continue;
-                if (f.GetType().Name == "MessageBoxForm")
+                string kind = f.GetType() == typeof(Form) ? f.Name : f.GetType().Name;
+                if (kind == "MessageBoxForm")
                 {
+                    answered.Add(f);
                     Messages.Add((string)Field(f, "msgbox_text"));
                     Button[] buttons = (Button[])Field(f, "buttons");
                     (buttons.FirstOrDefault(b => b != null && b.DialogResult == Answer) ?? buttons.First(b => b != null)).PerformClick();
                 }
-                else if (f.GetType().Name == "DialogForm")
+                else if (kind == "DialogForm")
                 {
+                    answered.Add(f);
                     ComboBox name = All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     name.Text = FileName;
                     ((Button)f.AcceptButton).PerformClick();
+                }
+                else if (answers.ContainsKey(kind) && answers[kind].Count > 0)
+                {
+                    FieldInfo t = f.GetType().GetField("timer1", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                    if (t != null && ((System.Windows.Forms.Timer)t.GetValue(f)).Enabled)
+                        continue;
+                    answered.Add(f);
+                    Action<Form> act = answers[kind].Dequeue();
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        try { act(f); }
+                        catch (Exception e) { Error = Error ?? e; f.Close(); }
+                    }));
                 }
             }
         }
@@ -64,6 +105,48 @@ namespace PlanM.Tests
             throw new MissingFieldException(o.GetType().Name, name);
         }
 
+        /// <summary>Presses a form's toolbar button or button, by its field name.</summary>
+        public static void Click(object form, string name)
+        {
+            object c = Field(form, name);
+            if (c is ToolStripItem) ((ToolStripItem)c).PerformClick(); else ((Button)c).PerformClick();
+        }
+
+        /// <summary>Runs a form's event handler (for a toolbar button the Designer hides), by its name.</summary>
+        public static void Call(object form, string method)
+        {
+            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        /// <summary>Presses F7 in a cell of a bill grid, as the user does while editing it.</summary>
+        public static void F7(DataGridView grd, int row, int col)
+        {
+            grd.CurrentCell = grd.Rows[row].Cells[col];
+            grd.BeginEdit(true);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grd.EditingControl, new object[] { new KeyEventArgs(Keys.F7) });
+            grd.EndEdit();
+        }
+
+        /// <summary>The place of a column among the visible ones.</summary>
+        public static int VisibleIndex(DataGridView grd, string header)
+        {
+            return grd.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList().FindIndex(c => c.HeaderText == header);
+        }
+
+        /// <summary>Lets the message loop run until cond holds.</summary>
+        public static void Wait(Func<bool> cond)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!cond())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         /// <summary>Opens a form from the start's menu, as the user does, and returns it.</summary>
         public static Form OpenFromMenu(string sGroup, string sCaption)
         {
@@ -77,6 +160,8 @@ namespace PlanM.Tests
         public void Dispose()
         {
             timer.Dispose();
+            if (Error != null)
+                throw new Exception("in a dialog: " + Error.Message, Error);
         }
     }
 }

@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Windows.Forms;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 
 namespace DBUtility
 {
@@ -8,6 +14,54 @@ namespace DBUtility
         public static int Fun_GetCol(string sCol, DataGridView grd)
         {
             return Xt_BaseBillFun.Fun_GetCol(sCol, grd);
+        }
+
+        /// <summary>The numeric columns of a list's result (ids, named in Latin letters, aside), as a comma list.</summary>
+        public static string GetTotalCols(DataSet ds)
+        {
+            List<string> cols = new List<string>();
+            foreach (DataColumn col in ds.Tables[0].Columns)
+            {
+                TypeCode t = Type.GetTypeCode(col.DataType);
+                if (t >= TypeCode.Int16 && t <= TypeCode.Decimal && col.ColumnName[0] >= 128)
+                    cols.Add(col.ColumnName);
+            }
+            return string.Join(",", cols);
+        }
+
+        /// <summary>Writes the visible columns of the grid to an .xls file the user chooses, sheet sTitle.</summary>
+        public static void DataToExcel(string sTitle, DataGridView grd)
+        {
+            SaveFileDialog dlg = new SaveFileDialog();
+            dlg.Filter = "Microsoft Office Excel Files(*.xls)|*.xls";
+            dlg.FileName = sTitle + ".xls";
+            if (dlg.ShowDialog() != DialogResult.OK)
+                return;
+            HSSFWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet(sTitle);
+            IRow head = sheet.CreateRow(0);
+            int c = 0;
+            foreach (DataGridViewColumn col in grd.Columns)
+                if (col.Visible)
+                    head.CreateCell(c++).SetCellValue(col.HeaderText);
+            foreach (DataGridViewRow row in grd.Rows)
+            {
+                IRow r = sheet.CreateRow(row.Index + 1);
+                c = 0;
+                foreach (DataGridViewColumn col in grd.Columns)
+                {
+                    if (!col.Visible)
+                        continue;
+                    object v = row.Cells[col.Index].Value;
+                    ICell cell = r.CreateCell(c++);
+                    if (v is IConvertible && Type.GetTypeCode(v.GetType()) >= TypeCode.SByte && Type.GetTypeCode(v.GetType()) <= TypeCode.Decimal)
+                        cell.SetCellValue(Convert.ToDouble(v));
+                    else
+                        cell.SetCellValue(Pub_Class.ClsPub.isStrNull(v));
+                }
+            }
+            using (FileStream fs = File.Create(dlg.FileName))
+                book.Write(fs);
         }
     }
 }

@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using Pub_Class;
 
 namespace DBUtility
 {
-    /// <summary>Shared helpers of the bill lists and editors.</summary>
+    /// <summary>
+    /// Shared helpers of the bill lists and editors: grid set-up, the column widths each form keeps (table
+    /// Gy_GridLayout, by form name and column), the editors' row and totals handling, and the accounting periods.
+    /// </summary>
     public static class Xt_BaseBillFun
     {
         /// <summary>The index of the column whose header is sCol (any case), or -1.</summary>
@@ -35,5 +40,198 @@ namespace DBUtility
             }
             return true;
         }
+
+        #region 列表
+
+        /// <summary>A read-only list of whole rows, several of which can be chosen.</summary>
+        public static void initGridList(DataGridView grd, string sFormName)
+        {
+            grd.ReadOnly = true;
+            grd.AllowUserToAddRows = false;
+            grd.AllowUserToDeleteRows = false;
+            grd.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            grd.MultiSelect = true;
+        }
+
+        /// <summary>
+        /// Shapes a list after its rows are bound: the id columns (named in Latin letters) hidden, the widths the
+        /// form kept, and the first iFrozen visible columns frozen.
+        /// </summary>
+        public static bool DisplayGrid(DataGridView grd, string sFormName, string sComplete, int iFrozen)
+        {
+            foreach (DataGridViewColumn col in grd.Columns)
+            {
+                col.Visible = !(col.HeaderText.Length > 0 && col.HeaderText[0] < 128);
+                col.SortMode = DataGridViewColumnSortMode.NotSortable;
+            }
+            GetGrid(grd, sFormName);
+            CancelFrozenCol(grd);
+            foreach (DataGridViewColumn col in grd.Columns)
+                if (col.Visible && iFrozen-- > 0)
+                    col.Frozen = true;
+            return true;
+        }
+
+        public static void CancelFrozenCol(DataGridView grd)
+        {
+            foreach (DataGridViewColumn col in grd.Columns)
+                col.Frozen = false;
+        }
+
+        /// <summary>The number of bills (distinct values of column iMainCol) the list holds.</summary>
+        public static void GraphLine(DataGridView grd, int iMainCol, int iSubCol, string sComplete, ref long lBills)
+        {
+            HashSet<string> bills = new HashSet<string>();
+            if (iMainCol >= 0)
+                foreach (DataGridViewRow row in grd.Rows)
+                    bills.Add(ClsPub.isStrNull(row.Cells[iMainCol].Value));
+            lBills = bills.Count;
+        }
+
+        /// <summary>Numbers the rows in the row headers.</summary>
+        public static void GraphicsGrid(DataGridView grd)
+        {
+            foreach (DataGridViewRow row in grd.Rows)
+                if (row.Displayed)
+                    row.HeaderCell.Value = (row.Index + 1).ToString();
+        }
+
+        #endregion
+
+        #region 列宽
+
+        public static void SaveGrid(DataGridView grd, string sFormName)
+        {
+            SQLHelper.ClsCN cn = new SQLHelper.ClsCN();
+            cn.Execute("delete from Gy_GridLayout where HFormName=@p0", sFormName);
+            foreach (DataGridViewColumn col in grd.Columns)
+                cn.Execute("insert into Gy_GridLayout (HFormName,HColIndex,HWidth) values (@p0,@p1,@p2)",
+                    sFormName, col.Index, col.Width);
+        }
+
+        /// <summary>Gives the columns the widths the form kept, if it kept any.</summary>
+        public static bool GetGrid(DataGridView grd, string sFormName)
+        {
+            DataTable dt = new SQLHelper.ClsCN().GetTable(
+                "select HColIndex,HWidth from Gy_GridLayout where HFormName=@p0", sFormName);
+            foreach (DataRow row in dt.Rows)
+            {
+                int i = Convert.ToInt32(row["HColIndex"]);
+                if (i < grd.ColumnCount)
+                    grd.Columns[i].Width = Convert.ToInt32(row["HWidth"]);
+            }
+            return dt.Rows.Count > 0;
+        }
+
+        /// <summary>Forgets the widths the form kept and gives every column the default width.</summary>
+        public static void DefaultGridView(DataGridView grd, string sFormName)
+        {
+            new SQLHelper.ClsCN().Execute("delete from Gy_GridLayout where HFormName=@p0", sFormName);
+            foreach (DataGridViewColumn col in grd.Columns)
+                col.Width = 100;
+        }
+
+        #endregion
+
+        #region 单据
+
+        /// <summary>Empties the boxes of a bill header.</summary>
+        public static void Sub_ClearBill(Control oBox)
+        {
+            foreach (Control c in oBox.Controls)
+            {
+                if (c is TextBox)
+                {
+                    c.Text = "";
+                    c.Tag = "";
+                }
+                else if (c is DateTimePicker)
+                    ((DateTimePicker)c).Value = DateTime.Today;
+                else if (c is CheckBox)
+                    ((CheckBox)c).Checked = false;
+                else if (c is ComboBox)
+                    ((ComboBox)c).SelectedIndex = -1;
+                Sub_ClearBill(c);
+            }
+        }
+
+        /// <summary>A bill grid with the columns the form set, empty rows and the widths the form kept.</summary>
+        public static void initGridFst(DataGridView grd, string sFormName)
+        {
+            grd.AllowUserToAddRows = false;
+            grd.AllowUserToDeleteRows = false;
+            grd.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            grd.Rows.Clear();
+            foreach (DataGridViewColumn col in grd.Columns)
+                col.SortMode = DataGridViewColumnSortMode.NotSortable;
+            grd.RowCount = 10;
+            GetGrid(grd, sFormName);
+        }
+
+        /// <summary>Makes the columns sEditCols (comma list) editable, the others read-only; sSumCols are totalled.</summary>
+        public static void initGridLast(string sEditCols, string sSumCols, ClsGridViewSum oSumGrid)
+        {
+            oSumGrid.EditCols = Cols(sEditCols);
+            oSumGrid.SumCols = Cols(sSumCols);
+            oSumGrid.ogrdMain.ReadOnly = false;
+            foreach (DataGridViewColumn col in oSumGrid.ogrdMain.Columns)
+                col.ReadOnly = !oSumGrid.EditCols.Contains(col.Index);
+            SetSumGrid(oSumGrid);
+        }
+
+        private static List<int> Cols(string sCols)
+        {
+            List<int> cols = new List<int>();
+            foreach (string s in sCols.Split(','))
+                if (s.Trim() != "")
+                    cols.Add(ClsPub.isInt(s));
+            return cols;
+        }
+
+        /// <summary>True (refuse) unless the bill is being edited and the column is editable.</summary>
+        public static bool AllowEdit(bool bGrdStatus, ClsGridViewSum oSumGrid, int iCol)
+        {
+            return !bGrdStatus || !oSumGrid.EditCols.Contains(iCol);
+        }
+
+        /// <summary>Numbers the rows, aligns the totals row and totals the sum columns.</summary>
+        public static void SetSumGrid(ClsGridViewSum oSumGrid)
+        {
+            DataGridView grd = oSumGrid.ogrdMain;
+            if (grd.ColumnCount == 0)
+                return;
+            foreach (DataGridViewRow row in grd.Rows)
+                row.Cells[oSumGrid.NoCol].Value = row.Index + 1;
+            ClsGridViewSum.Align(grd, oSumGrid.oGridsum);
+            foreach (int c in oSumGrid.SumCols)
+            {
+                double sum = 0;
+                foreach (DataGridViewRow row in grd.Rows)
+                    sum += ClsPub.isDoule(row.Cells[c].Value);
+                oSumGrid.oGridsum.Rows[0].Cells[c].Value = sum;
+            }
+        }
+
+        public static void AddRow(ClsGridViewSum oSumGrid)
+        {
+            oSumGrid.ogrdMain.Rows.Add();
+            SetSumGrid(oSumGrid);
+        }
+
+        public static void DelRow(ClsGridViewSum oSumGrid)
+        {
+            if (oSumGrid.ogrdMain.CurrentRow == null)
+                return;
+            oSumGrid.ogrdMain.Rows.RemoveAt(oSumGrid.ogrdMain.CurrentRow.Index);
+            SetSumGrid(oSumGrid);
+        }
+
+        /// <summary>Whether the row has no content: nothing in its key column iCol.</summary>
+        public static bool IsNullRow(int iRow, int iCol, DataGridView grd)
+        {
+            return ClsPub.isLong(grd.Rows[iRow].Cells[iCol].Value) == 0;
+        }
+
+        #endregion
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Pub_Class
@@ -41,6 +42,9 @@ namespace Pub_Class
         public static string CurUserName = "";
         public static string AppPath = "";
         public static string sExeReturnInfo = "";
+        /// <summary>Back colour of a bill grid being edited, and of one being shown.</summary>
+        public static Color EditColor = Color.White;
+        public static Color ViewColor = Color.FromArgb(236, 233, 216);
 
         public static string isStrNull(object value)
         {
@@ -91,6 +95,15 @@ namespace Pub_Class
         {
             DateTime now = (DateTime)new SQLHelper.ClsCN().GetTable("select getdate()").Rows[0][0];
             return now.ToString(iType == -1 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd");
+        }
+
+        /// <summary>The next number of bill type sBillType, by the bill-number rules (HX_GetICBillNo); "" with the reason in sReturn.</summary>
+        public static string CreateBillCode(string sBillType, ref string sReturn, bool bDraw)
+        {
+            DataSet ds = new SQLHelper.ClsCNK3().RunProcReturn("exec HX_GetICBillNo 1," + isLong(sBillType), "t_billcodeby", ref sReturn);
+            if (ds == null || ds.Tables[0].Rows.Count == 0)
+                return "";
+            return ds.Tables[0].Rows[0][0].ToString().Trim();
         }
 
         /// <summary>Whether sUser holds the right sRightName (rights table Gy_UserRight); refuses with a message if not.</summary>

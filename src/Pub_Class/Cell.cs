@@ -1,0 +1,9 @@
+namespace Pub_Class
+{
+    /// <summary>A cell of a grid, by row and column.</summary>
+    public class Cell
+    {
+        public int Row;
+        public int Col;
+    }
+}
