@@ -15,3 +15,13 @@ create table if not exists K3_Customer (
     HItemID bigint primary key,
     HNumber varchar(80) not null default '',
     HName varchar(255) not null default '');
+
+create table if not exists K3_Department (
+    HItemID bigint primary key,
+    HNumber varchar(80) not null default '',
+    HName varchar(255) not null default '');
+
+create table if not exists K3_Employee (
+    HItemID bigint primary key,
+    HNumber varchar(80) not null default '',
+    HName varchar(255) not null default '');

@@ -27,6 +27,11 @@ namespace DAL
             return GetInfo("HNumber", sNumber);
         }
 
+        public bool GetInfoByName(string sName)
+        {
+            return GetInfo("HName", sName);
+        }
+
         protected bool GetInfo(string sColumn, object oValue)
         {
             DataTable dt = new ClsCNK3().GetTable("select * from " + Source + " where " + sColumn + "=@p0", oValue);

@@ -1,0 +1,6 @@
+using Model;
+
+namespace DAL
+{
+    public class ClsGy_RoutingGroup_View : ClsBaseView<ClsBaseViewModel> { }
+}
