@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -104,6 +105,22 @@ namespace Pub_Class
             if (ds == null || ds.Tables[0].Rows.Count == 0)
                 return "";
             return ds.Tables[0].Rows[0][0].ToString().Trim();
+        }
+
+        /// <summary>The headers of the columns hidden on grid sKeyItem (BLL.Gy_GridView_Hide), kept under sPath.</summary>
+        public static string[] HiddenCols(string sKeyItem, string sPath)
+        {
+            string file = Path.Combine(sPath, "GridSet", sKeyItem + ".txt");
+            return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+        }
+
+        /// <summary>Hides the columns set hidden for grid sKeyItem.</summary>
+        public static void HideGridView(DataGridView grd, string sKeyItem, string sPath)
+        {
+            foreach (string sHeader in HiddenCols(sKeyItem, sPath))
+                foreach (DataGridViewColumn col in grd.Columns)
+                    if (col.HeaderText == sHeader)
+                        col.Visible = false;
         }
 
         /// <summary>Whether sUser holds the right sRightName (rights table Gy_UserRight); refuses with a message if not.</summary>
