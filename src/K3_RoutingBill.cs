@@ -57,7 +57,7 @@ namespace PlanM
         /// reversals.
         /// </summary>
         public bool BillChange = false;//等于1表示单据已经被修改或新建或进行了审核等操作
-        public Pub_Class.ClsPub.Enum_BillStatus BillStatus = ClsPub.Enum_BillStatus.bsBillBrows;
+        public Pub_Class.ClsPub.Enum_BillStatus BillStatus = ClsPub.Enum_BillStatus.bsBillNew;
 
         public long KeyID = 0;
         /// <summary>
@@ -1259,6 +1259,14 @@ namespace PlanM
             Report.FieldByName("产品代码").AsString = this.txtHMaterID.Text;
             Report.FieldByName("产品名称").AsString = this.txtHMaterName.Text;
             Report.FieldByName("规格型号").AsString = this.txtHMaterModel.Text;
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
         }
 
         private void ReportFetchRecordByDataTable()

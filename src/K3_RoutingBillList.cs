@@ -63,7 +63,7 @@ namespace PlanM
                 // Sorting by document number then hsubid keeps all detail lines of one document
                 // together, newest documents first.
                 sSql = ((frmBillQueryCondition_Base)frmCondition).SqlStr + sOrder + " order by 单据号 desc,hsubid ";
-                MyData = DBCon.RunProcReturn(sSql, ViewName, out Pub_Class.ClsPub.sExeReturnInfo);
+                MyData = DBCon.RunProcReturn(sSql, ViewName, ref Pub_Class.ClsPub.sExeReturnInfo);
 
                 // A null result means the query failed. The reason stays in sExeReturnInfo and is
                 // shown with the message.
@@ -154,7 +154,7 @@ namespace PlanM
             // the document.
             DAL.ClsK3_RoutingBill oBill = new DAL.ClsK3_RoutingBill(); //单据对象
 
-            if (oBill.ShowBill(lPkID, out Pub_Class.ClsPub.sExeReturnInfo))
+            if (oBill.ShowBill(lPkID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 oFrm = new K3_RoutingBill();
                 // The edit form gets the loaded document through BillOld, with status TmpNew.
@@ -265,7 +265,7 @@ namespace PlanM
 
             DAL.ClsK3_RoutingBill oBill = new DAL.ClsK3_RoutingBill();
 
-            if (oBill.ShowBill(lPkID, out Pub_Class.ClsPub.sExeReturnInfo))
+            if (oBill.ShowBill(lPkID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 if (MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
@@ -279,7 +279,7 @@ namespace PlanM
 
                         // Deletes by HInterID of the freshly loaded document. The grid is reloaded
                         // only on success.
-                        if (oBill.DeleteBill(oBill.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+                        if (oBill.DeleteBill(oBill.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
                         {
                             MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
                             return;
@@ -345,7 +345,7 @@ namespace PlanM
             int hsubid = Fun_GetCol("hsubid");
             string ishcomplete = ((frmBillQueryCondition_Base)frmCondition).cmbHComplete.Text;
             long FidCount = 0;
-            DBUtility.Xt_BaseBillFun.GraphLine(grdMain, hmainid, hsubid, ishcomplete, out FidCount);
+            DBUtility.Xt_BaseBillFun.GraphLine(grdMain, hmainid, hsubid, ishcomplete, ref FidCount);
 
             // FidCount comes from GraphLine and counts documents, while RowCount counts detail
             // lines. For example, 3 documents with 2 lines each show 3 and 6.
@@ -374,7 +374,7 @@ namespace PlanM
             DAL.ClsK3_RoutingBill oBill = new DAL.ClsK3_RoutingBill();
             // The approval state is re-read from the database, not taken from the grid, so a stale
             // row cannot be approved twice.
-            if (oBill.ShowBill(lPkID, out Pub_Class.ClsPub.sExeReturnInfo))
+            if (oBill.ShowBill(lPkID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 if (oBill.omodel.HChecker.Trim() != "")
                 {
@@ -388,7 +388,7 @@ namespace PlanM
                 return;
             }
 
-            if (oBill.CheckBill(lPkID, out Pub_Class.ClsPub.sExeReturnInfo))
+            if (oBill.CheckBill(lPkID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("审核成功!", "提示");
             }
@@ -412,7 +412,7 @@ namespace PlanM
             DAL.ClsK3_RoutingBill oBill = new DAL.ClsK3_RoutingBill();
             // Revoking is allowed only when the stored HChecker is non-blank. It uses the same
             // right as approval.
-            if (oBill.ShowBill(lPkID, out Pub_Class.ClsPub.sExeReturnInfo))
+            if (oBill.ShowBill(lPkID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 if (oBill.omodel.HChecker.Trim() == "")
                 {
@@ -426,7 +426,7 @@ namespace PlanM
                 return;
             }
 
-            if (oBill.AbandonCheck(lPkID, out Pub_Class.ClsPub.sExeReturnInfo))
+            if (oBill.AbandonCheck(lPkID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反审核成功!", "提示");
             }
@@ -464,6 +464,13 @@ namespace PlanM
                 Sub_SetReport(oOpenTmp.sOpenTmp);
                 Report.PrintPreview(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
         }
 
         private void ReportFetchRecordByDataTable()

@@ -71,7 +71,12 @@ namespace PlanM
             // A query built in the filter dialog takes priority. With an empty one the whole view
             // is listed.
             b = (((frmBillQueryCondition_Base)frmCondition).SqlStr.Trim().Length == 0);
-            if (!b)
+            if (sDlgWhere != "")
+            {
+                // Quick-query path: sDlgWhere starts with " and ".
+                sSQL = "Select * from h_v_K3_RoutingBillQuery Where 1=1 " + sDlgWhere + " order by 单据号 desc,hsubid ";
+            }
+            else if (!b)
             {
                 // Rows are ordered by bill number and then detail id, so the lines of one bill
                 // stay next to each other. GraphLine counts bills from these rows.
@@ -634,6 +639,13 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, 0);
@@ -657,8 +669,8 @@ namespace PlanM
                 grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iInterID == 0) return;
 
-            ClsKf_InceptEntOutBill oFind;
-            oFind = new ClsKf_InceptEntOutBill();
+            ClsK3_RoutingBill oFind;
+            oFind = new ClsK3_RoutingBill();
             if (oFind.CloseBill(iInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -687,8 +699,8 @@ namespace PlanM
                 grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iInterID == 0) return;
 
-            ClsKf_InceptEntOutBill oFind;
-            oFind = new ClsKf_InceptEntOutBill();
+            ClsK3_RoutingBill oFind;
+            oFind = new ClsK3_RoutingBill();
             if (oFind.CancelClose(iInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
@@ -718,8 +730,8 @@ namespace PlanM
                 grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iInterID == 0) return;
 
-            ClsKf_InceptEntOutBill oFind;
-            oFind = new ClsKf_InceptEntOutBill();
+            ClsK3_RoutingBill oFind;
+            oFind = new ClsK3_RoutingBill();
             if (oFind.Cancelltion(iInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -748,8 +760,8 @@ namespace PlanM
                 grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iInterID == 0) return;
 
-            ClsKf_InceptEntOutBill oFind;
-            oFind = new ClsKf_InceptEntOutBill();
+            ClsK3_RoutingBill oFind;
+            oFind = new ClsK3_RoutingBill();
             if (oFind.AbandonCancelltion(iInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");

@@ -33,6 +33,9 @@ namespace PlanM
             IsMdiContainer = true;
             AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
             AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
+            AddItem("工艺路线", "K3工艺路线列表", () => new K3_RoutingBillList());
+            AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
+            AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }

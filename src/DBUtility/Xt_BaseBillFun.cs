@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using Pub_Class;
 
@@ -94,6 +95,22 @@ namespace DBUtility
             foreach (DataGridViewRow row in grd.Rows)
                 if (row.Displayed)
                     row.HeaderCell.Value = (row.Index + 1).ToString();
+        }
+
+        /// <summary>Shades rows iFrom..iTo of the list by bill (column iMainCol), every other bill tinted.</summary>
+        public static void GraphicsRowGrid(DataGridView grd, int iFrom, int iTo, int iMainCol)
+        {
+            if (iMainCol < 0)
+                return;
+            bool tint = false;
+            for (int i = Math.Max(iFrom, 0); i < Math.Min(iTo, grd.RowCount); i++)
+            {
+                if (i > 0 && ClsPub.isStrNull(grd.Rows[i].Cells[iMainCol].Value) != ClsPub.isStrNull(grd.Rows[i - 1].Cells[iMainCol].Value))
+                    tint = !tint;
+                Color c = tint ? Color.AliceBlue : Color.White;
+                if (grd.Rows[i].DefaultCellStyle.BackColor != c)
+                    grd.Rows[i].DefaultCellStyle.BackColor = c;
+            }
         }
 
         #endregion
