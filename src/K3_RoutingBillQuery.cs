@@ -68,8 +68,8 @@ namespace PlanM
             string sWhere = "";
 
             Boolean b;
-            // A query built in the filter dialog takes priority. With an empty one the whole view
-            // is listed.
+            // The quick filter (sDlgWhere) comes first, then a query built in the filter dialog.
+            // With neither the whole view is listed.
             b = (((frmBillQueryCondition_Base)frmCondition).SqlStr.Trim().Length == 0);
             if (sDlgWhere != "")
             {
