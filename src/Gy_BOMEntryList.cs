@@ -162,6 +162,14 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport()
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "Report/" + ModCaption + ".grf");
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportBeforePostRecord()
         {
 
@@ -169,11 +177,12 @@ namespace PlanM
 
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, null, Fun_GetCol("HMaterID"));
         }
 
         private void yc_Click(object sender, EventArgs e)
         {
-
+            Gy_BaseFun.DataToExcel(this.Text, grdMain);
         }
 
         /// <summary>

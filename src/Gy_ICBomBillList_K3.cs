@@ -395,6 +395,13 @@ namespace PlanM
                 Report.PrintPreview(true);
             }
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             //打印格式取数填充.

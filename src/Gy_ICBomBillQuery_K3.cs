@@ -504,6 +504,13 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, 0);
@@ -516,7 +523,7 @@ namespace PlanM
             if (grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsGy_ICBomBill_K3 oBill = new DAL.ClsGy_ICBomBill_K3();
             if (oBill.CloseBill(id, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -534,7 +541,7 @@ namespace PlanM
             if (grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsGy_ICBomBill_K3 oBill = new DAL.ClsGy_ICBomBill_K3();
             if (oBill.CancelClose(id, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
@@ -552,7 +559,7 @@ namespace PlanM
             if (grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsGy_ICBomBill_K3 oBill = new DAL.ClsGy_ICBomBill_K3();
             if (oBill.Cancelltion(id, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -570,7 +577,7 @@ namespace PlanM
             if (grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsGy_ICBomBill_K3 oBill = new DAL.ClsGy_ICBomBill_K3();
             if (oBill.AbandonCancelltion(id, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");

@@ -87,17 +87,17 @@ namespace PlanM
             IsSuccess = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HChecker== "";
             if (!IsSuccess)
             {
-                MessageBox.Show("此单据已经被审核，不允许审核", "提示"); return;
+                MessageBox.Show("此单据已经被审核，不允许删除", "提示"); return;
             }
             IsSuccess = System.Windows.Forms.MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
             if (!IsSuccess) return;
             IsSuccess = BillOld.DeleteBill(((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
             if (!IsSuccess)
             {
-                BillChange = true;
                 MessageBox.Show("删除失败," + "原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                 return;
             }
+            BillChange = true;
             MessageBox.Show("删除成功", "提示");
             // A fresh BillOld has HInterID 0. Sub_Next and Sub_Prev move relative to the number
             // still in txtHBillNo, which is the number of the deleted bill. The two checks below
@@ -306,8 +306,134 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!" + "原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!" + "原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
             }
+        }
+        //使用
+        private void Sub_CloseBill()
+        {
+            if (BillOld.CloseBill(((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                BillChange = true;
+                txtHCloseMan.Text = Pub_Class.ClsPub.CurUserName;
+                txtHCloseDate.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HCloseDate;
+                Sub_OperStatus();
+            }
+            else { MessageBox.Show("使用失败!" + "原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示"); }
+        }
+        //取消使用
+        private void Sub_Cancel()
+        {
+            if (BillOld.CancelClose(((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                BillChange = true;
+                txtHCloseMan.Text = "";
+                txtHCloseDate.Text = "";
+                Sub_OperStatus();
+            }
+            else { MessageBox.Show("取消失败!" + "原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示"); }
+        }
+        //显示单据
+        private void Sub_ShowBill()
+        {
+            ClsK3_Material_View oMater = new ClsK3_Material_View();
+            ClsK3_Unit_View oUnit = new ClsK3_Unit_View();
+            ClsK3_ICBOMGroup_View oGroup = new ClsK3_ICBOMGroup_View();
+            ClsK3_Warehouse_View oWh = new ClsK3_Warehouse_View();
+            ClsK3_StockPlace_View oSP = new ClsK3_StockPlace_View();
+            ClsGy_Process_View oProc = new ClsGy_Process_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Model.ClsGy_ICBomBill_K3 o = BillOld.omodel;
+            Sub_ClearBill();
+            txtHBillNo.Text = o.HBillNo;
+            dtpHDate.Value = o.HDate;
+            txtHMaterID.Tag = o.HMaterID.ToString();
+            if (oMater.GetInfoByID(o.HMaterID))
+            {
+                txtHMaterID.Text = oMater.omodel.HNumber;
+                txtHMaterName.Text = oMater.omodel.HName;
+                txtHMaterModel.Text = oMater.omodel.HModel;
+            }
+            txtHUnitID.Tag = o.HUnitID.ToString();
+            txtHUnitID.Text = oUnit.GetInfoByID(o.HUnitID) ? oUnit.omodel.HName : "";
+            txtHParentID.Tag = o.HParentID.ToString();
+            txtHParentID.Text = oGroup.GetInfoByID(o.HParentID) ? oGroup.omodel.HName : "";
+            txtHMaterTypeID.Tag = o.HMaterTypeID.ToString();
+            txtHPropertyID.Tag = o.HPropertyID.ToString();
+            txtHQty.Text = o.HQty.ToString();
+            txtHProdRate.Text = o.HProdRate.ToString();
+            txtHVersion.Text = o.HVersion;
+            txtHStatus.Text = o.HStatus;
+            txtHPicNo.Text = o.HPicNo;
+            txtHRemark.Text = o.HRemark;
+            txtHMaker.Text = o.HMaker;
+            txtHMakeDate.Text = o.HMakeDate;
+            txtHChecker.Text = o.HChecker;
+            txtHCheckDate.Text = o.HCheckDate;
+            txtHCloseMan.Text = o.HCloseMan;
+            txtHCloseDate.Text = o.HCloseDate;
+            txtHDeleteMan.Text = o.HDeleteMan;
+            txtHDeleteDate.Text = o.HDeleteDate;
+            txtHUpDater.Text = o.HUpDater;
+            txtHUpDateDate.Text = o.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                Model.ClsGy_ICBomBillSub_K3 oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HMaterIDCol].Value = oSub.HMaterID.ToString();
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
+                    cells[HMaterNameCol].Value = oMater.omodel.HName;
+                    cells[HMaterModelCol].Value = oMater.omodel.HModel;
+                }
+                cells[HUnitIDCol].Value = oSub.HUnitID.ToString();
+                if (oUnit.GetInfoByID(oSub.HUnitID))
+                {
+                    cells[HUnitNumberCol].Value = oUnit.omodel.HNumber;
+                    cells[HUnitNameCol].Value = oUnit.omodel.HName;
+                }
+                cells[HWhIDCol].Value = oSub.HWhID.ToString();
+                if (oWh.GetInfoByID(oSub.HWhID))
+                {
+                    cells[HWhNumberCol].Value = oWh.omodel.HNumber;
+                    cells[HWhNameCol].Value = oWh.omodel.HName;
+                }
+                cells[HSPIDCol].Value = oSub.HSPID.ToString();
+                if (oSP.GetInfoByID(oSub.HSPID))
+                {
+                    cells[HSPNumberCol].Value = oSP.omodel.HNumber;
+                    cells[HSPNameCol].Value = oSP.omodel.HName;
+                }
+                cells[HProcIDCol].Value = oSub.HProcID.ToString();
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                cells[HRelQtyCol].Value = oSub.HRelQty;
+                cells[HQtyCol].Value = oSub.HQty;
+                cells[HWasteRateCol].Value = oSub.HWasteRate;
+                cells[HChildTypeCol].Value = oSub.HChildType;
+                cells[HRemarkCol].Value = oSub.HRemark;
+                cells[HRemark2Col].Value = oSub.HRemark2;
+                cells[HRemark3Col].Value = oSub.HRemark3;
+                cells[HRemark4Col].Value = oSub.HRemark4;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
         }
 
         private void xz_Click(object sender, EventArgs e)
@@ -525,8 +651,8 @@ namespace PlanM
                     mz.Enabled = true;
                     tc.Enabled = true;
                     fz.Enabled = true;
-                    sh.Enabled = true;
-                    qsh.Enabled = false;
+                    sh.Enabled = txtHChecker.Text == "";
+                    qsh.Enabled = txtHChecker.Text != "";
                     gb.Enabled = true;
                     hf.Enabled = true;
 
@@ -746,7 +872,7 @@ namespace PlanM
             {
                 BillNew.omodel.HJump = "1059";
             }
-            BillNew.omodel.HMaker = ClsPub.isLong(txtHMaker.Tag).ToString();
+            BillNew.omodel.HMaker = ClsPub.isStrNull(txtHMaker.Text);
             BillNew.omodel.HMakeDate = ClsPub.isStrNull(txtHMakeDate.Text);
             BillNew.DetailColl = new List<Model.ClsGy_ICBomBillSub_K3>();
             // Only rows with a non-zero item ID are saved, and HEntryID is the grid row index plus
@@ -1222,6 +1348,13 @@ namespace PlanM
             }
         }
         #region gridppReport
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
         private void ReportBeforePostRecord()
         {
         }

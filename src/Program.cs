@@ -36,6 +36,11 @@ namespace PlanM
             AddItem("工艺路线", "K3工艺路线列表", () => new K3_RoutingBillList());
             AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
             AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
+            AddItem("BOM", "生产BOM单列表 (K3)", () => new Gy_ICBomBillList_K3());
+            AddItem("BOM", "KD生产BOM", () => new Gy_ICBomBillQuery_K3());
+            AddItem("BOM", "金蝶生产BOM导入", () => new Gy_ICBomBill_K3_DR());
+            AddItem("BOM", "BOM多级展开", () => new Sc_ICBomBillMuiList_K3());
+            AddItem("BOM", "BOM多级新增", () => new Gy_BOMEntryList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }

@@ -113,6 +113,18 @@ namespace DBUtility
             }
         }
 
+        /// <summary>The list's own condition added to every query (" and ..."); none in this module.</summary>
+        public static void Sub_SQLWhere(ref string sWhere)
+        {
+            sWhere = "";
+        }
+
+        /// <summary>A read-only report grid of whole rows.</summary>
+        public static void initGridRpt(DataGridView grd, string sFormName)
+        {
+            initGridList(grd, sFormName);
+        }
+
         #endregion
 
         #region 列宽

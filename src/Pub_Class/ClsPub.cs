@@ -123,6 +123,25 @@ namespace Pub_Class
                         col.Visible = false;
         }
 
+        /// <summary>Keeps the column widths of grid sKeyItem (sPath: the program folder; the widths live in the database).</summary>
+        public static void SaveGridView(DataGridView grd, string sKeyItem, string sPath)
+        {
+            DBUtility.Xt_BaseBillFun.SaveGrid(grd, sKeyItem);
+        }
+
+        /// <summary>Gives grid sKeyItem the widths kept for it.</summary>
+        public static void GetGridView(DataGridView grd, string sKeyItem, string sPath)
+        {
+            DBUtility.Xt_BaseBillFun.GetGrid(grd, sKeyItem);
+        }
+
+        /// <summary>Gives every column of the grid the default width.</summary>
+        public static void DefaultGridView(DataGridView grd)
+        {
+            foreach (DataGridViewColumn col in grd.Columns)
+                col.Width = 100;
+        }
+
         /// <summary>Whether sUser holds the right sRightName (rights table Gy_UserRight); refuses with a message if not.</summary>
         public static bool Security_Log(string sRightName, int iOperation, bool bShowMsg, string sUser)
         {

@@ -1,0 +1,6 @@
+using Model;
+
+namespace DAL
+{
+    public class ClsIF_Unit_View : ClsBaseView<ClsBaseViewModel> { }
+}

@@ -1,0 +1,6 @@
+using Model;
+
+namespace DAL
+{
+    public class ClsK3_Warehouse_View : ClsBaseView<ClsBaseViewModel> { }
+}
