@@ -76,7 +76,7 @@ namespace PlanM.Tests
             using (Ui ui = new Ui())
             {
                 string billNo = null;
-                Form list = OpenList(ui, "生产BOM单列表 (K3)", "BOM单号", "");
+                Form list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", "");
                 ui.On("Gy_ICBomBill_K3", f =>
                 {
                     billNo = Text(f, "txtHBillNo");
@@ -92,7 +92,7 @@ namespace PlanM.Tests
                 Assert.Equal(new object[] { parentID, groupID, unitID, "Administrator", childID, 2.0, whID, unitID },
                     new[] { "HMaterID", "HParentID", "HUnitID", "HMaker", "SubMater", "SubQty", "HWhID", "SubUnit" }.Select(c => saved[c]));
 
-                list = OpenList(ui, "生产BOM单列表 (K3)", "BOM单号", billNo);
+                list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", parent);
                 string shown = null, buttons = null;
                 ui.On("Gy_ICBomBill_K3", f =>
                 {
@@ -122,5 +122,130 @@ namespace PlanM.Tests
                 Assert.Equal(new object[] { 5.0, "", "Administrator" }, new[] { "SubQty", "HChecker", "HCloseMan" }.Select(c => saved[c]));
             }
         }
-    }
+    
+        /// <summary>A saved BOM of parent with one line of child (made through the DAL); returns its number and id.</summary>
+        internal static string MakeBom(long lParent, long lChild, long lGroup, long lWh, double qty, out long id)
+        {
+            DAL.ClsGy_ICBomBill_K3 o = new DAL.ClsGy_ICBomBill_K3();
+            string info = "";
+            o.omodel.HBillNo = "TB" + lParent;
+            o.omodel.HDate = DateTime.Today;
+            o.omodel.HMaterID = lParent;
+            o.omodel.HParentID = lGroup;
+            o.omodel.HQty = 1;
+            o.DetailColl.Add(new Model.ClsGy_ICBomBillSub_K3 { HEntryID = 1, HMaterID = lChild, HQty = qty, HWhID = lWh });
+            Assert.True(o.AddBill(ref info), info);
+            id = o.omodel.HInterID;
+            return o.omodel.HBillNo;
+        }
+
+        [Fact]
+        public void SaveRefusesNoGroupNoLineNoWarehouseAndAUsedNumberAndTheListRefusesToDeleteACheckedBom()
+        {
+            using (Ui ui = new Ui())
+            {
+                long id;
+                string used = MakeBom(parentID, childID, groupID, whID, 1, out id);
+                Form list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", "");
+                ui.On("Gy_ICBomBill_K3", f =>
+                {
+                    DataGridView g = Grid(f);
+                    ui.Pick(parent);
+                    Ui.Click(f, "cmdHMaterID");
+                    Ui.Click(f, "bc");
+                    ui.Pick(group);
+                    Ui.Click(f, "cmdHParentID");
+                    Ui.Click(f, "bc");
+                    ui.Pick(child);
+                    Ui.F7(g, 0, 3);
+                    Ui.Click(f, "bc");
+                    ui.Pick(wh);
+                    Ui.F7(g, 0, 10);
+                    ((TextBox)Ui.Field(f, "txtHBillNo")).Text = used;
+                    Ui.Click(f, "bc");
+                    f.Close();
+                });
+                Ui.Click(list, "xz");
+                list.Close();
+                Assert.Equal(new[] { "BOM组没有选择！", "明细行不存在！", "仓库不能为空！", "单据号重复！" }, ui.Messages);
+                Assert.Equal(1, Bom(used).Rows.Count);
+
+                ui.Messages.Clear();
+                list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", parent);
+                Db.Run("update Gy_ICBomBill_K3 set HChecker='x' where HInterID=@p0", id);
+                Ui.Click(list, "sc");
+                Assert.Equal(1, Bom(used).Rows.Count);
+                Db.Run("update Gy_ICBomBill_K3 set HChecker='' where HInterID=@p0", id);
+                Ui.Click(list, "sc");
+                Assert.Equal(new[] { "确定要删除当前单据？", "单据已经审核,不能删除！", "确定要删除当前单据？" }, ui.Messages);
+                Assert.Equal(0, Bom(used).Rows.Count);
+                Assert.Equal(0, Grid(list).RowCount);
+            }
+        }
+
+        [Fact]
+        public void ListExportsItsRowsAndOpensTheExplorerOnTheSelectedBom()
+        {
+            using (Ui ui = new Ui())
+            {
+                long id;
+                string billNo = MakeBom(parentID, childID, groupID, whID, 3, out id);
+                Form list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", parent);
+                ui.FileName = Path.Combine(Path.GetTempPath(), billNo + ".xls");
+                Ui.Click(list, "dc");
+                using (FileStream fs = File.OpenRead(ui.FileName))
+                {
+                    NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(fs).GetSheetAt(0);
+                    int c = Enumerable.Range(0, sheet.GetRow(0).LastCellNum).Single(i => sheet.GetRow(0).GetCell(i).StringCellValue == "bom单号");
+                    Assert.Equal(billNo, sheet.GetRow(1).GetCell(c).StringCellValue);
+                }
+                Ui.Click(list, "Bom");
+                Form mui = Application.OpenForms.Cast<Form>().Single(f => f is Sc_ICBomBillMuiList_K3);
+                Ui.Wait(() => !((Timer)Ui.Field(mui, "timer1")).Enabled);
+                Assert.Equal(parent, Grid(mui).Rows[0].Cells["物料代码"].Value);
+                Assert.Equal(child, Grid(mui, "grdSub").Rows[0].Cells["物料代码"].Value);
+                mui.Close();
+            }
+        }
+
+        [Fact]
+        public void KdBomOpensOnTheLastThirtyDaysFiltersByStatusAndNumberAndShowsTheLines()
+        {
+            using (Ui ui = new Ui())
+            {
+                long id, id2;
+                string billNo = MakeBom(parentID, childID, groupID, whID, 4, out id);
+                string old = MakeBom(childID, parentID, groupID, whID, 1, out id2);
+                Db.Run("update Gy_ICBomBill_K3 set HDate=@p0 where HInterID=@p1", DateTime.Today.AddDays(-40), id2);
+                Form q = Ui.OpenFromMenu("BOM", "KD生产BOM");
+                Ui.Wait(() => !((Timer)Ui.Field(q, "timer1")).Enabled);
+                DataGridView g = Grid(q);
+                Func<string[]> bills = () => g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["BOM单号"].Value).ToArray();
+                Assert.Contains(billNo, bills());
+                Assert.DoesNotContain(old, bills());
+
+                ((ComboBox)Ui.Field(q, "cmbHStatus")).Text = "已审核";
+                ((TextBox)Ui.Field(q, "txtHBillNo")).Text = billNo;
+                Ui.Click(q, "btnOK");
+                Assert.Empty(bills());
+                ((ComboBox)Ui.Field(q, "cmbHStatus")).Text = "未审核";
+                Ui.Click(q, "btnOK");
+                Assert.Equal(new[] { billNo }, bills());
+
+                g.CurrentCell = g.Rows[0].Cells["BOM单号"];
+                q.GetType().GetMethod("grdMain_CellMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(q, new object[] { g, new DataGridViewCellMouseEventArgs(2, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                Assert.Equal(child, Grid(q, "grdSub").Rows[0].Cells["子项代码"].Value);
+                Assert.Equal(4.0, Grid(q, "grdSub").Rows[0].Cells["用量"].Value);
+
+                string preview = null;
+                ui.On("Gy_OpenTmp", t => ((BLL.Gy_OpenTmp)t).cmdOK.PerformClick());
+                ui.On("frmPreview", p => { preview = p.Controls["txtPreview"].Text; p.Close(); });
+                Ui.Click(q, "yl");
+                Assert.Contains(billNo + "\t", preview);
+                Assert.Contains(parent + "\t测试" + parentID, preview);
+                q.Close();
+            }
+        }
+}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Pub_Class;
@@ -62,7 +63,7 @@ namespace DBUtility
         {
             foreach (DataGridViewColumn col in grd.Columns)
             {
-                col.Visible = !(col.HeaderText.Length > 0 && col.HeaderText[0] < 128);
+                col.Visible = !(col.HeaderText.Length > 0 && col.HeaderText.All(ch => ch < 128));
                 col.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             GetGrid(grd, sFormName);
