@@ -247,5 +247,57 @@ namespace PlanM.Tests
                 q.Close();
             }
         }
+
+        [Fact]
+        public void ExplorerListsAGroupsBomsFindsABomShowsAllLevelsAndOpensTheBillAndTheRoutingBomOfAPart()
+        {
+            using (Ui ui = new Ui())
+            {
+                string leaf;
+                long leafID = Db.Item("K3_Material", out leaf);
+                Db.Run("update K3_Material set HErpclsID=2,HModel=@p0,HPicNo=@p1 where HItemID=@p2", "M" + parent, "P" + parent, parentID);
+                Db.Run("update K3_Material set HErpclsID=2,HUnitID=@p0 where HItemID=@p1", unitID, leafID);
+                long id, childBom;
+                string billNo = MakeBom(parentID, childID, groupID, whID, 2, out id);
+                string childNo = MakeBom(childID, leafID, 0, whID, 3, out childBom);
+
+                Form mui = Ui.OpenFromMenu("BOM", "BOM多级展开");
+                Ui.Wait(() => !((Timer)Ui.Field(mui, "timer1")).Enabled);
+                TreeView tv = (TreeView)Ui.Field(mui, "tv");
+                TreeNode node = tv.Nodes["T0"].Nodes["T" + groupID];
+                Assert.Equal(group + " 测试" + groupID, node.Text);
+                mui.GetType().GetMethod("tv_NodeMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(mui, new object[] { tv, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+                Assert.Equal(new[] { billNo }, Grid(mui, "grdTree").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["bom编号"].Value));
+
+                foreach (string box in new[] { "txtHNumber", "txtHName", "txtHModel", "txtHPicNo" })
+                {
+                    foreach (string b in new[] { "txtHNumber", "txtHName", "txtHModel", "txtHPicNo" })
+                        ((TextBox)Ui.Field(mui, b)).Text = "";
+                    ((TextBox)Ui.Field(mui, box)).Text = box == "txtHNumber" ? parent : box == "txtHName" ? "测试" + parentID
+                        : box == "txtHModel" ? "M" + parent : "P" + parent;
+                    Ui.Click(mui, "cmdOK");
+                    Assert.Equal(parent, Grid(mui).Rows[0].Cells["物料代码"].Value);
+                }
+                DataGridView sub = Grid(mui, "grdSub");
+                Assert.Equal(new[] { child + "|1|" + childNo, leaf + "|2|" }, sub.Rows.Cast<DataGridViewRow>()
+                    .Select(r => r.Cells["物料代码"].Value + "|" + r.Cells["层次"].Value + "|" + r.Cells["HStatus"].Value));
+                Assert.Equal(new[] { System.Drawing.Color.Black, System.Drawing.Color.Red }, sub.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.ForeColor));
+
+                string opened = null;
+                ui.On("Gy_ICBomBill_K3", f => { opened = Text(f, "txtHMaterID") + "|" + Text(f, "txtHUnitID") + "|" + Text(f, "txtHBillNo"); f.Close(); });
+                sub.CurrentCell = sub.Rows[1].Cells["物料代码"];
+                Ui.Click(mui, "Bom");
+                Ui.Wait(() => opened != null);
+                Assert.Equal(leaf + "|测试" + unitID + "|", opened.Substring(0, opened.LastIndexOf('|') + 1));
+                Assert.StartsWith("BOM", opened.Substring(opened.LastIndexOf('|') + 1));
+
+                ui.On("Gy_ICBomBill_Routing", f => { opened = Text(f, "txtHMaterID"); f.Close(); });
+                sub.CurrentCell = sub.Rows[0].Cells["物料代码"];
+                Ui.Click(mui, "gy");
+                Ui.Wait(() => opened == child);
+                mui.Close();
+            }
+        }
 }
 }
