@@ -244,3 +244,7 @@ returns table (hmainid bigint, hsubid int, BOM单号 varchar, 产品代码 varch
     where p_bomid = 0 or m.HInterID = p_bomid
     order by m.HBillNo, s.HEntryID;
 $$ language sql stable;
+
+-- the routing flows a routing BOM offers
+insert into Gy_RoutingFlow (HItemID, HNumber, HName) values (1, 'GY01', '下料'), (2, 'GY02', '加工'), (3, 'GY03', '装配')
+on conflict do nothing;

@@ -299,5 +299,44 @@ namespace PlanM.Tests
                 mui.Close();
             }
         }
+
+        [Fact]
+        public void RoutingBomMakesTheItemsOfTheTickedStepsAndTheirChainOfBoms()
+        {
+            using (Ui ui = new Ui())
+            {
+                long id;
+                MakeBom(parentID, childID, groupID, whID, 1, out id);
+                Form mui = Ui.OpenFromMenu("BOM", "BOM多级展开");
+                Ui.Wait(() => !((Timer)Ui.Field(mui, "timer1")).Enabled);
+                ((TextBox)Ui.Field(mui, "txtHNumber")).Text = parent;
+                Ui.Click(mui, "cmdOK");
+                DataGridView sub = Grid(mui, "grdSub");
+                sub.CurrentCell = sub.Rows[0].Cells["物料代码"];
+                string[] flows = null;
+                ui.On("Gy_ICBomBill_Routing", f =>
+                {
+                    DataGridView g = Grid(f);
+                    flows = new[] { 0, 1, 2 }.Select(r => g.Rows[r].Cells[2].Value + "|" + g.Rows[r].Cells[3].Value).ToArray();
+                    ui.Pick(group);
+                    Ui.Click(f, "cmdHParentID");
+                    g.Rows[0].Cells[4].Value = true;
+                    g.Rows[2].Cells[4].Value = true;
+                    Ui.Click(f, "bc");
+                    f.Close();
+                });
+                Ui.Click(mui, "gy");
+                Ui.Wait(() => flows != null && Application.OpenForms.Cast<Form>().All(f => !(f is Gy_ICBomBill_Routing)));
+                mui.Close();
+                Assert.Equal(new[] { "GY01|下料", "GY02|加工", "GY03|装配" }, flows);
+                Assert.Contains("单据存盘完毕!", ui.Messages);
+                DataTable boms = Db.Table("select p.HNumber as parent, c.HNumber as child, c.HName as childname, c.HErpclsID, m.HParentID, s.HQty "
+                    + "from Gy_ICBomBill_K3 m join Gy_ICBomBillSub_K3 s on s.HInterID=m.HInterID join K3_Material p on p.HItemID=m.HMaterID "
+                    + "join K3_Material c on c.HItemID=s.HMaterID where p.HNumber like @p0 order by m.HInterID", child + "%");
+                Assert.Equal(new[] { child + ">" + child + "GY01|测试" + childID + "下料", child + "GY01>" + child + "GY03|测试" + childID + "装配" },
+                    boms.Rows.Cast<DataRow>().Select(r => r["parent"] + ">" + r["child"] + "|" + r["childname"]));
+                Assert.All(boms.Rows.Cast<DataRow>(), r => Assert.Equal(new object[] { 2L, groupID, 1.0 }, new[] { r["HErpclsID"], r["HParentID"], r["HQty"] }));
+            }
+        }
 }
 }
