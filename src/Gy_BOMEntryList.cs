@@ -165,7 +165,7 @@ namespace PlanM
         private void Sub_SetReport()
         {
             Report = new GridppReport();
-            Report.LoadFromFile(ClsPub.AppPath + "Report/" + ModCaption + ".grf");
+            Report.LoadFromFile(System.IO.Path.Combine(ClsPub.AppPath, "Report", ModCaption + ".grf"));
             Report.BeforePostRecord += ReportBeforePostRecord;
             Report.FetchRecord += ReportFetchRecordByDataTable;
         }

@@ -338,5 +338,59 @@ namespace PlanM.Tests
                 Assert.All(boms.Rows.Cast<DataRow>(), r => Assert.Equal(new object[] { 2L, groupID, 1.0 }, new[] { r["HErpclsID"], r["HParentID"], r["HQty"] }));
             }
         }
+
+        [Fact]
+        public void BomEntryListShowsEveryEntryMarksSelfMadePartsWithoutABomAndOpensANewBomForOne()
+        {
+            using (Ui ui = new Ui())
+            {
+                string bought;
+                long boughtID = Db.Item("K3_Material", out bought);
+                long id, id2;
+                MakeBom(parentID, childID, groupID, whID, 2, out id);
+                MakeBom(childID, boughtID, groupID, whID, 1, out id2);
+                string other;
+                long otherID = Db.Item("K3_Material", out other);
+                Db.Run("update K3_Material set HErpclsID=2 where HItemID=@p0", otherID);
+                long id3;
+                MakeBom(otherID, parentID, groupID, whID, 1, out id3);
+                Db.Run("delete from Gy_ICBomBill_K3 where HInterID=@p0", id);
+
+                Form bel = Ui.OpenFromMenu("BOM", "BOM多级新增");
+                Ui.Wait(() => !((Timer)Ui.Field(bel, "timer2")).Enabled && !((Timer)Ui.Field(bel, "timer1")).Enabled);
+                DataGridView g = Grid(bel);
+                Func<long, DataGridViewRow> row = m => g.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt64(r.Cells["HMaterID"].Value) == m);
+                Assert.Equal("自制|" + System.Drawing.Color.Red, row(parentID).Cells["属性"].Value + "|" + row(parentID).DefaultCellStyle.BackColor);
+                Assert.NotEqual(System.Drawing.Color.Red, row(boughtID).DefaultCellStyle.BackColor);
+                Assert.Equal(other, row(parentID).Cells["产品代码"].Value);
+
+                g.CurrentCell = row(boughtID).Cells["物料代码"];
+                Ui.Call(bel, "grdMain_DoubleClick");
+                Assert.Equal(new[] { "所选物料不是自制件，不允许生成BOM!" }, ui.Messages);
+                string opened = null;
+                ui.On("Gy_ICBomBill_K3", f => { opened = Text(f, "txtHMaterID"); f.Close(); });
+                g.CurrentCell = row(parentID).Cells["物料代码"];
+                Ui.Call(bel, "grdMain_DoubleClick");
+                Ui.Wait(() => opened != null);
+                Assert.Equal(parent, opened);
+
+                string preview = null;
+                ui.On("frmPreview", p => { preview = p.Controls["txtPreview"].Text; p.Close(); });
+                Ui.Click(bel, "view");
+                Assert.Contains(other + "\t测试" + otherID + "\t" + parent, preview);
+                Ui.Click(bel, "dy");
+                Assert.Contains(other + "\t测试" + otherID + "\t" + parent, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "BOM多级新增.txt")));
+                ui.FileName = Path.Combine(Path.GetTempPath(), "bel" + otherID + ".xls");
+                Ui.Click(bel, "yl");
+                Assert.True(new FileInfo(ui.FileName).Length > 0);
+
+                g.Columns["物料代码"].Width = 137;
+                Ui.Click(bel, "bclk");
+                Assert.Equal(137, Convert.ToInt32(Db.Value("select HWidth from Gy_GridLayout where HFormName='Gy_BOMEntryList' and HColIndex=@p0", g.Columns["物料代码"].Index)));
+                Ui.Click(bel, "mrlk");
+                Assert.Equal(100, g.Columns["物料代码"].Width);
+                bel.Close();
+            }
+        }
 }
 }
