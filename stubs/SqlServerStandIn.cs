@@ -1,5 +1,6 @@
 // Stand-in for SQL Server (System.Data.SqlClient): SQL Server can't be had here, so this small ADO.NET provider
-// hands every statement to PostgreSQL through Npgsql, after rewriting the few T-SQL forms that the program sends.
+// hands every statement to PostgreSQL through Npgsql, after rewriting the few T-SQL forms that the program sends
+// (exec, select top n, and update through a derived table of select top n).
 // The T-SQL built-ins that the program's SQL calls are PostgreSQL functions in stubs/sqlserver.sql.
 using System;
 using System.Data;
@@ -69,12 +70,25 @@ namespace SqlServerStandIn
         private static readonly Regex Exec = new Regex(@"^\s*exec(ute)?\s+(?<name>[\w.]+)\s*(?<args>.*?)\s*;?\s*$",
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
+        // update a set a.X=... from (select top n * from T a where ... order by ...) as a: updates those n rows of T
+        private static readonly Regex UpdateTop = new Regex(@"^\s*update\s+(?<alias>\w+)\s+set\s+(?<set>.*?)\s+from\s*\(\s*select\s+top\s+(?<n>\d+)\s+\*\s+from\s+(?<table>\w+)\s+(?<rest>.*)\)\s*as\s+\k<alias>\s*;?\s*$",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex SelectTop = new Regex(@"^\s*select\s+top\s+(?<n>\d+)\s+(?<rest>.*?)\s*;?\s*$",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
         /// <summary>The T-SQL forms that PostgreSQL does not take, written its way; all else passes unchanged.</summary>
         public static string Rewrite(string sql)
         {
             Match m = Exec.Match(sql ?? "");
             if (m.Success)
                 return "select * from " + m.Groups["name"].Value + "(" + m.Groups["args"].Value + ")";
+            m = UpdateTop.Match(sql ?? "");
+            if (m.Success)
+                return "update " + m.Groups["table"].Value + " set " + Regex.Replace(m.Groups["set"].Value, @"\b" + m.Groups["alias"].Value + @"\.", "")
+                    + " where ctid in (select ctid from " + m.Groups["table"].Value + " " + m.Groups["rest"].Value + " limit " + m.Groups["n"].Value + ")";
+            m = SelectTop.Match(sql ?? "");
+            if (m.Success)
+                return "select " + m.Groups["rest"].Value + " limit " + m.Groups["n"].Value;
             return sql;
         }
     }

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using SQLHelper;
 
 namespace DBUtility
 {
@@ -62,6 +64,44 @@ namespace DBUtility
             }
             using (FileStream fs = File.Create(dlg.FileName))
                 book.Write(fs);
+        }
+
+        /// <summary>The tree of the lists that a tree node filters: the list's ModName → the node table and the list's column of its HItemID.</summary>
+        private static readonly Dictionary<string, string[]> TreeFilters = new Dictionary<string, string[]>
+        {
+            { "生产资源", new[] { "Gy_Source", "HSourceID" } }
+        };
+
+        /// <summary>The tree of table sBillName (HItemID, HNumber, HName, HParentID): the root "T0", named sModName, with its first level.</summary>
+        public static void LoadTree(TreeView tv, ImageList imageList, string sModName, string sBillName)
+        {
+            tv.Nodes.Clear();
+            tv.ImageList = imageList;
+            LoadAllNodes(tv.Nodes.Add("T0", sModName, 0, 1), sBillName);
+        }
+
+        /// <summary>The children of node "T" + HItemID (HParentID = HItemID) from table sBillName, each named "T" + its HItemID.</summary>
+        public static void LoadAllNodes(TreeNode oNode, string sBillName)
+        {
+            oNode.Nodes.Clear();
+            foreach (DataRow row in new ClsCN().GetTable("select HItemID,HName from " + sBillName + " where HParentID=@p0 order by HNumber",
+                Pub_Class.ClsPub.isLong(oNode.Name.Substring(1))).Rows)
+                oNode.Nodes.Add("T" + row["HItemID"], Pub_Class.ClsPub.isStrNull(row["HName"]), 0, 1);
+            oNode.Expand();
+        }
+
+        /// <summary>
+        /// The where clause of list sModName for the tree node named sCode: the rows of that node and of the nodes
+        /// under it; "" (all rows) for a name that is no node, such as the root.
+        /// </summary>
+        public static void FindRow(string sCode, string sModName, ref string sCondition)
+        {
+            string[] filter = TreeFilters[sModName];
+            DataRow[] rows = new ClsCN().GetTable("select HItemID,HParentID,HName from " + filter[0]).Select();
+            List<long> ids = rows.Where(r => Pub_Class.ClsPub.isStrNull(r["HName"]) == sCode).Select(r => Pub_Class.ClsPub.isLong(r["HItemID"])).ToList();
+            for (int i = 0; i < ids.Count; i++)
+                ids.AddRange(rows.Where(r => Pub_Class.ClsPub.isLong(r["HParentID"]) == ids[i]).Select(r => Pub_Class.ClsPub.isLong(r["HItemID"])).Except(ids).ToList());
+            sCondition = ids.Count == 0 ? "" : " where " + filter[1] + " in (" + string.Join(",", ids) + ") ";
         }
     }
 }
