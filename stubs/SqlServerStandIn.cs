@@ -1,6 +1,6 @@
 // Stand-in for SQL Server (System.Data.SqlClient): SQL Server can't be had here, so this small ADO.NET provider
 // hands every statement to PostgreSQL through Npgsql, after rewriting the few T-SQL forms that the program sends
-// (exec, select top n, and update through a derived table of select top n).
+// (exec, and the update through a derived table of select top n, whose top n becomes limit n).
 // The T-SQL built-ins that the program's SQL calls are PostgreSQL functions in stubs/sqlserver.sql.
 using System;
 using System.Data;
@@ -73,8 +73,6 @@ namespace SqlServerStandIn
         // update a set a.X=... from (select top n * from T a where ... order by ...) as a: updates those n rows of T
         private static readonly Regex UpdateTop = new Regex(@"^\s*update\s+(?<alias>\w+)\s+set\s+(?<set>.*?)\s+from\s*\(\s*select\s+top\s+(?<n>\d+)\s+\*\s+from\s+(?<table>\w+)\s+(?<rest>.*)\)\s*as\s+\k<alias>\s*;?\s*$",
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private static readonly Regex SelectTop = new Regex(@"^\s*select\s+top\s+(?<n>\d+)\s+(?<rest>.*?)\s*;?\s*$",
-            RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>The T-SQL forms that PostgreSQL does not take, written its way; all else passes unchanged.</summary>
         public static string Rewrite(string sql)
@@ -86,9 +84,6 @@ namespace SqlServerStandIn
             if (m.Success)
                 return "update " + m.Groups["table"].Value + " set " + Regex.Replace(m.Groups["set"].Value, @"\b" + m.Groups["alias"].Value + @"\.", "")
                     + " where ctid in (select ctid from " + m.Groups["table"].Value + " " + m.Groups["rest"].Value + " limit " + m.Groups["n"].Value + ")";
-            m = SelectTop.Match(sql ?? "");
-            if (m.Success)
-                return "select " + m.Groups["rest"].Value + " limit " + m.Groups["n"].Value;
             return sql;
         }
     }
