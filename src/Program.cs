@@ -33,6 +33,7 @@ namespace PlanM
             IsMdiContainer = true;
             AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
             AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
+            AddItem("生产计划", "计划订单列表", () => new Sc_ICMrpResultBillList_K3());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }

@@ -141,7 +141,7 @@ namespace PlanM
         private TextBox txtHMaterType;
 
         /// <summary>
-        /// Set true after a successful save, check, close, void or any of their reversals. It is
+        /// Set true after a successful save, delete, check, close, void or any of their reversals. It is
         /// not reset anywhere in this form.
         /// </summary>
         public bool BillChange;
@@ -1704,11 +1704,11 @@ namespace PlanM
             }
             if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
-                BillChange = true;
                 MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
             }
             else
             {
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // After a successful delete, BillOld is replaced by an empty bill, so its HInterID
                 // stays 0 unless a neighbour loads. Sub_Next searches from the deleted number
@@ -1944,7 +1944,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
             }
         }
 
@@ -2335,6 +2335,14 @@ namespace PlanM
             txtHSeOrderBillNo.Text = BillOld.omodel.HSeOrderBillNo;
             txtHMaker.Text = BillOld.omodel.HMaker;
             txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
             DBUtility.Xt_BaseBillFun.SetSumGrid(oSumGrid);
             Sub_OperStatus();
         }
@@ -2585,6 +2593,14 @@ namespace PlanM
                 // ModCaption tell the dialog which bill the templates belong to.
                 Report.PrintPreview(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
         }
 
         private void ReportBeforePostRecord()

@@ -20,6 +20,8 @@ namespace DAL
         public List<TSub> DetailColl = new List<TSub>();
         protected readonly string MainTable = typeof(TMain).Name.Substring(3);
         protected readonly string SubTable = typeof(TSub).Name.Substring(3);
+        /// <summary>False for a header-only bill (ClsBillBase&lt;TMain&gt;): it has no line table.</summary>
+        protected readonly bool HasLines = typeof(TSub) != typeof(ClsXt_BaseBillSub);
 
         private static readonly string[] Stamps = { "HInterID", "HMaker", "HMakeDate", "HChecker", "HCheckDate",
             "HCloseMan", "HCloseDate", "HDeleteMan", "HDeleteDate" };
@@ -37,12 +39,13 @@ namespace DAL
             omodel = new TMain();
             ClsCN.Fill(omodel, dt.Rows[0]);
             DetailColl = new List<TSub>();
-            foreach (DataRow row in cn.GetTable("select * from " + SubTable + " where HInterID=@p0 order by HEntryID", lID).Rows)
-            {
-                TSub oSub = new TSub();
-                ClsCN.Fill(oSub, row);
-                DetailColl.Add(oSub);
-            }
+            if (HasLines)
+                foreach (DataRow row in cn.GetTable("select * from " + SubTable + " where HInterID=@p0 order by HEntryID", lID).Rows)
+                {
+                    TSub oSub = new TSub();
+                    ClsCN.Fill(oSub, row);
+                    DetailColl.Add(oSub);
+                }
             sReturn = "";
             return true;
         }
@@ -70,7 +73,8 @@ namespace DAL
                 FieldInfo[] fields = typeof(TMain).GetFields().Where(f => !Stamps.Contains(f.Name)).ToArray();
                 cn.Execute("update " + MainTable + " set " + string.Join(",", fields.Select((f, i) => f.Name + "=@p" + i))
                     + " where HInterID=@p" + fields.Length, fields.Select(f => f.GetValue(omodel)).Concat(new object[] { lID }).ToArray());
-                cn.Execute("delete from " + SubTable + " where HInterID=@p0", lID);
+                if (HasLines)
+                    cn.Execute("delete from " + SubTable + " where HInterID=@p0", lID);
             });
         }
 
@@ -102,7 +106,8 @@ namespace DAL
         {
             ClsCN cn = new ClsCN();
             cn.BeginTran();
-            cn.Execute("delete from " + SubTable + " where HInterID=@p0", lID);
+            if (HasLines)
+                cn.Execute("delete from " + SubTable + " where HInterID=@p0", lID);
             cn.Execute("delete from " + MainTable + " where HInterID=@p0", lID);
             cn.Commit();
             sReturn = "";
@@ -200,5 +205,10 @@ namespace DAL
         }
 
         #endregion
+    }
+
+    /// <summary>A bill with a header only: no line table, DetailColl stays empty.</summary>
+    public class ClsBillBase<TMain> : ClsBillBase<TMain, ClsXt_BaseBillSub> where TMain : ClsXt_BaseBillMain, new()
+    {
     }
 }

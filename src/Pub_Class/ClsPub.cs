@@ -43,6 +43,8 @@ namespace Pub_Class
         public static string CurUserName = "";
         public static string AppPath = "";
         public static string sExeReturnInfo = "";
+        /// <summary>The mode the planned-order list hands Security_Log (the sibling lists pass 1 there).</summary>
+        public const int SecondPassWord = 1;
         /// <summary>Back colour of a bill grid being edited, and of one being shown.</summary>
         public static Color EditColor = Color.White;
         public static Color ViewColor = Color.FromArgb(236, 233, 216);
