@@ -37,7 +37,7 @@ on conflict do nothing;
 
 -- draws the next number of a bill type (htype: 1 in every call)
 create or replace function HX_GetICBillNo(htype int, hbilltype int) returns table (HBillNo varchar) as $$
-    update Gy_BillNoRule set HCurNo = HCurNo + 1 where HBillType = hbilltype
+    update Gy_BillNoRule set HCurNo = HCurNo + 1 where Gy_BillNoRule.HBillType = HX_GetICBillNo.hbilltype
     returning (HPrefix || lpad(HCurNo::text, HLength, '0'))::varchar;
 $$ language sql;
 
