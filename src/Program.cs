@@ -37,6 +37,7 @@ namespace PlanM
             AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
             AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
             AddItem("生产计划", "产线MES系统", () => new Sc_ProductionLineList());
+            AddItem("生产计划", "计划订单列表", () => new Sc_ICMrpResultBillList_K3());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }
