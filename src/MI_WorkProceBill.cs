@@ -74,8 +74,8 @@ namespace PlanM
         public string ModName = "3612";
         public string ModCaption = "加工程序清单";
         /// <summary>
-        /// Set to true after each successful save, audit, close, void or reversal, and in the
-        /// failed-delete branch; nothing in this class reads it back.
+        /// Set to true after each successful save, delete, audit, close, void or reversal; nothing
+        /// in this class reads it back.
         /// </summary>
         public bool BillChange;
         public string HInnerBillNo = "";
@@ -216,10 +216,10 @@ namespace PlanM
                     bRetrun = BillOld.DeleteBill(((ClsMI_WorkProceBill)BillOld).omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
                     if (!bRetrun)
                     {
-                        BillChange = true;
                         MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                         return;
                     }
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                    
                         // BillOld is reset so its HInterID reads 0. Sub_Next and Sub_Prev then
@@ -296,6 +296,90 @@ namespace PlanM
             if (!CheckGridRow(oSumGrid.OldCell.Row))
             {
             }
+        }
+
+        /// <summary>
+        /// 显示单据: reloads BillOld and shows it, the names of its product, unit, category,
+        /// customer, processes and sections looked up by their ids.
+        /// </summary>
+        private void Sub_ShowBill()
+        {
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            ClsMI_WorkProceBillMain oMain = BillOld.omodel;
+            DAL.ClsGy_Material_View oMater = new DAL.ClsGy_Material_View();
+            DAL.ClsGy_Unit_View oUnit = new DAL.ClsGy_Unit_View();
+            DAL.ClsGy_MaterType_View oMaterType = new DAL.ClsGy_MaterType_View();
+            DAL.ClsGy_Customer_View oCus = new DAL.ClsGy_Customer_View();
+            DAL.ClsGy_Process_View oProc = new DAL.ClsGy_Process_View();
+            DAL.ClsGy_ProcMul_View oProc_S = new DAL.ClsGy_ProcMul_View();
+            txtHBillNo.Text = oMain.HBillNo;
+            dtpHDate.Value = oMain.HDate;
+            txtHMaterID.Text = oMater.GetInfoByID(oMain.HMaterID) ? oMater.omodel.HName : "";
+            txtHMaterID.Tag = oMain.HMaterID.ToString();
+            txtHMaterNumber.Text = oMain.HMaterNumber;
+            txtHUnitID.Text = oUnit.GetInfoByID(oMain.HUnitID) ? oUnit.omodel.HName : "";
+            txtHUnitID.Tag = oMain.HUnitID.ToString();
+            txtHUnitNumber.Text = oMain.HUnitNumber;
+            txtHMaterTypeID.Text = oMaterType.GetInfoByID(oMain.HMaterTypeID) ? oMaterType.omodel.HName : "";
+            txtHMaterTypeID.Tag = oMain.HMaterTypeID.ToString();
+            txtHCusID.Text = oCus.GetInfoByID(oMain.HCusID) ? oCus.omodel.HName : "";
+            txtHCusID.Tag = oMain.HCusID.ToString();
+            txtHMaterNumberByCus.Text = oMain.HMaterNumberByCus;
+            txtHName.Text = oMain.HName;
+            chkHStandard.Checked = oMain.HStandard;
+            txtHUseFlag.Text = oMain.HUseFlag;
+            txtHUseMan.Text = oMain.HUseMan;
+            dtpHUseDate.Value = Pub_Class.ClsPub.isDate(oMain.HUseDate);
+            txtHRemark.Text = oMain.HRemark;
+            txtHMaker.Text = oMain.HMaker;
+            txtHMakeDate.Text = oMain.HMakeDate;
+            txtHChecker.Text = oMain.HChecker;
+            txtHCheckDate.Text = oMain.HCheckDate;
+            txtHCloseMan.Text = oMain.HCloseMan;
+            txtHCloseDate.Text = oMain.HCloseDate;
+            txtHDeleteMan.Text = oMain.HDeleteMan;
+            txtHDeleteDate.Text = oMain.HDeleteDate;
+            txtHUpDater.Text = oMain.HUpDater;
+            txtHUpDateDate.Text = oMain.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                ClsMI_WorkProceBillSub oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HFileNumberCol].Value = oSub.HFileNumber;
+                cells[HFileNameCol].Value = oSub.HFileName;
+                cells[HProcIDCol].Value = oSub.HProcID.ToString();
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                cells[HProcID_SCol].Value = oSub.HProcID_S.ToString();
+                if (oProc_S.GetInfoByID(oSub.HProcID_S))
+                {
+                    cells[HProcID_SNumberCol].Value = oProc_S.omodel.HNumber;
+                    cells[HProcID_SNameCol].Value = oProc_S.omodel.HName;
+                }
+                cells[HFileTypeCol].Value = oSub.HFileType;
+                cells[HMakeUserNameCol].Value = oSub.HMakeUserName;
+                cells[HSendDateCol].Value = oSub.HSendDate.ToString("yyyy-MM-dd");
+                cells[HPathCol].Value = oSub.HPath;
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRemarkCol].Value = oSub.HRemark;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
         }
 
         /// <summary>
@@ -568,7 +652,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("撤销作废失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
             }
         }
 
@@ -1495,9 +1579,17 @@ namespace PlanM
             Report.FieldByName("业务员").AsString = txtHMaterID.Text;
             Report.FieldByName("表头备注").AsString = txtHRemark.Text;
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
-
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, HProcIDCol);
         }
 
         private void txtHMaterID_TextChanged(object sender, EventArgs e)

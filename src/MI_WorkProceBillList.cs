@@ -1062,14 +1062,14 @@ namespace PlanM
         private void Sub_CloseBill()
         {
             long id = 0;
-            ClsKf_InceptEntOutBill theBill;
+            ClsMI_WorkProceBill theBill;
             //--------------------------------------
             if (!ClsPub.Security_Log(ModRightNameClose, 1, true,ClsPub.CurUserName)) return;
 
             if (this.grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            theBill = new ClsKf_InceptEntOutBill();
+            theBill = new ClsMI_WorkProceBill();
 
             if (theBill.CloseBill(id, ref ClsPub.sExeReturnInfo))
             {
@@ -1085,14 +1085,14 @@ namespace PlanM
         private void Sub_Cancel()
         {
             long id = 0;
-            ClsKf_InceptEntOutBill theBill;
+            ClsMI_WorkProceBill theBill;
             //--------------------------------------
             if (!ClsPub.Security_Log(ModRightNameClose, 1, true,ClsPub.CurUserName)) return;
 
             if (this.grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            theBill = new ClsKf_InceptEntOutBill();
+            theBill = new ClsMI_WorkProceBill();
 
             if (theBill.CancelClose(id, ref ClsPub.sExeReturnInfo))
             {
@@ -1107,14 +1107,14 @@ namespace PlanM
         private void Sub_Cancelltion()
         {
             long id = 0;
-            ClsKf_InceptEntOutBill theBill;
+            ClsMI_WorkProceBill theBill;
             //--------------------------------------
             if (!ClsPub.Security_Log(ModRightNameDelete, 1, true,ClsPub.CurUserName)) return;
 
             if (this.grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            theBill = new ClsKf_InceptEntOutBill();
+            theBill = new ClsMI_WorkProceBill();
             if (theBill.Cancelltion(id, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -1130,14 +1130,14 @@ namespace PlanM
         private void Sub_AbandonCancelltion()
         {
             long id = 0;
-            ClsKf_InceptEntOutBill theBill;
+            ClsMI_WorkProceBill theBill;
             //--------------------------------------
             if (!ClsPub.Security_Log(ModRightNameDelete, 1, true,ClsPub.CurUserName)) return;
 
             if (this.grdMain.CurrentRow == null) return;
             id = ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (id == 0) return;
-            theBill = new ClsKf_InceptEntOutBill();
+            theBill = new ClsMI_WorkProceBill();
             if (theBill.AbandonCancelltion(id, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");
@@ -1170,8 +1170,16 @@ namespace PlanM
                 Report.PrintPreview(true);
             }
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, Fun_GetCol("hmainid"));
         }
         #endregion 报表部分
         #endregion

@@ -1,0 +1,18 @@
+using System;
+
+namespace Model
+{
+    /// <summary>Line of the machining-program list: a program file for a process (and section).</summary>
+    public class ClsMI_WorkProceBillSub : DBUtility.ClsXt_BaseBillSub
+    {
+        public string HFileNumber = "";
+        public string HFileName = "";
+        public long HProcID;
+        public long HProcID_S;
+        public string HFileType = "";
+        public string HMakeUserName = "";
+        public DateTime HSendDate;
+        public string HPath = "";
+        public string HRemark = "";
+    }
+}
