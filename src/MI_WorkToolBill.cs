@@ -80,8 +80,8 @@ namespace PlanM
 		public const short HRemarkCol = 26;
 		
 		/// <summary>
-		/// Set to true after save, check, close, void and their reversals complete on the server,
-		/// and also when a delete fails.
+		/// Set to true after save, delete, check, close, void and their reversals complete on the
+		/// server.
 		/// </summary>
 		public bool BillChange;
 		/// <summary>
@@ -194,7 +194,7 @@ namespace PlanM
             ReturnValue = !(BillOld.omodel.HChecker != "");
             if (!ReturnValue)
             {
-                MessageBox.Show("此单据已经被审核，不允许审核", "提示");
+                MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;
             }
             // ReturnValue is false when the user pressed OK, so the block below runs only on
@@ -205,10 +205,10 @@ namespace PlanM
                 ReturnValue = BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
                 if (!ReturnValue)
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // The fresh BillOld must not be replaced before the neighbour lookup. Sub_Next and
                 // Sub_Prev locate the next bill from the number still shown in txtHBillNo, which
@@ -287,6 +287,96 @@ namespace PlanM
                 ReturnValue = !(MessageBox.Show("单据尚未保存,是否放弃？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK);
                 if (!ReturnValue) Sub_First();
             }
+        }
+
+        /// <summary>
+        /// 显示单据: reloads BillOld and shows it, the names of its product, unit, category,
+        /// customer, processes, sections and equipment looked up by their ids.
+        /// </summary>
+        private void Sub_ShowBill()
+        {
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            ClsMI_WorkToolBillMain oMain = BillOld.omodel;
+            ClsGy_Material_View oMater = new ClsGy_Material_View();
+            ClsGy_Unit_View oUnit = new ClsGy_Unit_View();
+            ClsGy_MaterType_View oMaterType = new ClsGy_MaterType_View();
+            ClsGy_Customer_View oCus = new ClsGy_Customer_View();
+            ClsGy_Process_View oProc = new ClsGy_Process_View();
+            ClsGy_ProcMul_View oProc_S = new ClsGy_ProcMul_View();
+            ClsGy_WorkEquipment_View oEquipment = new ClsGy_WorkEquipment_View();
+            txtHBillNo.Text = oMain.HBillNo;
+            dtpHDate.Value = oMain.HDate;
+            txtHMaterID.Text = oMater.GetInfoByID(oMain.HMaterID) ? oMater.omodel.HName : "";
+            txtHMaterID.Tag = oMain.HMaterID.ToString();
+            txtHMaterNumber.Text = oMain.HMaterNumber;
+            txtHUnitID.Text = oUnit.GetInfoByID(oMain.HUnitID) ? oUnit.omodel.HName : "";
+            txtHUnitID.Tag = oMain.HUnitID.ToString();
+            txtHUnitNumber.Text = oMain.HUnitNumber;
+            txtHMaterTypeID.Text = oMaterType.GetInfoByID(oMain.HMaterTypeID) ? oMaterType.omodel.HName : "";
+            txtHMaterTypeID.Tag = oMain.HMaterTypeID.ToString();
+            txtHCusID.Text = oCus.GetInfoByID(oMain.HCusID) ? oCus.omodel.HName : "";
+            txtHCusID.Tag = oMain.HCusID.ToString();
+            txtHMaterNumberByCus.Text = oMain.HMaterNumberByCus;
+            txtHName.Text = oMain.HName;
+            chkHStandard.Checked = oMain.HStandard;
+            txtHUseFlag.Text = oMain.HUseFlag;
+            txtHUseMan.Text = oMain.HUseMan;
+            dtpHUseDate.Value = ClsPub.isDate(oMain.HUseDate);
+            txtHRemark.Text = oMain.HRemark;
+            txtHMaker.Text = oMain.HMaker;
+            txtHMakeDate.Text = oMain.HMakeDate;
+            txtHChecker.Text = oMain.HChecker;
+            txtHCheckDate.Text = oMain.HCheckDate;
+            txtHCloseMan.Text = oMain.HCloseMan;
+            txtHCloseDate.Text = oMain.HCloseDate;
+            txtHDeleteMan.Text = oMain.HDeleteMan;
+            txtHDeleteDate.Text = oMain.HDeleteDate;
+            txtHUpDater.Text = oMain.HUpDater;
+            txtHUpDateDate.Text = oMain.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                ClsMI_WorkToolBillSub oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HWorkToolNumberCol].Value = oSub.HWorkToolNumber;
+                cells[HWorkToolNameCol].Value = oSub.HWorkToolName;
+                cells[HWorkToolModelCol].Value = oSub.HWorkToolModel;
+                cells[HVNumCol].Value = oSub.HVNum;
+                cells[HProcIDCol].Value = oSub.HProcID.ToString();
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                cells[HProcID_SCol].Value = oSub.HProcID_S.ToString();
+                if (oProc_S.GetInfoByID(oSub.HProcID_S))
+                {
+                    cells[HProcID_SNumberCol].Value = oProc_S.omodel.HNumber;
+                    cells[HProcID_SNameCol].Value = oProc_S.omodel.HName;
+                }
+                cells[HEquipmentIDCol].Value = oSub.HEquipmentID.ToString();
+                if (oEquipment.GetInfoByID(oSub.HEquipmentID))
+                {
+                    cells[HEquipmentNumberCol].Value = oEquipment.omodel.HNumber;
+                    cells[HEquipmentNameCol].Value = oEquipment.omodel.HName;
+                }
+                cells[HBomIDCol].Value = oSub.HBom.ToString();
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRemarkCol].Value = oSub.HRemark;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
         }
 
         private void MI_WorkToolBill_Paint(object sender, PaintEventArgs e)
@@ -475,7 +565,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("撤销作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
             }
         }
         #endregion
@@ -1361,8 +1451,16 @@ namespace PlanM
             Report.FieldByName("业务员").AsString = txtHMaterID.Text;
             Report.FieldByName("表头备注").AsString = txtHRemark.Text;
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, HProcIDCol);
         }
         #endregion
         #region 自动修改

@@ -1006,7 +1006,7 @@ namespace PlanM
             if (grdMain.CurrentRow == null) return;
             lInx = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInx == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_WorkToolBill oBill = new DAL.ClsMI_WorkToolBill();
 
             //关闭单据
             if (oBill.CloseBill(lInx, ref ClsPub.sExeReturnInfo))
@@ -1031,7 +1031,7 @@ namespace PlanM
             if (grdMain.CurrentRow == null) return;
             lInx = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInx == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_WorkToolBill oBill = new DAL.ClsMI_WorkToolBill();
 
             //反关闭单据
             if (oBill.CancelClose(lInx, ref ClsPub.sExeReturnInfo))
@@ -1058,7 +1058,7 @@ namespace PlanM
 
             if (lInx == 0) return;
 
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_WorkToolBill oBill = new DAL.ClsMI_WorkToolBill();
             //作废单据
             if (oBill.Cancelltion(lInx, ref ClsPub.sExeReturnInfo))
             {
@@ -1083,7 +1083,7 @@ namespace PlanM
             lInx = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
 
             if (lInx == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_WorkToolBill oBill = new DAL.ClsMI_WorkToolBill();
             //反作废单据
             if (oBill.AbandonCancelltion(lInx, ref ClsPub.sExeReturnInfo))
             {
@@ -1121,8 +1121,16 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, Fun_GetCol("hmainid"));
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ namespace PlanM
             AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
             AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
             AddItem("制造指令", "加工程序清单列表", () => new MI_WorkProceBillList());
+            AddItem("制造指令", "治夹具清单列表", () => new MI_WorkToolBillList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }

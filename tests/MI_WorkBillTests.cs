@@ -37,7 +37,7 @@ namespace PlanM.Tests
                 Tuple.Create(13, "Gy_WorkEquipment", "HEquipmentID") }
         };
 
-        public static readonly object[][] Kinds = { new object[] { "Proce" } };
+        public static readonly object[][] Kinds = { new object[] { "Proce" }, new object[] { "Tool" } };
 
         private static Kind Of(string kind)
         {
