@@ -1201,8 +1201,9 @@ namespace PlanM
             grdMain.Columns[(int)PlanM.MI_WorkProceBill.HTagCol].Visible = false;
             grdMain.Columns[(int)PlanM.MI_WorkProceBill.HProcID_SCol].Visible = false;
 
-            // A comma-separated list of column indexes passed to initGridLast as the columns not
-            // to edit. With the constants it reads "2,3,6,5,9,8,10,11,12,13".
+            // A comma-separated list of column indexes passed to initGridLast as the columns the
+            // user may edit (typing, and F7 on 5 and 8). With the constants it reads
+            // "2,3,6,5,9,8,10,11,12,13".
             string sNoEdit = (PlanM.MI_WorkProceBill.HFileNumberCol).ToString() + "," + (PlanM.MI_WorkProceBill.HFileNameCol).ToString() + "," +
             (PlanM.MI_WorkProceBill.HProcNameCol).ToString() + "," + (PlanM.MI_WorkProceBill.HProcNumberCol).ToString() + "," + (PlanM.MI_WorkProceBill.HProcID_SNameCol).ToString() + "," +
             (PlanM.MI_WorkProceBill.HProcID_SNumberCol).ToString() + "," + (PlanM.MI_WorkProceBill.HFileTypeCol).ToString() + "," + (PlanM.MI_WorkProceBill.HMakeUserNameCol).ToString() + "," +

@@ -1088,7 +1088,7 @@ namespace PlanM
                                  ClsPub.isStrNull(HBomNameCol) + "," + ClsPub.isStrNull(HBomNumberCol);
             string HSumTextColStr = "0";
             // HSumColStr is the comma list of the visible tool, process, section, equipment and
-            // BOM column indexes: "2,3,4,5,8,7,11,10,14,13,17,16".
+            // BOM column indexes, the columns the user may edit: "2,3,4,5,8,7,11,10,14,13,17,16".
             Xt_BaseBillFun.initGridLast(HSumColStr, HSumTextColStr, oSumGrid);
         }
 
