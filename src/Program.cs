@@ -38,6 +38,8 @@ namespace PlanM
             AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
             AddItem("生产计划", "产线MES系统", () => new Sc_ProductionLineList());
             AddItem("生产计划", "计划订单列表", () => new Sc_ICMrpResultBillList_K3());
+            AddItem("制造指令", "加工程序清单列表", () => new MI_WorkProceBillList());
+            AddItem("制造指令", "治夹具清单列表", () => new MI_WorkToolBillList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }
