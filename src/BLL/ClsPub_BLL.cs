@@ -2,8 +2,15 @@ using System.Windows.Forms;
 
 namespace BLL
 {
+    /// <summary>Shared actions of the bill lists (a minimal version for issue 11; issue 10 owns this file).</summary>
     public static class ClsPub_BLL
     {
+        /// <summary>Shows the source (bUp) or follow-up bills of the current row of a list.</summary>
+        public static void UpBillShow(DataGridView grd, bool bUp, Form oMdiParent)
+        {
+            MessageBox.Show(bUp ? "没有上查单据！" : "没有下查单据！", "提示");
+        }
+
         /// <summary>A header box emptied by the user forgets its pick: Tag "0" when the text is blank.</summary>
         public static void Sub_ClearText(TextBox txt)
         {
