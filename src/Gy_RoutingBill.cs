@@ -164,7 +164,7 @@ namespace PlanM
             BRet = (BillOld.omodel.HChecker != "");
             if (BRet)
             {
-                MessageBox.Show("此单据已经被审核，不允许审核", "提示");
+                MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;
             }
             BRet = (MessageBox.Show("确定要删除当前单据？", "提示",
@@ -176,11 +176,11 @@ namespace PlanM
             BRet = BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
             if (!BRet)
             {
-                BillChange = true;
                 MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
             }
             else
             {
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // BillOld is replaced, so its HInterID is 0. Any move below that still leaves it
                 // at 0 is read as no neighbour found.
@@ -317,6 +317,140 @@ namespace PlanM
             lblCaption.Text = ModCaption;
         }
 
+        //显示单据
+        private void Sub_ShowBill()
+        {
+            ClsK3_Material_View oMater = new ClsK3_Material_View();
+            ClsK3_Unit_View oUnit = new ClsK3_Unit_View();
+            ClsGy_RoutingGroup_View oRoutingGroup = new ClsGy_RoutingGroup_View();
+            ClsGy_Group_View oGroup = new ClsGy_Group_View();
+            ClsGy_Process_View oProc = new ClsGy_Process_View();
+            ClsGy_WorkCenter_View oCenter = new ClsGy_WorkCenter_View();
+            ClsGy_ProcMul_View oProcMul = new ClsGy_ProcMul_View();
+            ClsGy_LineCenter_View oLineCenter = new ClsGy_LineCenter_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            ClsGy_RoutingBillMain oMain = BillOld.omodel;
+            txtHBillNo.Text = oMain.HBillNo;
+            dtpHDate.Value = oMain.HDate;
+            txtHName.Text = oMain.HName;
+            txtHMaterID.Text = oMain.HMaterNumber;
+            if (oMater.GetInfoByID(oMain.HMaterID))
+            {
+                txtHMaterID.Text = oMater.omodel.HNumber;
+                txtHMaterName.Text = oMater.omodel.HName;
+                txtHMaterModel.Text = oMater.omodel.HModel;
+            }
+            txtHMaterID.Tag = oMain.HMaterID.ToString();
+            if (oUnit.GetInfoByID(oMain.HUnitID))
+                txtHUnitID.Text = oUnit.omodel.HName;
+            txtHUnitID.Tag = oMain.HUnitID.ToString();
+            if (oRoutingGroup.GetInfoByID(oMain.HRoutingGroupID))
+                txtHRoutingGroupID.Text = oRoutingGroup.omodel.HName;
+            txtHRoutingGroupID.Tag = oMain.HRoutingGroupID.ToString();
+            if (oGroup.GetInfoByID(oMain.HMainGroupID))
+                txtHGroupID.Text = oGroup.omodel.HName;
+            txtHGroupID.Tag = oMain.HMainGroupID.ToString();
+            if (oProc.GetInfoByID(oMain.HMainProcID))
+                txtHMainProcID.Text = oProc.omodel.HName;
+            txtHMainProcID.Tag = oMain.HMainProcID.ToString();
+            if (oCenter.GetInfoByID(oMain.HMainCenterID))
+                txtHMainCenterID.Text = oCenter.omodel.HName;
+            txtHMainCenterID.Tag = oMain.HMainCenterID.ToString();
+            chkHStandard.Checked = oMain.HStandard;
+            txtHRemark.Text = oMain.HRemark;
+            cmbHMainTimeUnit.Text = oMain.HMainTimeUnit;
+            txtHMainUnitTime.Text = oMain.HMainUnitTime.ToString();
+            txtHMainWorkQty.Text = oMain.HMainWorkQty.ToString();
+            txtHMainPrice.Text = oMain.HMainPrice.ToString();
+            txtHStdSourceQty.Text = oMain.HStdSourceQty.ToString();
+            txtHAddSourceRate.Text = oMain.HAddSourceRate.ToString();
+            txtHDelSourceRate.Text = oMain.HDelSourceRate.ToString();
+            chkHUseFlag.Checked = oMain.HUseFlag;
+            txtHUseMan.Text = oMain.HUseMan;
+            txtHUseDate.Text = oMain.HUseDate;
+            txtHMaker.Text = oMain.HMaker;
+            txtHMakeDate.Text = oMain.HMakeDate;
+            txtHChecker.Text = oMain.HChecker;
+            txtHCheckDate.Text = oMain.HCheckDate;
+            txtHCloseMan.Text = oMain.HCloseMan;
+            txtHCloseDate.Text = oMain.HCloseDate;
+            txtHDeleteMan.Text = oMain.HDeleteMan;
+            txtHDeleteDate.Text = oMain.HDeleteDate;
+            txtHUpDater.Text = oMain.HUpDater;
+            txtHUpDateDate.Text = oMain.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                ClsGy_RoutingBillSub oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HProcNoCol].Value = oSub.HProcNo;
+                cells[HProcID_SCol].Value = oSub.HProcID_S.ToString();
+                if (oProcMul.GetInfoByID(oSub.HProcID_S))
+                    cells[HProcName_SCol].Value = oProcMul.omodel.HName;
+                // the combo holds " ", 主工序 and 辅助工序: a blank type stays unchosen
+                if (oSub.HProcType.Trim() != "")
+                    cells[HProcTypeCol].Value = oSub.HProcType;
+                cells[HCenterID_SCol].Value = oSub.HCenterID_S.ToString();
+                if (oLineCenter.GetInfoByID(oSub.HCenterID_S))
+                {
+                    cells[HCenterNumber_SCol].Value = oLineCenter.omodel.HNumber;
+                    cells[HCenterName_SCol].Value = oLineCenter.omodel.HName;
+                }
+                cells[HWorkQty_SCol].Value = oSub.HWorkQty_S;
+                cells[HSubStdEmpQty_SCol].Value = oSub.HSubStdEmpQty_S;
+                cells[HMouldNoCol].Value = oSub.HMouldNo;
+                cells[HChangeMouldCol].Value = oSub.HChangeMould;
+                cells[HPackStdCol].Value = oSub.HPackStd;
+                cells[HPackCol].Value = oSub.HPack;
+                cells[HPutAreaCol].Value = oSub.HPutArea;
+                cells[HMyWorkDaysCol].Value = oSub.HMyWorkDays;
+                cells[HMyFixWorkDaysCol].Value = oSub.HMyFixWorkDays;
+                cells[HProcIDCol].Value = oSub.HProcID.ToString();
+                if (oProc.GetInfoByID(oSub.HProcID))
+                    cells[HProcNameCol].Value = oProc.omodel.HName;
+                cells[HCenterIDCol].Value = oSub.HCenterID.ToString();
+                if (oCenter.GetInfoByID(oSub.HCenterID))
+                {
+                    cells[HCenterNumberCol].Value = oCenter.omodel.HNumber;
+                    cells[HCenterNameCol].Value = oCenter.omodel.HName;
+                }
+                cells[HTimeUnitCol].Value = oSub.HTimeUnit;
+                cells[HUnitTimeCol].Value = oSub.HUnitTime;
+                cells[HWorkQtyCol].Value = oSub.HWorkQty;
+                cells[HReadyTimeCol].Value = oSub.HReadyTime;
+                cells[HQueueTimeCol].Value = oSub.HQueueTime;
+                cells[HMoveTimeCol].Value = oSub.HMoveTime;
+                cells[HSubStdEmpQtyCol].Value = oSub.HSubStdEmpQty;
+                cells[HSubCanUseSourceQtyCol].Value = oSub.HSubCanUseSourceQty;
+                cells[HFixPriceCol].Value = oSub.HFixPrice;
+                cells[HProcPriceCol].Value = oSub.HProcPrice;
+                cells[HBadPriceCol].Value = oSub.HBadPrice;
+                cells[HWasterPriceCol].Value = oSub.HWasterPrice;
+                cells[HStdFlagCol].Value = oSub.HStdFlag;
+                cells[HBeginDayQtyCol].Value = oSub.HBeginDayQty;
+                cells[HBeginFixQtyCol].Value = oSub.HBeginFixQty;
+                cells[HFixWorkDaysCol].Value = oSub.HFixWorkDays;
+                cells[HTrunWorkDaysCol].Value = oSub.HTrunWorkDays;
+                cells[HReadyTimesCol].Value = oSub.HReadyTimes;
+                cells[HICMOReadyTimesCol].Value = oSub.HICMOReadyTimes;
+                cells[HAutoTrunFlagCol].Value = oSub.HAutoTrunFlag;
+                cells[HRemarkCol].Value = oSub.HRemark;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
         //显示第一张单据
         private void Sub_First()
         {
@@ -461,7 +595,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
             }
         }
 
@@ -1343,6 +1477,14 @@ namespace PlanM
             Report.FieldByName("日期").AsString = this.dtpHDate.Value.ToString();
             Report.FieldByName("内部单据号").AsString = this.txtHName.Text;
             Report.FieldByName("表头备注").AsString = this.txtHRemark.Text;
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
         }
 
         private void ReportFetchRecordByDataTable()

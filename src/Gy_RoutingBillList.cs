@@ -400,6 +400,13 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             Utility.FillRecordToReport(Report, grdMain, grdPrint, Fun_GetCol("HMaterID"));

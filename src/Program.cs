@@ -31,6 +31,9 @@ namespace PlanM
             Width = 900;
             Height = 600;
             IsMdiContainer = true;
+            AddItem("工艺路线", "工艺路线列表", () => new Gy_RoutingBillList());
+            AddItem("工艺路线", "工艺路线导入", () => new Gy_DataIn_RoutingBill());
+            AddItem("工艺路线", "工艺路线导入（新）", () => new Gy_DataIn_RoutingBill_New());
             AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
             AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
             MainMenuStrip = oMenu;

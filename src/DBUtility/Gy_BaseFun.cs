@@ -16,6 +16,24 @@ namespace DBUtility
             return Xt_BaseBillFun.Fun_GetCol(sCol, grd);
         }
 
+        /// <summary>Fills a box with the accounting years (Xt_YearPeriod) and chooses this year.</summary>
+        public static void SetComboxYear(ComboBox cmb)
+        {
+            cmb.Items.Clear();
+            foreach (DataRow row in new SQLHelper.ClsCN().GetTable("select distinct HYear from Xt_YearPeriod order by HYear").Rows)
+                cmb.Items.Add(row[0].ToString());
+            cmb.SelectedItem = DateTime.Today.Year.ToString();
+        }
+
+        /// <summary>Fills a box with the periods 1..12 and chooses this month's.</summary>
+        public static void SetComboxPeriod(ComboBox cmb)
+        {
+            cmb.Items.Clear();
+            for (int i = 1; i <= 12; i++)
+                cmb.Items.Add(i.ToString());
+            cmb.SelectedItem = DateTime.Today.Month.ToString();
+        }
+
         /// <summary>The numeric columns of a list's result (ids, named in Latin letters, aside), as a comma list.</summary>
         public static string GetTotalCols(DataSet ds)
         {

@@ -4,5 +4,6 @@ namespace Model
     {
         public string HModel = "";
         public long HUnitID;
+        public string HUnitNumber = "";
     }
 }

@@ -91,6 +91,12 @@ namespace Pub_Class
             return DateTime.TryParse(isStrNull(value).Trim(), out d) ? d : new DateTime(1900, 1, 1);
         }
 
+        /// <summary>Whether a code is well formed: no "..", and no "." first or last.</summary>
+        public static bool AllowNumber(string sNumber)
+        {
+            return !sNumber.Contains("..") && !sNumber.StartsWith(".") && !sNumber.EndsWith(".");
+        }
+
         /// <summary>The database server's date: with the time for -1 (the default), the day alone otherwise.</summary>
         public static string GetServerDate(int iType = -1)
         {
