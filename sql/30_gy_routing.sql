@@ -91,8 +91,8 @@ alter table K3_Material add column if not exists HUnitNumber varchar(80) not nul
 
 -- the routing list: a row per step
 create or replace view h_v_Gy_RoutingBillList as
-select m.HInterID as hmainid, s.HEntryID as hsubid, m.HBillNo as 单据号, m.HDate as 日期, m.HName as 工艺路线名称,
-       t.HNumber as 产品代码, t.HName as 产品名称, t.HModel as 规格型号, u.HName as 单位, s.HProcNo as 流水号,
+select m.HInterID as hmainid, s.HEntryID as hsubid, m.HBillNo as 单据号, m.HDate::date as 日期, m.HName as 工艺路线名称,
+       t.HNumber as 产品代码, t.HName as 产品名称, t.HModel as 规格型号, u.HName as 单位, s.HProcNo::varchar as 流水号,
        ms.HName as 工段, lc.HName as 产线中心, p.HName as 工序, c.HNumber as 工作中心代码, c.HName as 工作中心,
        s.HTimeUnit as 时间单位, s.HUnitTime as 运行时间, s.HWorkQty as 加工数量, s.HFixPrice as 班产定额,
        s.HProcPrice as 工序工价, s.HRemark as 备注, m.HMaker as 制单人, m.HChecker as 审核人, m.HCloseMan as 关闭人,

@@ -147,6 +147,8 @@ namespace PlanM
                 BillNew.omodel.HDate = DateTime.Today.Date;
 
                 BillNew.DetailColl.Clear();
+                // Each run starts its first bill's entries again from 0 (see j).
+                j = -1;
             }
             for (i = 0; i <= grdMain.Rows.Count - 1; i++)
             {

@@ -340,8 +340,11 @@ namespace PlanM
                 BillNew.omodel.HPeriod = 1;
                 BillNew.omodel.HBillNo = b;
                 BillNew.omodel.HDate = System.DateTime.Today.Date;
-                // Clears any details left from an earlier run on this form instance.
+                BillNew.omodel.HUseMan = Pub_Class.ClsPub.CurUserName;
+                // Clears any details left from an earlier run on this form instance, and starts
+                // the first bill's entries again from 0 (see j).
                 BillNew.DetailColl.Clear();
+                j = -1;
             }
 
             // Rows must be sorted by product code. A code that reappears after a different code

@@ -193,6 +193,10 @@ namespace DBUtility
             oSumGrid.ogrdMain.ReadOnly = false;
             foreach (DataGridViewColumn col in oSumGrid.ogrdMain.Columns)
                 col.ReadOnly = !oSumGrid.EditCols.Contains(col.Index);
+            // the columns hidden on this form's grid (BLL.Gy_GridView_Hide) stay hidden
+            Form frm = oSumGrid.ogrdMain.FindForm();
+            if (frm != null)
+                ClsPub.HideGridView(oSumGrid.ogrdMain, frm.Name, ClsPub.AppPath);
             SetSumGrid(oSumGrid);
         }
 
