@@ -101,10 +101,12 @@ namespace PlanM.Tests
             {
                 Form form = Ui.OpenFromMenu("工艺路线", "工艺路线导入（新）");
                 Run(ui, form, Sheet(HeadNew, Row(materA, proc1ID, centerID, 5, "测试" + sectID, "测试" + lineID), Row(materB, proc1ID, centerID, 6)));
+                object firstUser = Routings(materAID).Rows[0]["HUseMan"];
                 Run(ui, form, Sheet(HeadNew, Row(materA, proc1ID, centerID, 10, "测试" + sectID, "测试" + lineID), Row(materA, proc2ID, centerID, 20),
                     Row(materB, proc2ID, centerID, 30)));
                 Assert.Equal(new[] { "导入完毕:共2个工艺路线", "导入完毕:共2个工艺路线" }, ui.Messages);
                 string op = Pub_Class.ClsPub.CurUserName;
+                Assert.Equal(op, firstUser);
                 Assert.Equal(new[] { op + "," + op, op + "," + op }, new[] { materAID, materBID }.Select(m =>
                     string.Join(",", Routings(m).Rows.Cast<DataRow>().Single()["HUseMan"], Routings(m).Rows[0]["HChecker"])));
                 DataTable lines = Lines(materAID);

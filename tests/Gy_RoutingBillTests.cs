@@ -183,8 +183,12 @@ namespace PlanM.Tests
                 Assert.NotEqual(billNo, copyNo);
                 Assert.Equal(1L, copyLines);
                 Assert.Equal(0L, Db.Value("select count(*) from Gy_RoutingBillMain where HBillNo=@p0", copyNo));
-                Assert.Contains("删除成功", ui.Messages);
-                Assert.Equal("单据列表已经发生变化,是否刷新", ui.Messages.Last());
+
+                ui.Messages.Clear();
+                ui.On("Gy_RoutingBill", f => { Ui.Click(f, "sc"); f.Close(); });
+                Ui.Click(OpenList(ui, first), "dj");
+                Assert.Equal(new[] { "确定要删除当前单据？", "删除成功", "单据列表已经发生变化,是否刷新" }, ui.Messages);
+                Assert.Equal(0L, Db.Value("select count(*) from Gy_RoutingBillMain where HBillNo=@p0", first));
             }
         }
 
