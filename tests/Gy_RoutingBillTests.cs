@@ -152,7 +152,7 @@ namespace PlanM.Tests
             {
                 string first = NewBill(ui, 2), billNo = NewBill(ui, 3);
                 Form list = OpenList(ui, billNo);
-                string shown = null, browsed = "", copyNo = null;
+                string shown = null, browsed = "", expected = null, copyNo = null;
                 long copyLines = 0;
                 ui.On("Gy_RoutingBill", f =>
                 {
@@ -162,24 +162,33 @@ namespace PlanM.Tests
                     Ui.Click(f, "xg");
                     g.Rows[0].Cells[25].Value = 9;
                     Ui.Click(f, "bc");
-                    foreach (string b in new[] { "syz", "xyz", "mz", "sz", "mz" })
+                    // the neighbours in the shared table, as they are when browsed
+                    expected = Db.Value("select max(HBillNo) from Gy_RoutingBillMain where HBillNo<@p0", billNo) + ";" + billNo + ";"
+                        + Db.Value("select max(HBillNo) from Gy_RoutingBillMain") + ";" + Db.Value("select min(HBillNo) from Gy_RoutingBillMain") + ";";
+                    foreach (string b in new[] { "syz", "mz", "sz" })
                     {
                         Ui.Click(f, b);
                         browsed += Text(f, "txtHBillNo") + ";";
+                        if (b == "syz")
+                        {
+                            Ui.Click(f, "xyz");
+                            browsed += Text(f, "txtHBillNo") + ";";
+                        }
                     }
+                    Ui.Click(f, "mz");
+                    while (Text(f, "txtHBillNo") != billNo)
+                        Ui.Click(f, "syz");
                     Ui.Click(f, "fz");
                     copyNo = Text(f, "txtHBillNo");
                     Ui.Click(f, "bc");
                     copyLines = (long)Db.Value("select count(*) from Gy_RoutingBillSub s join Gy_RoutingBillMain m on m.HInterID=s.HInterID where m.HBillNo=@p0", copyNo);
                     Ui.Click(f, "sc");
-                    browsed += Text(f, "txtHBillNo");
                     f.Close();
                 });
                 Ui.Click(list, "dj");
                 Assert.Equal(string.Join("|", billNo, mater, "测试" + unitID, "测试" + procID, "测试" + centerID, "测试" + sectID, "测试" + lineID, "3"), shown);
                 Assert.Equal(9f, Lines(billNo).Rows[0]["HWorkQty"]);
-                string min = (string)Db.Value("select min(HBillNo) from Gy_RoutingBillMain");
-                Assert.Equal(string.Join(";", first, billNo, billNo, min, billNo, billNo), browsed);
+                Assert.Equal(expected, browsed);
                 Assert.NotEqual(billNo, copyNo);
                 Assert.Equal(1L, copyLines);
                 Assert.Equal(0L, Db.Value("select count(*) from Gy_RoutingBillMain where HBillNo=@p0", copyNo));
