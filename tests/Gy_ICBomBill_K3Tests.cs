@@ -296,6 +296,16 @@ namespace PlanM.Tests
                 sub.CurrentCell = sub.Rows[0].Cells["物料代码"];
                 Ui.Click(mui, "gy");
                 Ui.Wait(() => opened == child);
+
+                Db.Run("insert into Gy_RoutingBillMain (HInterID,HMaterID) select coalesce(max(HInterID),0)+1,@p0 from Gy_RoutingBillMain", childID);
+                Ui.Click(mui, "pd");
+                Assert.Equal(new[] { System.Drawing.Color.White, System.Drawing.Color.DarkOrange }, sub.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
+                Assert.Equal(System.Drawing.Color.DarkOrange, Grid(mui).Rows[0].DefaultCellStyle.BackColor);
+
+                object status = null;
+                ui.On("Gy_RoutingBill", f => { status = Ui.Field(f, "BillStatus"); f.Close(); });
+                Ui.Click(mui, "gylx");
+                Assert.Equal(Pub_Class.ClsPub.Enum_BillStatus.bsNew, status);
                 mui.Close();
             }
         }

@@ -51,9 +51,10 @@ namespace PlanM.Tests
             return ui;
         }
 
-        private static long LastBom()
+        /// <summary>The BOM imported for the item (the test's own).</summary>
+        private static long BomOf(long lMaterID)
         {
-            return Convert.ToInt64(Db.Value("select coalesce(max(HInterID),0) from Gy_ICBomBill_K3"));
+            return Convert.ToInt64(Db.Value("select coalesce(max(HInterID),0) from Gy_ICBomBill_K3 where HMaterID=@p0", lMaterID));
         }
 
         [Fact]
@@ -62,11 +63,11 @@ namespace PlanM.Tests
             Ui ui = Import(new object[] { group, child, unit, 1, 98, "V1", "", "", "否", "普通件", 3, 3, 0.5, wh },
                            new object[] { group, "NO-SUCH", unit, 1, 98, "V1", "", "", "否", "普通件", 1, 1, 0, wh });
             Assert.Equal(new[] { "保存完毕！" }, ui.Messages);
-            DataRow main = Db.Table("select * from Gy_ICBomBill_K3 where HInterID=@p0", LastBom()).Rows[0];
+            DataRow main = Db.Table("select * from Gy_ICBomBill_K3 where HInterID=@p0", BomOf(childID)).Rows[0];
             Assert.Equal(new object[] { "EXCEL导入", groupID, childID, unitID, 1.0, 98f, "V1", DateTime.Today.Year, DateTime.Today.Month },
                 new[] { "HRemark", "HParentID", "HMaterID", "HUnitID", "HQty", "HProdRate", "HVersion", "HYear", "HPeriod" }.Select(c => main[c]));
             Assert.StartsWith("BOM", (string)main["HBillNo"]);
-            DataTable lines = Db.Table("select * from Gy_ICBomBillSub_K3 where HInterID=@p0", LastBom());
+            DataTable lines = Db.Table("select * from Gy_ICBomBillSub_K3 where HInterID=@p0", BomOf(childID));
             Assert.Single(lines.Rows);
             Assert.Equal(new object[] { childID, unitID, 3.0, 0.5f, whID, "普通件" },
                 new[] { "HMaterID", "HUnitID", "HQty", "HWasteRate", "HWhID", "HChildType" }.Select(c => lines.Rows[0][c]));
