@@ -133,6 +133,7 @@ namespace PlanM.Tests
             o.omodel.HMaterID = lParent;
             o.omodel.HParentID = lGroup;
             o.omodel.HQty = 1;
+            o.omodel.HUnitID = Convert.ToInt64(Db.Value("select HUnitID from K3_Material where HItemID=@p0", lParent));
             o.DetailColl.Add(new Model.ClsGy_ICBomBillSub_K3 { HEntryID = 1, HMaterID = lChild, HQty = qty, HWhID = lWh });
             Assert.True(o.AddBill(ref info), info);
             id = o.omodel.HInterID;
@@ -244,6 +245,23 @@ namespace PlanM.Tests
                 Ui.Click(q, "yl");
                 Assert.Contains(billNo + "\t", preview);
                 Assert.Contains(parent + "\t测试" + parentID, preview);
+
+                System.Reflection.MethodInfo key = q.GetType().GetMethod("Gy_ICBomBillQuery_K3_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                string shown = null;
+                ui.On("Gy_ICBomBill_K3", f => { shown = Text(f, "txtHBillNo"); f.Close(); });
+                key.Invoke(q, new object[] { q, new KeyEventArgs(Keys.Alt | Keys.C) });
+                Assert.Equal(billNo, shown);
+                key.Invoke(q, new object[] { q, new KeyEventArgs(Keys.Alt | Keys.S) });
+                Assert.Equal("Administrator", Db.Value("select HChecker from Gy_ICBomBill_K3 where HInterID=@p0", id));
+                Assert.Empty(bills());
+                ((ComboBox)Ui.Field(q, "cmbHStatus")).Text = "已审核";
+                Ui.Click(q, "btnOK");
+                g.CurrentCell = g.Rows[0].Cells["BOM单号"];
+                Ui.Call(q, "关闭ToolStripMenuItem_Click");
+                Ui.Call(q, "作废ToolStripMenuItem_Click");
+                Assert.Equal(new object[] { "Administrator", "Administrator" },
+                    Db.Table("select HCloseMan,HDeleteMan from Gy_ICBomBill_K3 where HInterID=@p0", id).Rows[0].ItemArray);
+                Assert.Equal(new[] { "审核成功!", "关闭成功!", "作废成功!" }, ui.Messages);
                 q.Close();
             }
         }
@@ -400,6 +418,50 @@ namespace PlanM.Tests
                 Ui.Click(bel, "mrlk");
                 Assert.Equal(100, g.Columns["物料代码"].Width);
                 bel.Close();
+            }
+        }
+
+        [Fact]
+        public void BillNavigatesCopiesVoidsAndOpensTheItemEditor()
+        {
+            using (Ui ui = new Ui())
+            {
+                long id;
+                string billNo = MakeBom(parentID, childID, groupID, whID, 6, out id);
+                string copied = null, moved = null, item = "I" + parentID;
+                Form list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", parent);
+                ui.On("Gy_ICBomBill_K3", f =>
+                {
+                    Ui.Click(f, "syz");
+                    string prev = Text(f, "txtHBillNo");
+                    Ui.Click(f, "xyz");
+                    moved = prev + "|" + Text(f, "txtHBillNo");
+                    Ui.Call(f, "zf_Click");
+                    Ui.Call(f, "zc_Click");
+                    Ui.Call(f, "zf_Click");
+                    Ui.Click(f, "fz");
+                    copied = Text(f, "txtHBillNo");
+                    Ui.Click(f, "bc");
+                    ui.On("K3_Material_Edit", e =>
+                    {
+                        ((BaseSet.K3_Material_Edit)e).txtHNumber.Text = item;
+                        ((BaseSet.K3_Material_Edit)e).txtHName.Text = "新物料";
+                        ui.Pick(unit);
+                        ((BaseSet.K3_Material_Edit)e).cmdHUnitID.PerformClick();
+                        ((BaseSet.K3_Material_Edit)e).bc.PerformClick();
+                        e.Close();
+                    });
+                    Ui.Click(f, "wl");
+                    f.Close();
+                });
+                Ui.Click(list, "dj");
+                Assert.NotEqual(billNo + "|", moved.Substring(0, billNo.Length + 1));
+                Assert.EndsWith("|" + billNo, moved);
+                Assert.Equal("Administrator", Bom(billNo).Rows[0]["HDeleteMan"]);
+                DataRow copy = Bom(copied).Rows[0];
+                Assert.NotEqual(billNo, copied);
+                Assert.Equal(new object[] { parentID, groupID, childID, 6.0, "" }, new[] { "HMaterID", "HParentID", "SubMater", "SubQty", "HDeleteMan" }.Select(c => copy[c]));
+                Assert.Equal(new object[] { "新物料", unitID, 2L }, Db.Table("select HName,HUnitID,HErpclsID from K3_Material where HNumber=@p0", item).Rows[0].ItemArray);
             }
         }
 }
