@@ -200,6 +200,12 @@ namespace PlanM.Tests
                     int c = Enumerable.Range(0, sheet.GetRow(0).LastCellNum).Single(i => sheet.GetRow(0).GetCell(i).StringCellValue == "bom单号");
                     Assert.Equal(billNo, sheet.GetRow(1).GetCell(c).StringCellValue);
                 }
+                string preview = null;
+                ui.On("Gy_OpenTmp", t => { ((BLL.Gy_OpenTmp)t).lstTmp.SelectedItem = "生产BOM(K3).grf"; ((BLL.Gy_OpenTmp)t).cmdOK.PerformClick(); });
+                ui.On("frmPreview", p => { preview = p.Controls["txtPreview"].Text; p.Close(); });
+                Ui.Click(list, "yl");
+                Assert.Contains(billNo + "\t", preview);
+                Assert.Contains(child + "\t测试" + childID, preview);
                 Ui.Click(list, "Bom");
                 Form mui = Application.OpenForms.Cast<Form>().Single(f => f is Sc_ICBomBillMuiList_K3);
                 Ui.Wait(() => !((Timer)Ui.Field(mui, "timer1")).Enabled);
