@@ -321,8 +321,16 @@ namespace PlanM.Tests
                 Ui.Click(mui, "gy");
                 Ui.Wait(() => opened == child);
 
-                Db.Run("insert into Gy_RoutingBillMain (HInterID,HMaterID) select coalesce(max(HInterID),0)+1,@p0 from Gy_RoutingBillMain", childID);
-                Ui.Click(mui, "pd");
+                Db.Run("insert into Gy_RoutingBillMain (HInterID,HBillNo,HDate,HMaterID) select coalesce(max(HInterID),0)+1,@p0,@p1,@p2 from Gy_RoutingBillMain",
+                    "TR" + childID, DateTime.Today, childID);
+                try
+                {
+                    Ui.Click(mui, "pd");
+                }
+                finally
+                {
+                    Db.Run("delete from Gy_RoutingBillMain where HBillNo=@p0", "TR" + childID);
+                }
                 Assert.Equal(new[] { System.Drawing.Color.White, System.Drawing.Color.DarkOrange }, sub.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
                 Assert.Equal(System.Drawing.Color.DarkOrange, Grid(mui).Rows[0].DefaultCellStyle.BackColor);
 

@@ -3,7 +3,6 @@ namespace Model
     /// <summary>An item as the interface view shows it: with its unit, unit group, item group, drawing number and property.</summary>
     public class ClsIF_Material_Model : ClsK3_Material_Model
     {
-        public string HUnitNumber = "";
         public string HUnitName = "";
         public long HUnitGroupID;
         public long HParentID;
