@@ -26,10 +26,10 @@ namespace PlanM
         public string ViewName = "h_v_Gy_ICBomBillList";
         public string ModCaption = "生产BOM单列表";
         public frmBillQueryCondition_New frmCondition; //查询窗口
-        public Gy_ICBomBill oFrm;
+        public Gy_ICBomBill_Tmp oFrm;
         private GridppReport Report;
 
-        private ClsGy_ICBomBill oBill = new ClsGy_ICBomBill();
+        private ClsGy_ICBomBill_Tmp oBill = new ClsGy_ICBomBill_Tmp();
         ClsGridListSum oSumGrid = new ClsGridListSum();
 
         #endregion
@@ -118,10 +118,10 @@ namespace PlanM
             HMainID=ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
 
-            ClsGy_ICBomBill obill = new ClsGy_ICBomBill();
+            ClsGy_ICBomBill_Tmp obill = new ClsGy_ICBomBill_Tmp();
             if (obill.ShowBill(HMainID, ref ClsPub.sExeReturnInfo))
             {
-                oFrm = new Gy_ICBomBill();                
+                oFrm = new Gy_ICBomBill_Tmp();                
                 oFrm.BillStatus=ClsPub.Enum_BillStatus.Editing;
                 oFrm.BillOld = obill;
                 oFrm.ShowDialog();
@@ -191,7 +191,7 @@ namespace PlanM
 
         private void xz_Click(object sender, EventArgs e)
         {
-            oFrm = new Gy_ICBomBill();
+            oFrm = new Gy_ICBomBill_Tmp();
             oFrm.ShowDialog();
         }
 
@@ -217,7 +217,7 @@ namespace PlanM
             HMainID=ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
 
-            ClsGy_ICBomBill obill = new ClsGy_ICBomBill();
+            ClsGy_ICBomBill_Tmp obill = new ClsGy_ICBomBill_Tmp();
             if (obill.ShowBill(HMainID, ref ClsPub.sExeReturnInfo))
             {
                 // The approval check comes after the user confirms. An approved bill (nonempty
@@ -311,7 +311,7 @@ namespace PlanM
             HMainID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
 
-            ClsGy_ICBomBill obill = new ClsGy_ICBomBill();
+            ClsGy_ICBomBill_Tmp obill = new ClsGy_ICBomBill_Tmp();
             // Approval is refused when the bill is missing or HChecker is already set. Revoking
             // (Sub_AbandonCheck) is refused when HChecker is blank.
             if (obill.ShowBill(HMainID, ref ClsPub.sExeReturnInfo))
@@ -353,7 +353,7 @@ namespace PlanM
             HMainID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
 
-            ClsGy_ICBomBill obill = new ClsGy_ICBomBill();
+            ClsGy_ICBomBill_Tmp obill = new ClsGy_ICBomBill_Tmp();
             if (obill.ShowBill(HMainID, ref ClsPub.sExeReturnInfo))
             {
                 if (obill.omodel.HChecker.Trim() == "")
@@ -403,6 +403,13 @@ namespace PlanM
                 ((IGridppReport)Report).PrintPreview(true);
             }
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             // Rows go from grdMain into the report through the hidden grdPrint, keyed by the

@@ -486,6 +486,13 @@ namespace PlanM
                 Report.PrintPreview(true);
             }
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
               // The grid rows are copied into Report, with grdPrint as a hidden helper grid and

@@ -276,6 +276,108 @@ namespace PlanM
         }
 
 
+        #region 显示单据
+        /// <summary>(Re)loads BillOld by its HInterID and shows its header, audit labels and lines.</summary>
+        private void Sub_ShowBill()
+        {
+            DAL.ClsK3_MaterGroup_View oMaterGroup = new DAL.ClsK3_MaterGroup_View();
+            DAL.ClsK3_UnitGroup_View oUnitGroup = new DAL.ClsK3_UnitGroup_View();
+            DAL.ClsK3_ICBOMGroup_View oBomGroup = new DAL.ClsK3_ICBOMGroup_View();
+            DAL.ClsIF_Unit_View oUnit = new DAL.ClsIF_Unit_View();
+            DAL.ClsK3_Warehouse_View oWH = new DAL.ClsK3_Warehouse_View();
+            DAL.ClsK3_StockPlace_View oSP = new DAL.ClsK3_StockPlace_View();
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            Model.ClsGy_ICBomBill_Tmp oMain = BillOld.omodel;
+            txtHBillNo.Text = oMain.HBillNo;
+            dtpHDate.Value = oMain.HDate;
+            txtHMaterID.Text = oMain.HMaterNumber;
+            txtHMaterID.Tag = oMain.HMaterID.ToString();
+            txtHMaterName.Text = oMain.HMaterName;
+            txtHMaterModel.Text = oMain.HMaterModel;
+            txtHChartNumber.Text = oMain.HChartNumber;
+            txtHUnitID.Text = oMain.HUnitName;
+            txtHUnitID.Tag = oMain.HUnitID.ToString();
+            txtHUnitGroupID.Text = oUnitGroup.GetInfoByID(oMain.HUnitGroupID) ? oUnitGroup.omodel.HName : "";
+            txtHUnitGroupID.Tag = oMain.HUnitGroupID.ToString();
+            txtHMaterGroupID.Text = oMaterGroup.GetInfoByID(oMain.HMaterGroupID) ? oMaterGroup.omodel.HNumber : "";
+            txtHMaterGroupID.Tag = oMain.HMaterGroupID.ToString();
+            txtHParentID.Text = oBomGroup.GetInfoByID(oMain.HParentID) ? oBomGroup.omodel.HName : "";
+            txtHParentID.Tag = oMain.HParentID.ToString();
+            txtHQty.Text = oMain.HQty.ToString();
+            txtHProdRate.Text = oMain.HYield.ToString();
+            txtHVersion.Text = oMain.HVersion;
+            txtHRemark.Text = oMain.HRemark;
+            txtHMaker.Text = oMain.HMaker;
+            txtHMakeDate.Text = oMain.HMakeDate;
+            txtHChecker.Text = oMain.HChecker;
+            txtHCheckDate.Text = oMain.HCheckDate;
+            txtHCloseMan.Text = oMain.HCloseMan;
+            txtHCloseDate.Text = oMain.HCloseDate;
+            txtHDeleteMan.Text = oMain.HDeleteMan;
+            txtHDeleteDate.Text = oMain.HDeleteDate;
+            txtHUpDater.Text = oMain.HUpDater;
+            txtHUpDateDate.Text = oMain.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                Model.ClsGy_ICBomBillSub_Tmp oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HMaterIDCol].Value = oSub.HMaterID.ToString();
+                cells[HMaterNumberCol].Value = oSub.HMaterNumber;
+                cells[HMaterNameCol].Value = oSub.HMaterName;
+                cells[HMaterModelCol].Value = oSub.HMaterModel;
+                cells[HChartNumberCol].Value = oSub.HChartNumber;
+                cells[HParentIDCol].Value = oSub.HMaterGroupID.ToString();
+                if (oMaterGroup.GetInfoByID(oSub.HMaterGroupID))
+                {
+                    cells[HParentNumberCol].Value = oMaterGroup.omodel.HNumber;
+                    cells[HParentNameCol].Value = oMaterGroup.omodel.HName;
+                }
+                cells[HUnitGroupIDCol].Value = oSub.HUnitGroupID.ToString();
+                if (oUnitGroup.GetInfoByID(oSub.HUnitGroupID))
+                {
+                    cells[HUnitGroupNumberCol].Value = oUnitGroup.omodel.HNumber;
+                    cells[HUnitGroupNameCol].Value = oUnitGroup.omodel.HName;
+                }
+                cells[HUnitIDCol].Value = oSub.HUnitID.ToString();
+                if (oUnit.GetInfoByID(oSub.HUnitID))
+                    cells[HUnitNumberCol].Value = oUnit.omodel.HNumber;
+                cells[HUnitNameCol].Value = oSub.HUnitName;
+                cells[HAuxQtyCol].Value = oSub.HAuxQty;
+                cells[HScrapCol].Value = oSub.HScrap;
+                cells[HMaterTypeIDCol].Value = oSub.HMaterType.ToString();
+                cells[HNoteCol].Value = oSub.HNote;
+                cells[HWHIDCol].Value = oSub.HWHID.ToString();
+                if (oWH.GetInfoByID(oSub.HWHID))
+                {
+                    cells[HWHNumberCol].Value = oWH.omodel.HNumber;
+                    cells[HWHNameCol].Value = oWH.omodel.HName;
+                }
+                cells[HSPIDCol].Value = oSub.HSPID.ToString();
+                if (oSP.GetInfoByID(oSub.HSPID))
+                {
+                    cells[HSPNumberCol].Value = oSP.omodel.HNumber;
+                    cells[HSPNameCol].Value = oSP.omodel.HName;
+                }
+                cells[HRemarkCol].Value = oSub.HRemark;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
+        #endregion
+
         #region 放弃单据
 
         /// <summary>
@@ -1668,6 +1770,14 @@ namespace PlanM
 
 
         #endregion
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
 
         #region  注册表格数据集的回调函数
 

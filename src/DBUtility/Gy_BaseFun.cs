@@ -63,5 +63,47 @@ namespace DBUtility
             using (FileStream fs = File.Create(dlg.FileName))
                 book.Write(fs);
         }
+
+        /// <summary>
+        /// Reads sheet sSheetName of the .xls file sPath into the grid: its first row becomes the column headers,
+        /// the others the grid's rows (as text). False, with a message, when the file or the sheet can't be read.
+        /// </summary>
+        public static bool OpenExcelData(string sPath, string sSheetName, DataGridView grd)
+        {
+            ISheet sheet;
+            try
+            {
+                using (FileStream fs = File.OpenRead(sPath))
+                    sheet = new HSSFWorkbook(fs).GetSheet(sSheetName);
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("读取Excel失败！" + e.Message);
+                return false;
+            }
+            if (sheet == null)
+            {
+                MessageBox.Show("错误的工作簿！");
+                return false;
+            }
+            int iCols = 0;
+            for (int i = 0; i <= sheet.LastRowNum; i++)
+                if (sheet.GetRow(i) != null)
+                    iCols = Math.Max(iCols, (int)sheet.GetRow(i).LastCellNum);
+            grd.DataSource = null;
+            grd.Rows.Clear();
+            grd.ColumnCount = iCols;
+            IRow head = sheet.GetRow(0);
+            for (int c = 0; c < iCols; c++)
+                grd.Columns[c].HeaderText = head == null || head.GetCell(c) == null ? "" : head.GetCell(c).ToString();
+            for (int i = 1; i <= sheet.LastRowNum; i++)
+            {
+                IRow r = sheet.GetRow(i);
+                int n = grd.Rows.Add();
+                for (int c = 0; r != null && c < iCols; c++)
+                    grd.Rows[n].Cells[c].Value = r.GetCell(c) == null ? "" : r.GetCell(c).ToString();
+            }
+            return true;
+        }
     }
 }
