@@ -33,6 +33,8 @@ namespace PlanM
             IsMdiContainer = true;
             AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
             AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
+            AddItem("BOM", "临时BOM单列表", () => new Gy_ICBomBillList_Tmp());
+            AddItem("BOM", "生产BOM单列表", () => new Gy_ICBomBillList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }
