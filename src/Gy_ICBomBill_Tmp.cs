@@ -71,8 +71,7 @@ namespace PlanM
 
         #region 定义变量
         /// <summary>
-        /// Set to true after any successful save, delete, check, close or void, or after a failed
-        /// delete.
+        /// Set to true after any successful save, delete, check, close or void.
         /// </summary>
         public bool BillChange = false;
         public string ExcelPath;
@@ -193,7 +192,7 @@ namespace PlanM
 
             if (BillOld.omodel.HChecker != "")
             {
-                MessageBox.Show("此单据已经被审核，不允许审核", "提示");
+                MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;
             }
 
@@ -201,11 +200,11 @@ namespace PlanM
             {
                 if (BillOld.DeleteBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
                 {
-                    this.BillChange = true;
                     MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                 }
                 else
                 {
+                    this.BillChange = true;
                     MessageBox.Show("删除成功", "提示");
 
                     BillOld = new DAL.ClsGy_ICBomBill_Tmp();
@@ -606,7 +605,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
             }
         }
         #endregion
@@ -1479,7 +1478,7 @@ namespace PlanM
                                 grdMain.Rows[sRow].Cells[HUnitNameCol].Value = "";
 
                             }
-                            oEdit.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HUnitNumberCol].Value);
+                            oEdit.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HUnitNameCol].Value);
                             break;
                         case Gy_ICBomBill_Tmp.HMaterTypeCol:
 
@@ -1554,12 +1553,14 @@ namespace PlanM
                                 grdMain.Rows[sRow].Cells[HWHNumberCol].Value = "";
                                 grdMain.Rows[sRow].Cells[HWHNameCol].Value = "";
                             }
+                            oEdit.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HWHNumberCol].Value);
                             break;
                         case Gy_ICBomBill_Tmp.HSPNumberCol:
 
                             // Stock places are looked up for the warehouse id already in the row,
                             // so the warehouse is chosen first.
                             ClsBaseSelect_K3.SetGridByStockPlaceToWH_K3(grdMain, sRow, Pub_Class.ClsPub.isLong(grdMain.Rows[sRow].Cells[HWHIDCol].Value), HSPIDCol, HSPNumberCol, HSPNameCol);
+                            oEdit.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HSPNumberCol].Value);
 
                             break;
                     }
@@ -1901,7 +1902,9 @@ namespace PlanM
         {
             ExcelToGrid();
 
-            LoadExcelTogrdMain();
+            // A cancelled dialog or an unreadable sheet leaves ExcelPath empty: nothing to load.
+            if (ExcelPath != "")
+                LoadExcelTogrdMain();
 
         }
         #endregion
@@ -1946,7 +1949,8 @@ namespace PlanM
                 // The sheet read is always the one named "Sheet1".
                 sSheetName = "Sheet1";
 
-                OpenExcelData();
+                if (OpenExcelData() == false)
+                    ExcelPath = "";
             }
             else
             {
