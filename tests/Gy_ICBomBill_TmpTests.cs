@@ -298,7 +298,7 @@ namespace PlanM.Tests
                 });
                 Ui.Click(list, "wl");
                 Ui.Wait(() => listed != null && ui.Messages.Any(m => m.StartsWith("生成物料成功")));
-                Assert.Equal(fresh, listed);
+                Assert.Equal(materGroup + ".P" + parent + "|" + fresh, listed);
                 long made = Convert.ToInt64(Db.Value("select HItemID from K3_Material where HNumber=@p0", fresh));
                 Assert.Equal(made, Lines(billNo).Rows[1]["HMaterID"]);
 

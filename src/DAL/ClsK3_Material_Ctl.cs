@@ -34,5 +34,25 @@ namespace DAL
             sReturn = "";
             return true;
         }
+
+        /// <summary>
+        /// An item of a temporary BOM (BaseSet.K3_Material_EditList): number, name, model, drawing number, unit, unit
+        /// group and item group as the BOM holds them; its new id in lItemID. A number already there is refused.
+        /// </summary>
+        public bool AddTmpMaterial(string sNumber, string sName, string sModel, string sPicNo, long lUnitID, long lUnitGroupID,
+            long lParentID, ref long lItemID, ref string sReturn)
+        {
+            ClsCNK3 cn = new ClsCNK3();
+            if (Convert.ToInt64(cn.GetTable("select count(*) from K3_Material where HNumber=@p0", sNumber).Rows[0][0]) > 0)
+            {
+                sReturn = "物料" + sNumber + "已存在！";
+                return false;
+            }
+            lItemID = Convert.ToInt64(cn.GetTable("select coalesce(max(HItemID),0)+1 from K3_Material").Rows[0][0]);
+            cn.Execute("insert into K3_Material (HItemID,HNumber,HName,HModel,HUnitID,HPicNo,HParentID,HUnitGroupID) "
+                + "values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)", lItemID, sNumber, sName, sModel, lUnitID, sPicNo, lParentID, lUnitGroupID);
+            sReturn = "";
+            return true;
+        }
     }
 }
