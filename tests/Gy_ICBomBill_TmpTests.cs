@@ -158,6 +158,8 @@ namespace PlanM.Tests
                 Ui.Call(list, "grdMain_DblClick");
                 Assert.Contains("删除成功", ui.Messages);
                 Assert.Equal(0, Lines(billNo).Rows.Count);
+                Assert.Contains("单据列表已经发生变化,是否刷新", ui.Messages);
+                Ui.Wait(() => Grid(list).RowCount == 0);
             }
         }
 
