@@ -43,7 +43,7 @@ namespace DBUtility
             foreach (DataColumn col in ds.Tables[0].Columns)
             {
                 TypeCode t = Type.GetTypeCode(col.DataType);
-                if (t >= TypeCode.Int16 && t <= TypeCode.Decimal && col.ColumnName[0] >= 128)
+                if (t >= TypeCode.Int16 && t <= TypeCode.Decimal && !Xt_BaseBillFun.IsIdColumn(col.ColumnName))
                     cols.Add(col.ColumnName);
             }
             return string.Join(",", cols);

@@ -71,7 +71,7 @@ namespace DBUtility
         {
             foreach (DataGridViewColumn col in grd.Columns)
             {
-                col.Visible = !(col.HeaderText.Length > 0 && col.HeaderText.All(ch => ch < 128));
+                col.Visible = !IsIdColumn(col.HeaderText);
                 col.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             GetGrid(grd, sFormName);
@@ -80,6 +80,12 @@ namespace DBUtility
                 if (col.Visible && iFrozen-- > 0)
                     col.Frozen = true;
             return true;
+        }
+
+        /// <summary>Whether a list column is an id column: its name is all Latin (hmainid, HMaterID, ...).</summary>
+        public static bool IsIdColumn(string sName)
+        {
+            return sName.Length > 0 && sName.All(ch => ch < 128);
         }
 
         public static void CancelFrozenCol(DataGridView grd)

@@ -62,7 +62,7 @@ namespace Pub_Control
         private void frmBillQueryCondition_Load(object sender, EventArgs e)
         {
             foreach (DataColumn col in Columns())
-                if (col.ColumnName[0] >= 128)
+                if (!DBUtility.Xt_BaseBillFun.IsIdColumn(col.ColumnName))
                     foreach (ComboBox c in cmbField)
                         c.Items.Add(col.ColumnName);
         }
