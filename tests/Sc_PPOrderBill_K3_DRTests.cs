@@ -49,9 +49,10 @@ namespace PlanM.Tests
             return ui;
         }
 
-        private static long LastBill()
+        /// <summary>The bill the import made: the one holding this test's material.</summary>
+        private long LastBill()
         {
-            return Convert.ToInt64(Db.Value("select coalesce(max(HInterID),0) from Sc_PPOrderBillMain_K3"));
+            return Convert.ToInt64(Db.Value("select coalesce(max(HInterID),0) from Sc_PPOrderBillSub_K3 where HMaterID=@p0", materID));
         }
 
         [Fact]
@@ -76,7 +77,6 @@ namespace PlanM.Tests
         [Fact]
         public void StartDateBeforeTodayOrClosedPeriodStopsTheImport()
         {
-            long before = LastBill();
             string end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");
             Ui ui = Import(new object[] { cus, mater, unit, 1, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), end },
                            new object[] { cus, mater, unit, 1, DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), end });
@@ -92,7 +92,7 @@ namespace PlanM.Tests
                 Db.Run("update Xt_YearPeriod set HClosed=false where HYear=@p0 and HPeriod=@p1", DateTime.Today.Year, DateTime.Today.Month);
             }
             Assert.Equal(new[] { DateTime.Today.Year + "年" + DateTime.Today.Month + "期已结账，不能录入单据！" }, ui.Messages);
-            Assert.Equal(before, LastBill());
+            Assert.Equal(0, LastBill());
         }
     }
 }
