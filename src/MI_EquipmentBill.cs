@@ -10,7 +10,6 @@ using DBUtility;
 using SQLHelper;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
-using NPOI.HSSF.Util.HSSFColor;
 using NPOI.POIFS.FileSystem;
 using NPOI.SS.UserModel;
 
@@ -168,12 +167,12 @@ namespace PlanM
                 bool bResult = BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
                 if (!bResult)
                 {
-                    BillChange = true;
                     System.Windows.Forms.MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
                 else
                 {
+                    BillChange = true;
                     System.Windows.Forms.MessageBox.Show("删除成功", "提示");
                     // An empty BillOld has HInterID 0, which the checks below use to tell whether
                     // a neighbouring bill was found.
@@ -252,6 +251,99 @@ namespace PlanM
         }
         #endregion
         #region === 动作方法 ===
+
+        /// <summary>
+        /// DataDisplay ShowBill 显示单据: BillOld's bill, read again, in the header, the audit labels and the grid
+        /// </summary>
+        private void Sub_ShowBill()
+        {
+            ClsGy_Material_View oMaterial = new ClsGy_Material_View();
+            ClsGy_Unit_View oUnit = new ClsGy_Unit_View();
+            ClsGy_MaterType_View oMaterType = new ClsGy_MaterType_View();
+            ClsGy_Customer_View oCustomer = new ClsGy_Customer_View();
+            ClsGy_Process_View oProc = new ClsGy_Process_View();
+            ClsGy_ProcMul_View oProc_S = new ClsGy_ProcMul_View();
+            ClsGy_WorkTool_View oWorkTool = new ClsGy_WorkTool_View();
+            ClsGy_WorkProce_View oWorkProc = new ClsGy_WorkProce_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            txtHMaterID.Text = oMaterial.GetInfoByID(BillOld.omodel.HMaterID) ? oMaterial.omodel.HName : "";
+            txtHMaterID.Tag = BillOld.omodel.HMaterID.ToString();
+            txtHMaterNumber.Text = BillOld.omodel.HMaterNumber;
+            txtHMaterTypeID.Text = oMaterType.GetInfoByID(BillOld.omodel.HMaterTypeID) ? oMaterType.omodel.HName : "";
+            txtHMaterTypeID.Tag = BillOld.omodel.HMaterTypeID.ToString();
+            txtHUnitID.Text = oUnit.GetInfoByID(BillOld.omodel.HUnitID) ? oUnit.omodel.HName : "";
+            txtHUnitID.Tag = BillOld.omodel.HUnitID.ToString();
+            txtHUnitNumber.Text = BillOld.omodel.HUnitNumber;
+            txtHCusID.Text = oCustomer.GetInfoByID(BillOld.omodel.HCusID) ? oCustomer.omodel.HName : "";
+            txtHCusID.Tag = BillOld.omodel.HCusID.ToString();
+            txtHMaterNumberByCus.Text = BillOld.omodel.HMaterNumberByCus;
+            txtHName.Text = BillOld.omodel.HName;
+            chkHStandard.Checked = BillOld.omodel.HStandard;
+            dtpHUseDate.Value = ClsPub.isDate(BillOld.omodel.HUseDate);
+            txtHUseMan.Text = BillOld.omodel.HUseMan;
+            txtHUseFlag.Text = BillOld.omodel.HUseFlag;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                ClsMI_EquipmentBillSub oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HEquipmentNumberCol].Value = oSub.HEquipmentNumber;
+                cells[HEquipmentNameCol].Value = oSub.HEquipmentName;
+                cells[HEquipmentModelCol].Value = oSub.HEquipmentModel;
+                cells[HProcIDCol].Value = oSub.HProcID.ToString();
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                cells[HProcID_SCol].Value = oSub.HProcID_S.ToString();
+                if (oProc_S.GetInfoByID(oSub.HProcID_S))
+                {
+                    cells[HProcID_SNumberCol].Value = oProc_S.omodel.HNumber;
+                    cells[HProcID_SNameCol].Value = oProc_S.omodel.HName;
+                }
+                cells[HWorkToolIDCol].Value = oSub.HWorkToolID.ToString();
+                if (oWorkTool.GetInfoByID(oSub.HWorkToolID))
+                {
+                    cells[HWorkToolNumberCol].Value = oWorkTool.omodel.HNumber;
+                    cells[HWorkToolNameCol].Value = oWorkTool.omodel.HName;
+                }
+                cells[HWorkProceIDCol].Value = oSub.HWorkProceID.ToString();
+                if (oWorkProc.GetInfoByID(oSub.HWorkProceID))
+                {
+                    cells[HWorkProceNumberCol].Value = oWorkProc.omodel.HNumber;
+                    cells[HWorkProceNameCol].Value = oWorkProc.omodel.HName;
+                }
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRemarkCol].Value = oSub.HRemark;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
 
         /// <summary>
         /// 放弃新增、修改
@@ -489,7 +581,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
             }
         }
         #endregion
@@ -1474,6 +1566,14 @@ namespace PlanM
         }
 
       
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         /// <summary>
         /// 报表前端处理
         /// </summary>
@@ -1490,6 +1590,7 @@ namespace PlanM
         /// </summary>
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, HProcIDCol);
         }
      
         #endregion

@@ -414,7 +414,7 @@ namespace PlanM
             lBillID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lBillID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_EquipmentBill oBill = new ClsMI_EquipmentBill();
 
             if (oBill.CloseBill(lBillID, ref ClsPub.sExeReturnInfo) == true)
             {
@@ -437,7 +437,7 @@ namespace PlanM
             lBillID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lBillID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_EquipmentBill oBill = new ClsMI_EquipmentBill();
 
             if (oBill.CancelClose(lBillID, ref ClsPub.sExeReturnInfo) == true)
             {
@@ -462,7 +462,7 @@ namespace PlanM
             lBillID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lBillID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_EquipmentBill oBill = new ClsMI_EquipmentBill();
 
             if (oBill.Cancelltion(lBillID, ref ClsPub.sExeReturnInfo) == true)
             {
@@ -485,7 +485,7 @@ namespace PlanM
             lBillID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lBillID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_EquipmentBill oBill = new ClsMI_EquipmentBill();
 
             if (oBill.AbandonCancelltion(lBillID, ref ClsPub.sExeReturnInfo) == true)
             {
@@ -518,8 +518,16 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, Fun_GetCol("hmainid"));
         }
 
         private void grdMain_Paint(object sender, PaintEventArgs e)

@@ -36,6 +36,7 @@ namespace PlanM
             AddItem("工艺路线", "K3工艺路线列表", () => new K3_RoutingBillList());
             AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
             AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
+            AddItem("制造指令", "设备清单列表", () => new MI_EquipmentBillList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }

@@ -54,6 +54,14 @@ namespace DBUtility
             grd.MultiSelect = true;
         }
 
+        /// <summary>Prepares the query dialog of a list over view sViewName: no answer yet (Tag ""), its view and form.</summary>
+        public static void SetCondition(frmBillQueryCondition_New frmCondition, string sViewName, string sFormName)
+        {
+            frmCondition.Tag = "";
+            frmCondition.ViewName = sViewName;
+            frmCondition.ModName = sFormName;
+        }
+
         /// <summary>
         /// Shapes a list after its rows are bound: the id columns (named in Latin letters) hidden, the widths the
         /// form kept, and the first iFrozen visible columns frozen.
