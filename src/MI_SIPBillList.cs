@@ -1066,7 +1066,7 @@ namespace PlanM
             b = (HMainId == 0);
             if (b) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_SIPBill oBill = new ClsMI_SIPBill();
             b = oBill.CloseBill(HMainId, ref ClsPub.sExeReturnInfo);
             if (b)
             {
@@ -1090,7 +1090,7 @@ namespace PlanM
             b = (HMainId == 0);
             if (b) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_SIPBill oBill = new ClsMI_SIPBill();
             b = oBill.CancelClose(HMainId, ref ClsPub.sExeReturnInfo);
             if (b)
             {
@@ -1118,7 +1118,7 @@ namespace PlanM
             b = (HMainId == 0);
             if (b) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_SIPBill oBill = new ClsMI_SIPBill();
             b = oBill.Cancelltion(HMainId, ref ClsPub.sExeReturnInfo);
             if (b)
             {
@@ -1143,7 +1143,7 @@ namespace PlanM
             b = (HMainId == 0);
             if (b) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsMI_SIPBill oBill = new ClsMI_SIPBill();
             b = oBill.AbandonCancelltion(HMainId, ref ClsPub.sExeReturnInfo);
             if (b)
             {
@@ -1177,8 +1177,16 @@ namespace PlanM
             }
 
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, Fun_GetCol("hmainid"));
         }
         
         /// <summary>

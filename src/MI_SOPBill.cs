@@ -174,6 +174,89 @@ namespace PlanM
         /// Deletes the loaded bill after reloading it and asking for confirmation, refusing if it
         /// has been audited; on success it moves to a neighbouring bill or clears the form.
         /// </summary>
+        /// <summary>
+        /// DataDisplay ShowBill 显示单据: BillOld's bill, read again, in the header, the audit labels and the grid
+        /// </summary>
+        private void Sub_ShowBill()
+        {
+            ClsGy_Material_View oMaterial = new ClsGy_Material_View();
+            ClsGy_Unit_View oUnit = new ClsGy_Unit_View();
+            ClsGy_MaterType_View oMaterType = new ClsGy_MaterType_View();
+            ClsGy_Customer_View oCustomer = new ClsGy_Customer_View();
+            ClsGy_Process_View oProc = new ClsGy_Process_View();
+            ClsGy_ProcMul_View oProc_S = new ClsGy_ProcMul_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            txtHMaterID.Text = oMaterial.GetInfoByID(BillOld.omodel.HMaterID) ? oMaterial.omodel.HName : "";
+            txtHMaterID.Tag = BillOld.omodel.HMaterID.ToString();
+            txtHMaterNumber.Text = BillOld.omodel.HMaterNumber;
+            txtHMaterTypeID.Text = oMaterType.GetInfoByID(BillOld.omodel.HMaterTypeID) ? oMaterType.omodel.HName : "";
+            txtHMaterTypeID.Tag = BillOld.omodel.HMaterTypeID.ToString();
+            txtHUnitID.Text = oUnit.GetInfoByID(BillOld.omodel.HUnitID) ? oUnit.omodel.HName : "";
+            txtHUnitID.Tag = BillOld.omodel.HUnitID.ToString();
+            txtHUnitNumber.Text = BillOld.omodel.HUnitNumber;
+            txtHCusID.Text = oCustomer.GetInfoByID(BillOld.omodel.HCusID) ? oCustomer.omodel.HName : "";
+            txtHCusID.Tag = BillOld.omodel.HCusID.ToString();
+            txtHMaterNumberByCus.Text = BillOld.omodel.HMaterNumberByCus;
+            txtHName.Text = BillOld.omodel.HName;
+            chkHStandard.Checked = BillOld.omodel.HStandard;
+            dtpHUseDate.Value = ClsPub.isDate(BillOld.omodel.HUseDate);
+            txtHUseMan.Text = BillOld.omodel.HUseMan;
+            txtHUseFlag.Text = BillOld.omodel.HUseFlag;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            if (grdMain.RowCount < BillOld.DetailColl.Count)
+                grdMain.RowCount = BillOld.DetailColl.Count;
+            for (int i = 0; i < BillOld.DetailColl.Count; i++)
+            {
+                ClsMI_SOPBillSub oSub = BillOld.DetailColl[i];
+                DataGridViewCellCollection cells = grdMain.Rows[i].Cells;
+                cells[HFileNumberCol].Value = oSub.HFileNumber;
+                cells[HFileNameCol].Value = oSub.HFileName;
+                cells[HProcIDCol].Value = oSub.HProcID.ToString();
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                cells[HProcID_SCol].Value = oSub.HProcID_S.ToString();
+                if (oProc_S.GetInfoByID(oSub.HProcID_S))
+                {
+                    cells[HProcID_SNumberCol].Value = oProc_S.omodel.HNumber;
+                    cells[HProcID_SNameCol].Value = oProc_S.omodel.HName;
+                }
+                cells[HFileTypeCol].Value = oSub.HFileType;
+                cells[HMakeUserNameCol].Value = oSub.HMakeUserName;
+                cells[HSendDateCol].Value = oSub.HSendDate.ToString("yyyy-MM-dd");
+                cells[HPathCol].Value = oSub.HPath;
+                cells[HVerNumCol].Value = oSub.HVerNum;
+                cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                cells[HRemarkCol].Value = oSub.HRemark;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
+
         private void Sub_DeleteBill()
         {
             //删除当前单据
@@ -187,7 +270,7 @@ namespace PlanM
             if (BillOld.omodel.HChecker != "")
             //单据已经审核
             {
-                MessageBox.Show("此单据已经被审核，不允许审核", "提示");
+                MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;
             }
             if (MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel,
@@ -198,11 +281,11 @@ namespace PlanM
                 b = BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
                 if (b == false)
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
 
                     // BillOld is replaced, so its HInterID check below treats 0 as nothing found.
@@ -505,7 +588,7 @@ namespace PlanM
             }
             else
             {
-                MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反作废失败!原因:" + ClsPub.sExeReturnInfo, "提示");
             }
         }
         /// <summary>
@@ -1396,6 +1479,14 @@ namespace PlanM
                 Report.PrintPreview(true);
             }
         }
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += ReportBeforePostRecord;
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         /// <summary>
         /// Writes header values from the form into named report fields, so the chosen template must
         /// define these field names.
@@ -1411,6 +1502,7 @@ namespace PlanM
         private void ReportFetchRecordByDataTable()
         {
             //打印
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, HProcIDCol);
         }
 
 

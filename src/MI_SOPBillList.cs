@@ -1010,8 +1010,8 @@ namespace PlanM
             if (this.grdMain.CurrentRow == null) return;
             iId = Pub_Class.ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iId == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill;
-            oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_SOPBill oBill;
+            oBill = new DAL.ClsMI_SOPBill();
             if (oBill.CloseBill(iId, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -1028,8 +1028,8 @@ namespace PlanM
             if (this.grdMain.CurrentRow == null) return;
             iId = Pub_Class.ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iId == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill;
-            oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_SOPBill oBill;
+            oBill = new DAL.ClsMI_SOPBill();
             if (oBill.CancelClose(iId, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
@@ -1050,8 +1050,8 @@ namespace PlanM
             if (this.grdMain.CurrentRow == null) return;
             iId = Pub_Class.ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iId == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill;
-            oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_SOPBill oBill;
+            oBill = new DAL.ClsMI_SOPBill();
             if (oBill.Cancelltion(iId, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -1069,8 +1069,8 @@ namespace PlanM
             if (this.grdMain.CurrentRow == null) return;
             iId = Pub_Class.ClsPub.isLong(this.grdMain.Rows[this.grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iId == 0) return;
-            DAL.ClsKf_InceptEntOutBill oBill;
-            oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsMI_SOPBill oBill;
+            oBill = new DAL.ClsMI_SOPBill();
             if (oBill.AbandonCancelltion(iId, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");
@@ -1103,8 +1103,16 @@ namespace PlanM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += ReportFetchRecordByDataTable;
+        }
+
         private void ReportFetchRecordByDataTable()
         {
+            BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, Fun_GetCol("hmainid"));
         }
         /// <summary>
         /// Runs on every repaint of the main grid, so the drawing it calls must stay cheap.

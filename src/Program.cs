@@ -37,6 +37,8 @@ namespace PlanM
             AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
             AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
             AddItem("制造指令", "设备清单列表", () => new MI_EquipmentBillList());
+            AddItem("制造指令", "SIP清单列表", () => new MI_SIPBillList());
+            AddItem("制造指令", "SOP清单列表", () => new MI_SOPBillList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }
