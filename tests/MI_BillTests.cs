@@ -158,5 +158,119 @@ namespace PlanM.Tests
                 Assert.Equal(2, Bill(menu, copy).Rows.Count);
             }
         }
+    
+        [Fact]
+        public void SaveRefusesABillWithoutProductUnitOrLine()
+        {
+            using (Ui ui = new Ui())
+            {
+                Form list = OpenList(ui, Equipment, "");
+                string billNo = null;
+                ui.On("MI_EquipmentBill", f =>
+                {
+                    billNo = Text(f, "txtHBillNo");
+                    Ui.Click(f, "bc");
+                    ui.Pick(mater);
+                    Ui.Click(f, "cmdHMaterID");
+                    Ui.Click(f, "bc");
+                    ui.Pick(unit);
+                    Ui.Click(f, "cmdHUnitID");
+                    Type(Grid(f), 0, 2, "无工序");
+                    Ui.Click(f, "bc");
+                    f.Close();
+                });
+                Ui.Click(list, "xz");
+                Assert.Equal(new[] { "产品不存在！", "单位不存在！", "明细行不存在！" }, ui.Messages);
+                Assert.Equal(0, Bill(Equipment, billNo).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void EditorModifiesRowsMovesBetweenBillsStampsHidesPreviewsAndDeletesOnlyUnchecked()
+        {
+            using (Ui ui = new Ui())
+            {
+                string billNo = NewBill(ui, Equipment);
+                Form list = OpenList(ui, Equipment, billNo);
+                string states = "", moved = "", preview = null, expected = null;
+                bool hidden = false;
+                string op = Pub_Class.ClsPub.CurUserName;
+                Func<Form, string> state = f => Text(f, "txtHChecker") + "," + Text(f, "txtHCloseMan") + "," + Text(f, "txtHDeleteMan") + ","
+                    + ((ToolStripButton)Ui.Field(f, "xg")).Enabled + "," + (((PictureBox)Ui.Field(f, "pic1")).Image != null) + ";";
+                ui.On("MI_EquipmentBill", f =>
+                {
+                    DataGridView g = Grid(f);
+                    Ui.Click(f, "xg");
+                    Type(g, 0, 3, "改名");
+                    int rows = g.RowCount;
+                    Ui.Click(f, "AddRow");
+                    moved += (g.RowCount - rows) + ";";
+                    g.CurrentCell = g.Rows[1].Cells[2];
+                    Ui.Click(f, "DelRow");
+                    Ui.Click(f, "bc");
+                    DataTable saved = Bill(Equipment, billNo);
+                    moved += saved.Rows.Count + "," + saved.Rows[0]["HEquipmentName"] + ";";
+
+                    foreach (string item in new[] { "审核", "关闭", "反关闭", "作废", "撤销作废", "反审核", "审核" })
+                    {
+                        Ui.Click(f, item + "ToolStripMenuItem");
+                        states += state(f);
+                    }
+                    Ui.Click(f, "sc");
+                    Ui.Click(f, "反审核ToolStripMenuItem");
+
+                    ui.On("Gy_GridView_Hide", h =>
+                    {
+                        CheckedListBox l = ((BLL.Gy_GridView_Hide)h).lstCols;
+                        l.SetItemChecked(l.Items.IndexOf("设备型号"), false);
+                        ((BLL.Gy_GridView_Hide)h).cmdOK.PerformClick();
+                    });
+                    Ui.Click(f, "隐藏列设置ToolStripMenuItem");
+                    hidden = !g.Columns[4].Visible;
+                    ui.On("Gy_GridView_Hide", h =>
+                    {
+                        CheckedListBox l = ((BLL.Gy_GridView_Hide)h).lstCols;
+                        l.SetItemChecked(l.Items.IndexOf("设备型号"), true);
+                        ((BLL.Gy_GridView_Hide)h).cmdOK.PerformClick();
+                    });
+                    Ui.Click(f, "隐藏列设置ToolStripMenuItem");
+
+                    ui.On("Gy_OpenTmp", t => ((BLL.Gy_OpenTmp)t).cmdOK.PerformClick()).On("frmPreview", v => { preview = v.Controls[0].Text; v.Close(); });
+                    Ui.Click(f, "yl");
+
+                    string first = (string)Db.Value("select min(HBillNo) from MI_EquipmentBillMain"), last = (string)Db.Value("select max(HBillNo) from MI_EquipmentBillMain");
+                    string second = (string)Db.Value("select min(HBillNo) from MI_EquipmentBillMain where HBillNo>@p0", first);
+                    expected = last + ";" + first + ";" + second + ";" + first + ";" + first + ";";
+                    foreach (string b in new[] { "mz", "sz", "xyz", "syz" })
+                    {
+                        Ui.Click(f, b);
+                        moved += Text(f, "txtHBillNo") + ";";
+                    }
+                    Ui.Click(f, "xg");
+                    Ui.Click(f, "fq");
+                    moved += Text(f, "txtHBillNo") + ";";
+                    Ui.Click(f, "mz");
+                    while (Text(f, "txtHBillNo") != billNo)
+                        Ui.Click(f, "syz");
+                    Ui.Click(f, "sc");
+                    f.Close();
+                });
+                Ui.Click(list, "dj");
+
+                DataTable bill = Bill(Equipment, billNo);
+                Assert.Equal(0, bill.Rows.Count);
+                Assert.Contains("删除成功", ui.Messages);
+                Assert.Contains("此单据已经被审核，不允许删除", ui.Messages);
+                Assert.Contains("单据列表已经发生变化,是否刷新", ui.Messages);
+                Assert.Equal(op + ",,,False,True;" + op + "," + op + ",,False,True;" + op + ",,,False,True;" + op + ",," + op + ",False,True;"
+                    + op + ",,,False,True;,,,True,False;" + op + ",,,False,True;", states);
+                Assert.True(hidden);
+                Assert.Contains(billNo, preview);
+                Assert.Contains("A1", preview);
+                Assert.Contains("改名", preview);
+                Assert.DoesNotContain("A2", preview);
+                Assert.Equal("1;1,改名;" + expected, moved);
+            }
+        }
     }
 }
