@@ -272,5 +272,60 @@ namespace PlanM.Tests
                 Assert.Equal("1;1,改名;" + expected, moved);
             }
         }
+
+        [Fact]
+        public void ListFiltersTotalsActsOnTheSelectedBillPreviewsExportsAndTracesLinks()
+        {
+            using (Ui ui = new Ui())
+            {
+                string billNo = NewBill(ui, Equipment);
+                Form list = OpenList(ui, Equipment, billNo);
+                Assert.Equal("查询出 1 张单据|共有 2 条记录", Text(list, "lbldj") + "|" + Text(list, "lbljl"));
+                string op = Pub_Class.ClsPub.CurUserName, states = "";
+                ui.Messages.Clear();
+                foreach (string item in new[] { "审核", "审核", "关闭", "反关闭", "作废", "撤销作废", "反审核", "反审核" })
+                {
+                    Ui.Click(list, item + "ToolStripMenuItem");
+                    DataRow m = Db.Table("select * from MI_EquipmentBillMain where HBillNo=@p0", billNo).Rows[0];
+                    states += m["HChecker"] + "," + m["HCloseMan"] + "," + m["HDeleteMan"] + ";";
+                }
+                Assert.Equal(new[] { "审核成功!", "单据已审核!不能再次审核", "关闭成功!", "反关闭成功!", "作废成功!", "反作废成功!", "反审核成功!", "单据未审核!不需要反审核!" }, ui.Messages);
+                Assert.Equal(op + ",,;" + op + ",,;" + op + "," + op + ",;" + op + ",,;" + op + ",," + op + ";" + op + ",,;,,;,,;", states);
+
+                string preview = null;
+                ui.On("Gy_OpenTmp", t => ((BLL.Gy_OpenTmp)t).cmdOK.PerformClick()).On("frmPreview", v => { preview = v.Controls[0].Text; v.Close(); });
+                Ui.Click(list, "yl");
+                string[] lines = preview.Split('\n');
+                Assert.Equal(3, lines.Length);
+                Assert.Contains("A1", lines[1].Split('\t'));
+                Assert.Contains(billNo, lines[2].Split('\t'));
+
+                ui.FileName = Path.Combine(Path.GetTempPath(), "milist" + Guid.NewGuid().ToString("N") + ".xls");
+                Ui.Click(list, "dc");
+                using (FileStream fs = File.OpenRead(ui.FileName))
+                {
+                    NPOI.SS.UserModel.ISheet sheet = new HSSFWorkbook(fs).GetSheetAt(0);
+                    Assert.Equal("单据号", sheet.GetRow(0).GetCell(0).StringCellValue);
+                    Assert.Equal(billNo, sheet.GetRow(2).GetCell(0).StringCellValue);
+                    Assert.Equal("A2", sheet.GetRow(2).GetCell(Ui.VisibleIndex(Grid(list), "设备编号")).StringCellValue);
+                }
+
+                Grid(list).CurrentCell = Grid(list).Rows[0].Cells[Grid(list).Columns["单据号"].Index];
+                ui.Messages.Clear();
+                Ui.Click(list, "shc");
+                Ui.Click(list, "xc");
+                Assert.Equal(new[] { "没有上查单据！", "没有下查单据！" }, ui.Messages);
+                string sop = "LINK" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                long mainID = Convert.ToInt64(Db.Value("select HInterID from MI_EquipmentBillMain where HBillNo=@p0", billNo));
+                Db.Run("insert into MI_SOPBillMain (HInterID,HBillNo) select coalesce(max(HInterID),0)+1,@p0 from MI_SOPBillMain", sop);
+                Db.Run("insert into MI_SOPBillSub (HInterID,HEntryID,HSourceBillType,HSourceInterID,HSourceBillNo) select HInterID,0,'3613',@p1,@p2 from MI_SOPBillMain where HBillNo=@p0",
+                    sop, mainID, billNo);
+                Ui.Click(list, "xc");
+                Form link = Application.OpenForms.Cast<Form>().Single(f => f.Name == "frmBillLink");
+                DataGridView g = (DataGridView)link.Controls["grdLink"];
+                Assert.Equal("3611|" + sop, g.Rows[0].Cells[0].Value + "|" + g.Rows[0].Cells[1].Value);
+                link.Close();
+            }
+        }
     }
 }
