@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DBUtility;
 using Pub_Class;
@@ -10,34 +12,37 @@ namespace BLL
     public static class ClsPub_BLL
     {
         /// <summary>
-        /// 上查 (bUp): the source bills of the selected rows' lines (columns hsourcebilltype, 源单单号); 下查: the bills
-        /// whose lines were made from the selected bills (columns hbilltype, hmainid; view h_v_BillLink). They are
-        /// listed in a window beside the list.
+        /// 上查 (bUp): the source bills of the selected rows' lines (list columns hsourcebilltype, 源单单号); 下查: the
+        /// bills whose lines were made from the selected bills (list columns hbilltype, hmainid; view h_v_BillLink).
+        /// They are listed in a window beside the list.
         /// </summary>
         public static void UpBillShow(DataGridView grd, bool bUp, Form oMdiParent)
         {
             DataTable dt = new DataTable();
             dt.Columns.Add("单据类型");
             dt.Columns.Add("单据号");
+            List<DataGridViewRow> rows = grd.SelectedRows.Cast<DataGridViewRow>().ToList();
+            if (rows.Count == 0 && grd.CurrentRow != null)
+                rows.Add(grd.CurrentRow);
             int iType = Xt_BaseBillFun.Fun_GetCol(bUp ? "hsourcebilltype" : "hbilltype", grd);
             int iBill = Xt_BaseBillFun.Fun_GetCol(bUp ? "源单单号" : "hmainid", grd);
-            if (iType >= 0 && iBill >= 0)
-                foreach (DataGridViewRow row in grd.SelectedRows.Count > 0 ? (System.Collections.IEnumerable)grd.SelectedRows : new[] { grd.CurrentRow })
+            HashSet<string> found = new HashSet<string>();
+            foreach (DataGridViewRow row in rows)
+            {
+                if (iType < 0 || iBill < 0)
+                    break;
+                string sType = ClsPub.isStrNull(row.Cells[iType].Value).Trim(), sBill = ClsPub.isStrNull(row.Cells[iBill].Value).Trim();
+                if (bUp)
                 {
-                    if (row == null)
-                        continue;
-                    string sType = ClsPub.isStrNull(row.Cells[iType].Value), sBill = ClsPub.isStrNull(row.Cells[iBill].Value);
-                    if (bUp)
-                    {
-                        if (sBill.Trim() != "" && dt.Select("单据类型='" + sType.Replace("'", "''") + "' and 单据号='" + sBill.Replace("'", "''") + "'").Length == 0)
-                            dt.Rows.Add(sType, sBill);
-                        continue;
-                    }
-                    foreach (DataRow r in new SQLHelper.ClsCN().GetTable("select distinct HBillType,HBillNo from h_v_BillLink where HSourceBillType=@p0 and HSourceInterID=@p1",
-                        sType, ClsPub.isLong(sBill)).Rows)
-                        if (dt.Select("单据类型='" + r[0] + "' and 单据号='" + ClsPub.isStrNull(r[1]).Replace("'", "''") + "'").Length == 0)
-                            dt.Rows.Add(r[0].ToString(), r[1]);
+                    if (sBill != "" && found.Add(sType + "|" + sBill))
+                        dt.Rows.Add(sType, sBill);
+                    continue;
                 }
+                foreach (DataRow r in new SQLHelper.ClsCN().GetTable(
+                    "select distinct HBillType,HBillNo from h_v_BillLink where HSourceBillType=@p0 and HSourceInterID=@p1", sType, ClsPub.isLong(sBill)).Rows)
+                    if (found.Add(r[0] + "|" + r[1]))
+                        dt.Rows.Add(r[0].ToString(), r[1]);
+            }
             if (dt.Rows.Count == 0)
             {
                 MessageBox.Show(bUp ? "没有上查单据！" : "没有下查单据！", "提示");
