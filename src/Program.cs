@@ -36,6 +36,10 @@ namespace PlanM
             AddItem("工艺路线", "K3工艺路线列表", () => new K3_RoutingBillList());
             AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
             AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
+            AddItem("生产计划", "产线MES系统", () => new Sc_ProductionLineList());
+            AddItem("生产计划", "计划订单列表", () => new Sc_ICMrpResultBillList_K3());
+            AddItem("制造指令", "加工程序清单列表", () => new MI_WorkProceBillList());
+            AddItem("制造指令", "治夹具清单列表", () => new MI_WorkToolBillList());
             AddItem("制造指令", "设备清单列表", () => new MI_EquipmentBillList());
             AddItem("制造指令", "SIP清单列表", () => new MI_SIPBillList());
             AddItem("制造指令", "SOP清单列表", () => new MI_SOPBillList());
