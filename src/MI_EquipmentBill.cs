@@ -1155,7 +1155,7 @@ namespace PlanM
             grdMain.Columns[HWorkToolIDCol].Visible = false;
             grdMain.Columns[HWorkProceIDCol].Visible = false;
 
-            //注意：序列、名称为数字的为加合计列
+            // The columns the user may edit (typing, and F7 on 6, 9, 12 and 15).
             string sumCol = HEquipmentNumberCol.ToString () + "," + HEquipmentNameCol.ToString () + "," 
                 + HEquipmentModelCol.ToString () + "," + HProcNameCol.ToString () + "," + HProcNumberCol.ToString () + "," 
                 + HWorkToolNameCol.ToString () + "," + HWorkToolNumberCol.ToString() + "," 

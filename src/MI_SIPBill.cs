@@ -1186,7 +1186,7 @@ namespace PlanM
             grdMain.Columns[HProcIDCol].Visible = false;
             grdMain.Columns[HTagCol].Visible = false;
             grdMain.Columns[HProcID_SCol].Visible = false;
-            // Built from the constants in this order, the list reads "2,3,6,5,9,8,10,11,12,14,13"
+            // The columns the user may edit (typing, and F7 on 5 and 8). The list reads "2,3,6,5,9,8,10,11,12,14,13"
             // and goes with the hidden list "0" to initGridLast.
             string sNoEditCol = HFileNumberCol.ToString() + "," +   //加工程序编号
                                       HFileNameCol.ToString() + "," +    //加工程序名称

@@ -1127,11 +1127,11 @@ namespace PlanM
             grdMain.Columns[HProcIDCol].Visible = false;
             grdMain.Columns[HTagCol].Visible = false;
             grdMain.Columns[HProcID_SCol].Visible = false;
-            //设置总计
+            //设置可编辑列
             string s1 = HFileNumberCol + "," + HFileNameCol + "," + HProcNameCol + "," + HProcNumberCol + ","
                         + HProcID_SNameCol + "," + HProcID_SNumberCol + "," + HFileTypeCol + "," + HMakeUserNameCol + ","
                         + HSendDateCol + "," + HVerNumCol + "," + HPathCol;
-            // s1 becomes "2,3,6,5,9,8,10,11,12,14,13" from the constants above, in the order
+            // s1, the columns the user may edit (typing, and F7 on 5 and 8), becomes "2,3,6,5,9,8,10,11,12,14,13" from the constants above, in the order
             // listed; s2 is "0". Both go to initGridLast with oSumGrid.
             string s2 = "0";
             Xt_BaseBillFun.initGridLast(s1, s2, oSumGrid);
