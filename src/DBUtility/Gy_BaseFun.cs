@@ -18,6 +18,24 @@ namespace DBUtility
             return Xt_BaseBillFun.Fun_GetCol(sCol, grd);
         }
 
+        /// <summary>Fills a box with the accounting years (Xt_YearPeriod) and chooses this year.</summary>
+        public static void SetComboxYear(ComboBox cmb)
+        {
+            cmb.Items.Clear();
+            foreach (DataRow row in new SQLHelper.ClsCN().GetTable("select distinct HYear from Xt_YearPeriod order by HYear").Rows)
+                cmb.Items.Add(row[0].ToString());
+            cmb.SelectedItem = DateTime.Today.Year.ToString();
+        }
+
+        /// <summary>Fills a box with the periods 1..12 and chooses this month's.</summary>
+        public static void SetComboxPeriod(ComboBox cmb)
+        {
+            cmb.Items.Clear();
+            for (int i = 1; i <= 12; i++)
+                cmb.Items.Add(i.ToString());
+            cmb.SelectedItem = DateTime.Today.Month.ToString();
+        }
+
         /// <summary>The numeric columns of a list's result (ids, named in Latin letters, aside), as a comma list.</summary>
         public static string GetTotalCols(DataSet ds)
         {
@@ -25,7 +43,7 @@ namespace DBUtility
             foreach (DataColumn col in ds.Tables[0].Columns)
             {
                 TypeCode t = Type.GetTypeCode(col.DataType);
-                if (t >= TypeCode.Int16 && t <= TypeCode.Decimal && col.ColumnName[0] >= 128)
+                if (t >= TypeCode.Int16 && t <= TypeCode.Decimal && !Xt_BaseBillFun.IsIdColumn(col.ColumnName))
                     cols.Add(col.ColumnName);
             }
             return string.Join(",", cols);
@@ -102,6 +120,48 @@ namespace DBUtility
             for (int i = 0; i < ids.Count; i++)
                 ids.AddRange(rows.Where(r => Pub_Class.ClsPub.isLong(r["HParentID"]) == ids[i]).Select(r => Pub_Class.ClsPub.isLong(r["HItemID"])).Except(ids).ToList());
             sCondition = ids.Count == 0 ? "" : " where " + filter[1] + " in (" + string.Join(",", ids) + ") ";
+        }
+
+        /// <summary>
+        /// Reads sheet sSheetName of the .xls file sPath into the grid: its first row becomes the column headers,
+        /// the others the grid's rows (as text). False, with a message, when the file or the sheet can't be read.
+        /// </summary>
+        public static bool OpenExcelData(string sPath, string sSheetName, DataGridView grd)
+        {
+            ISheet sheet;
+            try
+            {
+                using (FileStream fs = File.OpenRead(sPath))
+                    sheet = new HSSFWorkbook(fs).GetSheet(sSheetName);
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("读取Excel失败！" + e.Message);
+                return false;
+            }
+            if (sheet == null)
+            {
+                MessageBox.Show("错误的工作簿！");
+                return false;
+            }
+            int iCols = 0;
+            for (int i = 0; i <= sheet.LastRowNum; i++)
+                if (sheet.GetRow(i) != null)
+                    iCols = Math.Max(iCols, (int)sheet.GetRow(i).LastCellNum);
+            grd.DataSource = null;
+            grd.Rows.Clear();
+            grd.ColumnCount = iCols;
+            IRow head = sheet.GetRow(0);
+            for (int c = 0; c < iCols; c++)
+                grd.Columns[c].HeaderText = head == null || head.GetCell(c) == null ? "" : head.GetCell(c).ToString();
+            for (int i = 1; i <= sheet.LastRowNum; i++)
+            {
+                IRow r = sheet.GetRow(i);
+                int n = grd.Rows.Add();
+                for (int c = 0; r != null && c < iCols; c++)
+                    grd.Rows[n].Cells[c].Value = r.GetCell(c) == null ? "" : r.GetCell(c).ToString();
+            }
+            return true;
         }
     }
 }

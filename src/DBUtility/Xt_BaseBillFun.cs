@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Pub_Class;
@@ -70,7 +71,7 @@ namespace DBUtility
         {
             foreach (DataGridViewColumn col in grd.Columns)
             {
-                col.Visible = !(col.HeaderText.Length > 0 && col.HeaderText[0] < 128);
+                col.Visible = !IsIdColumn(col.HeaderText);
                 col.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             GetGrid(grd, sFormName);
@@ -79,6 +80,12 @@ namespace DBUtility
                 if (col.Visible && iFrozen-- > 0)
                     col.Frozen = true;
             return true;
+        }
+
+        /// <summary>Whether a list column is an id column: its name is all Latin (hmainid, HMaterID, ...).</summary>
+        public static bool IsIdColumn(string sName)
+        {
+            return sName.Length > 0 && sName.All(ch => ch < 128);
         }
 
         public static void CancelFrozenCol(DataGridView grd)
@@ -119,6 +126,18 @@ namespace DBUtility
                 if (grd.Rows[i].DefaultCellStyle.BackColor != c)
                     grd.Rows[i].DefaultCellStyle.BackColor = c;
             }
+        }
+
+        /// <summary>The list's own condition added to every query (" and ..."); none in this module.</summary>
+        public static void Sub_SQLWhere(ref string sWhere)
+        {
+            sWhere = "";
+        }
+
+        /// <summary>A read-only report grid of whole rows.</summary>
+        public static void initGridRpt(DataGridView grd, string sFormName)
+        {
+            initGridList(grd, sFormName);
         }
 
         #endregion
@@ -201,6 +220,10 @@ namespace DBUtility
             oSumGrid.ogrdMain.ReadOnly = false;
             foreach (DataGridViewColumn col in oSumGrid.ogrdMain.Columns)
                 col.ReadOnly = !oSumGrid.EditCols.Contains(col.Index);
+            // the columns hidden on this form's grid (BLL.Gy_GridView_Hide) stay hidden
+            Form frm = oSumGrid.ogrdMain.FindForm();
+            if (frm != null)
+                ClsPub.HideGridView(oSumGrid.ogrdMain, frm.Name, ClsPub.AppPath);
             SetSumGrid(oSumGrid);
         }
 

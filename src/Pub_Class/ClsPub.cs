@@ -93,6 +93,12 @@ namespace Pub_Class
             return DateTime.TryParse(isStrNull(value).Trim(), out d) ? d : new DateTime(1900, 1, 1);
         }
 
+        /// <summary>Whether a code is well formed: no "..", and no "." first or last.</summary>
+        public static bool AllowNumber(string sNumber)
+        {
+            return !sNumber.Contains("..") && !sNumber.StartsWith(".") && !sNumber.EndsWith(".");
+        }
+
         /// <summary>The database server's date: with the time for -1 (the default), the day alone otherwise.</summary>
         public static string GetServerDate(int iType = -1)
         {
@@ -123,6 +129,25 @@ namespace Pub_Class
                 foreach (DataGridViewColumn col in grd.Columns)
                     if (col.HeaderText == sHeader)
                         col.Visible = false;
+        }
+
+        /// <summary>Keeps the column widths of grid sKeyItem (sPath: the program folder; the widths live in the database).</summary>
+        public static void SaveGridView(DataGridView grd, string sKeyItem, string sPath)
+        {
+            DBUtility.Xt_BaseBillFun.SaveGrid(grd, sKeyItem);
+        }
+
+        /// <summary>Gives grid sKeyItem the widths kept for it.</summary>
+        public static void GetGridView(DataGridView grd, string sKeyItem, string sPath)
+        {
+            DBUtility.Xt_BaseBillFun.GetGrid(grd, sKeyItem);
+        }
+
+        /// <summary>Gives every column of the grid the default width.</summary>
+        public static void DefaultGridView(DataGridView grd)
+        {
+            foreach (DataGridViewColumn col in grd.Columns)
+                col.Width = 100;
         }
 
         /// <summary>Whether sUser holds the right sRightName (rights table Gy_UserRight); refuses with a message if not.</summary>
