@@ -50,6 +50,9 @@ namespace PlanM
             AddItem("BOM", "金蝶生产BOM导入", () => new Gy_ICBomBill_K3_DR());
             AddItem("BOM", "BOM多级展开", () => new Sc_ICBomBillMuiList_K3());
             AddItem("BOM", "BOM多级新增", () => new Gy_BOMEntryList());
+            AddItem("制造指令", "设备清单列表", () => new MI_EquipmentBillList());
+            AddItem("制造指令", "SIP清单列表", () => new MI_SIPBillList());
+            AddItem("制造指令", "SOP清单列表", () => new MI_SOPBillList());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }
