@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using System.Windows.Forms;
 using Pub_Class;
 
@@ -31,40 +32,37 @@ namespace PlanM
             Width = 900;
             Height = 600;
             IsMdiContainer = true;
-            AddItem("工艺路线", "工艺路线列表", () => new Gy_RoutingBillList());
-            AddItem("工艺路线", "工艺路线导入", () => new Gy_DataIn_RoutingBill());
-            AddItem("工艺路线", "工艺路线导入（新）", () => new Gy_DataIn_RoutingBill_New());
-            AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
-            AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
+            foreach (string sGroup in new[] { "BOM", "工艺路线", "制造指令", "生产计划" })
+                oMenu.Items.Add(new ToolStripMenuItem(sGroup));
             AddItem("BOM", "临时BOM单列表", () => new Gy_ICBomBillList_Tmp());
             AddItem("BOM", "生产BOM单列表", () => new Gy_ICBomBillList());
-            AddItem("工艺路线", "K3工艺路线列表", () => new K3_RoutingBillList());
-            AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
-            AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
-            AddItem("生产计划", "产线MES系统", () => new Sc_ProductionLineList());
-            AddItem("生产计划", "计划订单列表", () => new Sc_ICMrpResultBillList_K3());
-            AddItem("制造指令", "加工程序清单列表", () => new MI_WorkProceBillList());
-            AddItem("制造指令", "治夹具清单列表", () => new MI_WorkToolBillList());
             AddItem("BOM", "生产BOM单列表 (K3)", () => new Gy_ICBomBillList_K3());
             AddItem("BOM", "KD生产BOM", () => new Gy_ICBomBillQuery_K3());
             AddItem("BOM", "金蝶生产BOM导入", () => new Gy_ICBomBill_K3_DR());
             AddItem("BOM", "BOM多级展开", () => new Sc_ICBomBillMuiList_K3());
             AddItem("BOM", "BOM多级新增", () => new Gy_BOMEntryList());
+            AddItem("工艺路线", "工艺路线列表", () => new Gy_RoutingBillList());
+            AddItem("工艺路线", "工艺路线导入", () => new Gy_DataIn_RoutingBill());
+            AddItem("工艺路线", "工艺路线导入（新）", () => new Gy_DataIn_RoutingBill_New());
+            AddItem("工艺路线", "K3工艺路线列表", () => new K3_RoutingBillList());
+            AddItem("工艺路线", "KD工艺路线", () => new K3_RoutingBillQuery());
+            AddItem("工艺路线", "金蝶工艺路线导入", () => new K3_RoutingBill_DR());
+            AddItem("制造指令", "加工程序清单列表", () => new MI_WorkProceBillList());
+            AddItem("制造指令", "治夹具清单列表", () => new MI_WorkToolBillList());
             AddItem("制造指令", "设备清单列表", () => new MI_EquipmentBillList());
             AddItem("制造指令", "SIP清单列表", () => new MI_SIPBillList());
             AddItem("制造指令", "SOP清单列表", () => new MI_SOPBillList());
+            AddItem("生产计划", "预测单列表", () => new Sc_PPOrderBillList_K3());
+            AddItem("生产计划", "金蝶预测单导入", () => new Sc_PPOrderBill_K3_DR());
+            AddItem("生产计划", "产线MES系统", () => new Sc_ProductionLineList());
+            AddItem("生产计划", "计划订单列表", () => new Sc_ICMrpResultBillList_K3());
             MainMenuStrip = oMenu;
             Controls.Add(oMenu);
         }
 
         private void AddItem(string sGroup, string sCaption, Func<Form> oCreate)
         {
-            ToolStripMenuItem group = null;
-            foreach (ToolStripMenuItem item in oMenu.Items)
-                if (item.Text == sGroup)
-                    group = item;
-            if (group == null)
-                oMenu.Items.Add(group = new ToolStripMenuItem(sGroup));
+            ToolStripMenuItem group = oMenu.Items.Cast<ToolStripMenuItem>().First(item => item.Text == sGroup);
             group.DropDownItems.Add(sCaption, null, (s, e) => { Form f = oCreate(); f.MdiParent = this; f.Show(); });
         }
     }
