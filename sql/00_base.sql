@@ -47,3 +47,33 @@ create table if not exists Gy_GridLayout (
     HColIndex int not null,
     HWidth int not null,
     primary key (HFormName, HColIndex));
+
+-- the columns every bill's main table and line table begin with (DBUtility.ClsXt_BaseBillMain / Sub): each bill's
+-- tables are made `like` these and add their own columns
+create table if not exists Xt_BaseBillMain (
+    HInterID bigint primary key,
+    HBillNo varchar(50) not null default '',
+    HDate timestamp,
+    HYear int not null default 0,
+    HPeriod int not null default 0,
+    HMaker varchar(50) not null default '',
+    HMakeDate varchar(30) not null default '',
+    HChecker varchar(50) not null default '',
+    HCheckDate varchar(30) not null default '',
+    HCloseMan varchar(50) not null default '',
+    HCloseDate varchar(30) not null default '',
+    HDeleteMan varchar(50) not null default '',
+    HDeleteDate varchar(30) not null default '',
+    HUpDater varchar(50) not null default '',
+    HUpDateDate varchar(30) not null default '');
+
+create table if not exists Xt_BaseBillSub (
+    HInterID bigint not null,
+    HEntryID int not null,
+    HSourceInterID bigint not null default 0,
+    HSourceEntryID bigint not null default 0,
+    HSourceBillType varchar(50) not null default '',
+    HSourceBillNo varchar(50) not null default '',
+    HRelationQty float8 not null default 0,
+    HRelationMoney float8 not null default 0,
+    primary key (HInterID, HEntryID));

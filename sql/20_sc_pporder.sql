@@ -1,31 +1,10 @@
 -- Forecast orders (预测单, bill type 87): DAL.ClsSc_PPOrderBill_K3.
 create table if not exists Sc_PPOrderBillMain_K3 (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HRemark varchar(255) not null default '');
 
 create table if not exists Sc_PPOrderBillSub_K3 (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HCusID bigint not null default 0,
     HMaterID bigint not null default 0,
     HUnitID bigint not null default 0,
@@ -37,8 +16,7 @@ create table if not exists Sc_PPOrderBillSub_K3 (
     HEntryCloseDate timestamp,
     HCloseType boolean not null default false,
     HConfirmMan varchar(50) not null default '',
-    HConfirmDate varchar(30) not null default '',
-    primary key (HInterID, HEntryID));
+    HConfirmDate varchar(30) not null default '');
 
 -- the forecast-order list: a row per line
 create or replace view h_v_Sc_PPOrderBillList_K3 as

@@ -64,21 +64,7 @@ from K3_UnitGroup g left join K3_Unit u on u.HItemID = g.HUnitID;
 
 -- the BOM: header (the parent item) and lines (the components)
 create table if not exists Gy_ICBomBill_K3 (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HRemark varchar(255) not null default '',
     HParentID bigint not null default 0,
     HVersion varchar(50) not null default '',
@@ -93,14 +79,7 @@ create table if not exists Gy_ICBomBill_K3 (
     HJump varchar(50) not null default '');
 
 create table if not exists Gy_ICBomBillSub_K3 (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HMaterID bigint not null default 0,
     HUnitID bigint not null default 0,
     HChildType varchar(50) not null default '',
@@ -116,8 +95,7 @@ create table if not exists Gy_ICBomBillSub_K3 (
     HRemark4 varchar(255) not null default '',
     HCloseMan varchar(50) not null default '',
     HEntryCloseDate timestamp,
-    HCloseType boolean not null default false,
-    primary key (HInterID, HEntryID));
+    HCloseType boolean not null default false);
 
 insert into Gy_BillNoRule (HBillType, HBillName, HPrefix, HLength) values (50, '生产BOM', 'BOM', 6)
 on conflict do nothing;

@@ -1,20 +1,6 @@
 -- Process routings (工艺路线, bill type 3301): DAL.ClsGy_RoutingBill, the list Gy_RoutingBillList and the imports.
 create table if not exists Gy_RoutingBillMain (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HName varchar(255) not null default '',
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
@@ -38,14 +24,7 @@ create table if not exists Gy_RoutingBillMain (
     HUseDate varchar(30) not null default '');
 
 create table if not exists Gy_RoutingBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HProcNo int not null default 0,
     HProcID bigint not null default 0,
     HCenterID bigint not null default 0,
@@ -83,8 +62,7 @@ create table if not exists Gy_RoutingBillSub (
     HAutoTrunFlag boolean not null default false,
     HProcType varchar(20) not null default '',
     HCloseMan varchar(50) not null default '',
-    HCloseType boolean not null default false,
-    primary key (HInterID, HEntryID));
+    HCloseType boolean not null default false);
 
 -- the imports take the product's unit number with the product (ClsK3_Material_View)
 alter table K3_Material add column if not exists HUnitNumber varchar(80) not null default '';

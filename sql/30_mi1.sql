@@ -11,21 +11,7 @@ insert into Gy_BillNoRule (HBillType, HBillName, HPrefix, HLength) values
 on conflict do nothing;
 
 create table if not exists MI_EquipmentBillMain (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
     HMaterTypeID bigint not null default 0,
@@ -41,14 +27,7 @@ create table if not exists MI_EquipmentBillMain (
     HRemark varchar(255) not null default '');
 
 create table if not exists MI_EquipmentBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HEquipmentNumber varchar(80) not null default '',
     HEquipmentName varchar(255) not null default '',
     HEquipmentModel varchar(255) not null default '',
@@ -56,8 +35,7 @@ create table if not exists MI_EquipmentBillSub (
     HProcID_S bigint not null default 0,
     HWorkToolID bigint not null default 0,
     HWorkProceID bigint not null default 0,
-    HRemark varchar(255) not null default '',
-    primary key (HInterID, HEntryID));
+    HRemark varchar(255) not null default '');
 
 -- the Equipment list: a row per line
 create or replace view h_v_MI_EquipmentBillList as
@@ -83,21 +61,7 @@ left join Gy_WorkTool w on w.HItemID = s.HWorkToolID
 left join Gy_WorkProce r on r.HItemID = s.HWorkProceID;
 
 create table if not exists MI_SIPBillMain (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
     HMaterTypeID bigint not null default 0,
@@ -113,14 +77,7 @@ create table if not exists MI_SIPBillMain (
     HRemark varchar(255) not null default '');
 
 create table if not exists MI_SIPBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HFileNumber varchar(80) not null default '',
     HFileName varchar(255) not null default '',
     HProcID bigint not null default 0,
@@ -130,8 +87,7 @@ create table if not exists MI_SIPBillSub (
     HSendDate timestamp,
     HPath varchar(255) not null default '',
     HVerNum varchar(50) not null default '',
-    HRemark varchar(255) not null default '',
-    primary key (HInterID, HEntryID));
+    HRemark varchar(255) not null default '');
 
 -- the SIP list: a row per line
 create or replace view h_v_MI_SIPBillList as
@@ -155,21 +111,7 @@ left join Gy_Process p on p.HItemID = s.HProcID
 left join Gy_ProcMul q on q.HItemID = s.HProcID_S;
 
 create table if not exists MI_SOPBillMain (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
     HMaterTypeID bigint not null default 0,
@@ -185,14 +127,7 @@ create table if not exists MI_SOPBillMain (
     HRemark varchar(255) not null default '');
 
 create table if not exists MI_SOPBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HFileNumber varchar(80) not null default '',
     HFileName varchar(255) not null default '',
     HProcID bigint not null default 0,
@@ -202,8 +137,7 @@ create table if not exists MI_SOPBillSub (
     HSendDate timestamp,
     HPath varchar(255) not null default '',
     HVerNum varchar(50) not null default '',
-    HRemark varchar(255) not null default '',
-    primary key (HInterID, HEntryID));
+    HRemark varchar(255) not null default '');
 
 -- the SOP list: a row per line
 create or replace view h_v_MI_SOPBillList as

@@ -1,21 +1,7 @@
 -- Temporary BOMs (临时BOM, bill type 3302): DAL.ClsGy_ICBomBill_Tmp. The lines keep the component's number,
 -- name and unit as typed or imported, so that K3 materials and the K3 BOM can be made from them later.
 create table if not exists Gy_ICBomBill_Tmp (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HRemark varchar(255) not null default '',
     HBomNumber varchar(50) not null default '',
     HDataInStatus varchar(20) not null default '',
@@ -36,14 +22,7 @@ create table if not exists Gy_ICBomBill_Tmp (
     HK3BomInterID bigint not null default 0);
 
 create table if not exists Gy_ICBomBillSub_Tmp (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
     HMaterName varchar(255) not null default '',
@@ -59,8 +38,7 @@ create table if not exists Gy_ICBomBillSub_Tmp (
     HWHID bigint not null default 0,
     HSPID bigint not null default 0,
     HNote varchar(255) not null default '',
-    HRemark varchar(255) not null default '',
-    primary key (HInterID, HEntryID));
+    HRemark varchar(255) not null default '');
 
 -- the temporary-BOM list (临时BOM单列表): a row per line
 create or replace view h_v_Gy_ICBomBillList_Tmp as

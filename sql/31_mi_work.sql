@@ -1,21 +1,7 @@
 -- Machining-program lists (加工程序清单, bill type 3612) and jig and fixture lists (治夹具清单, 3614):
 -- DAL.ClsMI_WorkProceBill and DAL.ClsMI_WorkToolBill.
 create table if not exists MI_WorkProceBillMain (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
     HMaterTypeID bigint not null default 0,
@@ -31,14 +17,7 @@ create table if not exists MI_WorkProceBillMain (
     HRemark varchar(255) not null default '');
 
 create table if not exists MI_WorkProceBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HFileNumber varchar(80) not null default '',
     HFileName varchar(255) not null default '',
     HProcID bigint not null default 0,
@@ -47,20 +26,12 @@ create table if not exists MI_WorkProceBillSub (
     HMakeUserName varchar(50) not null default '',
     HSendDate timestamp,
     HPath varchar(255) not null default '',
-    HRemark varchar(255) not null default '',
-    primary key (HInterID, HEntryID));
+    HRemark varchar(255) not null default '');
 
 create table if not exists MI_WorkToolBillMain (like MI_WorkProceBillMain including all);
 
 create table if not exists MI_WorkToolBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HWorkToolNumber varchar(80) not null default '',
     HWorkToolName varchar(255) not null default '',
     HWorkToolModel varchar(255) not null default '',
@@ -69,8 +40,7 @@ create table if not exists MI_WorkToolBillSub (
     HProcID_S bigint not null default 0,
     HEquipmentID bigint not null default 0,
     HBom bigint not null default 0,
-    HRemark varchar(255) not null default '',
-    primary key (HInterID, HEntryID));
+    HRemark varchar(255) not null default '');
 
 -- the lists: a row per line
 create or replace view h_v_MI_WorkProceBillList as

@@ -1,20 +1,6 @@
 -- K3 routings (工艺路线, bill type 3301): DAL.ClsK3_RoutingBill.
 create table if not exists K3_RoutingBillMain (
-    HInterID bigint primary key,
-    HBillNo varchar(50) not null default '',
-    HDate timestamp,
-    HYear int not null default 0,
-    HPeriod int not null default 0,
-    HMaker varchar(50) not null default '',
-    HMakeDate varchar(30) not null default '',
-    HChecker varchar(50) not null default '',
-    HCheckDate varchar(30) not null default '',
-    HCloseMan varchar(50) not null default '',
-    HCloseDate varchar(30) not null default '',
-    HDeleteMan varchar(50) not null default '',
-    HDeleteDate varchar(30) not null default '',
-    HUpDater varchar(50) not null default '',
-    HUpDateDate varchar(30) not null default '',
+    like Xt_BaseBillMain including all,
     HName varchar(255) not null default '',
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
@@ -35,14 +21,7 @@ create table if not exists K3_RoutingBillMain (
     HBillStatus int not null default 0);
 
 create table if not exists K3_RoutingBillSub (
-    HInterID bigint not null,
-    HEntryID int not null,
-    HSourceInterID bigint not null default 0,
-    HSourceEntryID bigint not null default 0,
-    HSourceBillType varchar(50) not null default '',
-    HSourceBillNo varchar(50) not null default '',
-    HRelationQty float8 not null default 0,
-    HRelationMoney float8 not null default 0,
+    like Xt_BaseBillSub including all,
     HProcNo int not null default 0,
     HProcID bigint not null default 0,
     HCenterID bigint not null default 0,
@@ -52,8 +31,7 @@ create table if not exists K3_RoutingBillSub (
     HRemark varchar(255) not null default '',
     HCloseMan varchar(50) not null default '',
     HEntryCloseDate timestamp,
-    HCloseType boolean not null default false,
-    primary key (HInterID, HEntryID));
+    HCloseType boolean not null default false);
 
 insert into Gy_BillNoRule (HBillType, HBillName, HPrefix, HLength) values (3301, '工艺路线', 'GYLX', 6)
 on conflict do nothing;
