@@ -284,10 +284,6 @@ namespace PlanM
             }
         }
         /// <summary>
-        /// Like editing, deletion reloads the stored bill, refuses once it has a checker, and asks
-        /// for confirmation before calling DeleteBill.
-        /// </summary>
-        /// <summary>
         /// DataDisplay ShowBill 显示单据: BillOld's bill, read again, in the header, the audit labels and the grid
         /// </summary>
         private void Sub_ShowBill()
@@ -370,6 +366,10 @@ namespace PlanM
             Sub_OperStatus();
         }
 
+        /// <summary>
+        /// Like editing, deletion reloads the stored bill, refuses once it has a checker, and asks
+        /// for confirmation before calling DeleteBill.
+        /// </summary>
         private void Sub_DeleteBill()
         {
             string sErrorInfo = "";

@@ -171,10 +171,6 @@ namespace PlanM
         }
 
         /// <summary>
-        /// Deletes the loaded bill after reloading it and asking for confirmation, refusing if it
-        /// has been audited; on success it moves to a neighbouring bill or clears the form.
-        /// </summary>
-        /// <summary>
         /// DataDisplay ShowBill 显示单据: BillOld's bill, read again, in the header, the audit labels and the grid
         /// </summary>
         private void Sub_ShowBill()
@@ -257,6 +253,10 @@ namespace PlanM
             Sub_OperStatus();
         }
 
+        /// <summary>
+        /// Deletes the loaded bill after reloading it and asking for confirmation, refusing if it
+        /// has been audited; on success it moves to a neighbouring bill or clears the form.
+        /// </summary>
         private void Sub_DeleteBill()
         {
             //删除当前单据
