@@ -10,7 +10,9 @@ insert into Gy_BillNoRule (HBillType, HBillName, HPrefix, HLength) values
     (3613, '设备清单', 'SBQD', 6), (3610, 'SIP', 'SIP', 6), (3611, 'SOP', 'SOP', 6)
 on conflict do nothing;
 
-create table if not exists MI_EquipmentBillMain (
+-- the header columns the five manufacturing-instruction bills share (Model.ClsMI_BaseBillMain): their main tables
+-- (here and in 31_mi_work.sql) are made `like` it
+create table if not exists MI_BaseBillMain (
     like Xt_BaseBillMain including all,
     HMaterID bigint not null default 0,
     HMaterNumber varchar(80) not null default '',
@@ -25,6 +27,8 @@ create table if not exists MI_EquipmentBillMain (
     HUseMan varchar(50) not null default '',
     HUseDate varchar(30) not null default '',
     HRemark varchar(255) not null default '');
+
+create table if not exists MI_EquipmentBillMain (like MI_BaseBillMain including all);
 
 create table if not exists MI_EquipmentBillSub (
     like Xt_BaseBillSub including all,
@@ -60,21 +64,7 @@ left join Gy_ProcMul q on q.HItemID = s.HProcID_S
 left join Gy_WorkTool w on w.HItemID = s.HWorkToolID
 left join Gy_WorkProce r on r.HItemID = s.HWorkProceID;
 
-create table if not exists MI_SIPBillMain (
-    like Xt_BaseBillMain including all,
-    HMaterID bigint not null default 0,
-    HMaterNumber varchar(80) not null default '',
-    HMaterTypeID bigint not null default 0,
-    HUnitID bigint not null default 0,
-    HUnitNumber varchar(80) not null default '',
-    HCusID bigint not null default 0,
-    HMaterNumberByCus varchar(80) not null default '',
-    HName varchar(255) not null default '',
-    HStandard boolean not null default false,
-    HUseFlag varchar(50) not null default '',
-    HUseMan varchar(50) not null default '',
-    HUseDate varchar(30) not null default '',
-    HRemark varchar(255) not null default '');
+create table if not exists MI_SIPBillMain (like MI_BaseBillMain including all);
 
 create table if not exists MI_SIPBillSub (
     like Xt_BaseBillSub including all,
@@ -110,21 +100,7 @@ left join Gy_Customer c on c.HItemID = m.HCusID
 left join Gy_Process p on p.HItemID = s.HProcID
 left join Gy_ProcMul q on q.HItemID = s.HProcID_S;
 
-create table if not exists MI_SOPBillMain (
-    like Xt_BaseBillMain including all,
-    HMaterID bigint not null default 0,
-    HMaterNumber varchar(80) not null default '',
-    HMaterTypeID bigint not null default 0,
-    HUnitID bigint not null default 0,
-    HUnitNumber varchar(80) not null default '',
-    HCusID bigint not null default 0,
-    HMaterNumberByCus varchar(80) not null default '',
-    HName varchar(255) not null default '',
-    HStandard boolean not null default false,
-    HUseFlag varchar(50) not null default '',
-    HUseMan varchar(50) not null default '',
-    HUseDate varchar(30) not null default '',
-    HRemark varchar(255) not null default '');
+create table if not exists MI_SOPBillMain (like MI_BaseBillMain including all);
 
 create table if not exists MI_SOPBillSub (
     like Xt_BaseBillSub including all,

@@ -1,20 +1,6 @@
 -- Machining-program lists (加工程序清单, bill type 3612) and jig and fixture lists (治夹具清单, 3614):
 -- DAL.ClsMI_WorkProceBill and DAL.ClsMI_WorkToolBill.
-create table if not exists MI_WorkProceBillMain (
-    like Xt_BaseBillMain including all,
-    HMaterID bigint not null default 0,
-    HMaterNumber varchar(80) not null default '',
-    HMaterTypeID bigint not null default 0,
-    HUnitID bigint not null default 0,
-    HUnitNumber varchar(80) not null default '',
-    HCusID bigint not null default 0,
-    HMaterNumberByCus varchar(80) not null default '',
-    HName varchar(255) not null default '',
-    HStandard boolean not null default false,
-    HUseFlag varchar(50) not null default '',
-    HUseMan varchar(50) not null default '',
-    HUseDate varchar(30) not null default '',
-    HRemark varchar(255) not null default '');
+create table if not exists MI_WorkProceBillMain (like MI_BaseBillMain including all);
 
 create table if not exists MI_WorkProceBillSub (
     like Xt_BaseBillSub including all,

@@ -1,20 +1,7 @@
 namespace Model
 {
-    /// <summary>Header of the 设备清单 bill: the product it is for and its use.</summary>
-    public class ClsMI_EquipmentBillMain : DBUtility.ClsXt_BaseBillMain
+    /// <summary>Header of the 设备清单 bill.</summary>
+    public class ClsMI_EquipmentBillMain : ClsMI_BaseBillMain
     {
-        public long HMaterID;
-        public string HMaterNumber = "";
-        public long HMaterTypeID;
-        public long HUnitID;
-        public string HUnitNumber = "";
-        public long HCusID;
-        public string HMaterNumberByCus = "";
-        public string HName = "";
-        public bool HStandard;
-        public string HUseFlag = "";
-        public string HUseMan = "";
-        public string HUseDate = "";
-        public string HRemark = "";
     }
 }

@@ -1,20 +1,7 @@
 namespace Model
 {
-    /// <summary>Header of the jig and fixture list (治夹具清单): the product it is for and its use.</summary>
-    public class ClsMI_WorkToolBillMain : DBUtility.ClsXt_BaseBillMain
+    /// <summary>Header of the jig and fixture list (治夹具清单).</summary>
+    public class ClsMI_WorkToolBillMain : ClsMI_BaseBillMain
     {
-        public long HMaterID;
-        public string HMaterNumber = "";
-        public long HMaterTypeID;
-        public long HUnitID;
-        public string HUnitNumber = "";
-        public long HCusID;
-        public string HMaterNumberByCus = "";
-        public string HName = "";
-        public bool HStandard;
-        public string HUseFlag = "";
-        public string HUseMan = "";
-        public string HUseDate = "";
-        public string HRemark = "";
     }
 }
