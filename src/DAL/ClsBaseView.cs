@@ -45,10 +45,24 @@ namespace DAL
         /// <summary>The picker: the rows whose code or name holds the text typed; true, with omodel, on OK.</summary>
         public bool RefreshView()
         {
+            DataGridView grdView = ShowPicker(false);
+            if (grdView == null || grdView.CurrentRow == null)
+                return false;
+            omodel = new T();
+            ClsCN.Fill(omodel, ((DataRowView)grdView.CurrentRow.DataBoundItem).Row);
+            return true;
+        }
+
+        /// <summary>
+        /// Shows the picker dialog over Source (the rows whose code or name holds the text typed, WherePart at
+        /// first), one row or several to choose; its grid on OK, else null.
+        /// </summary>
+        protected DataGridView ShowPicker(bool bMultiSelect)
+        {
             Form frm = new Form { Name = "frmBaseView", Text = "选择", ClientSize = new Size(520, 400), StartPosition = FormStartPosition.CenterParent };
             TextBox txtFind = new TextBox { Name = "txtFind", Text = WherePart, Location = new Point(8, 8), Width = 300 };
             DataGridView grdView = new DataGridView { Name = "grdView", Location = new Point(8, 36), Size = new Size(504, 320),
-                ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false };
+                ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = bMultiSelect };
             Button cmdOK = new Button { Name = "cmdOK", Text = "确定", Location = new Point(356, 366), DialogResult = DialogResult.OK };
             Button cmdCancel = new Button { Text = "取消", Location = new Point(437, 366), DialogResult = DialogResult.Cancel };
             frm.Controls.AddRange(new Control[] { txtFind, grdView, cmdOK, cmdCancel });
@@ -59,11 +73,7 @@ namespace DAL
             txtFind.TextChanged += (s, e) => grdView.DataSource = find();
             grdView.DoubleClick += (s, e) => cmdOK.PerformClick();
             grdView.DataSource = find();
-            if (frm.ShowDialog() != DialogResult.OK || grdView.CurrentRow == null)
-                return false;
-            omodel = new T();
-            ClsCN.Fill(omodel, ((DataRowView)grdView.CurrentRow.DataBoundItem).Row);
-            return true;
+            return frm.ShowDialog() == DialogResult.OK ? grdView : null;
         }
     }
 }
