@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -90,7 +91,7 @@ namespace PlanM.Tests
                     lines.Rows.Cast<DataRow>().Select(r => string.Join(":", new[] { "HEntryID", "HProcID", "HCenterID", "HWorkQty", "HBeginFixQty", "HBeginDayQty", "HFixPrice" }.Select(c => r[c]))));
                 Assert.Equal(op, Routings(materBID).Rows.Cast<DataRow>().Single()["HChecker"]);
                 Assert.Equal(new object[] { 0, 30f }, new[] { "HEntryID", "HWorkQty" }.Select(c => Lines(materBID).Rows[0][c]));
-                Assert.Equal(0, ((DataGridView)Ui.Field(form, "grdMain")).RowCount);
+                Assert.Equal(0, Grid(form, "grdMain").RowCount);
             }
         }
 

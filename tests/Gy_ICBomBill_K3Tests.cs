@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -26,28 +27,7 @@ namespace PlanM.Tests
         /// <summary>Opens a list from the menu, answering its query dialog with 字段 = value (none when value is "").</summary>
         internal static Form OpenList(Ui ui, string caption, string field, string value)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = field;
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = value;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("BOM", caption);
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || value == ""));
-            return list;
-        }
-
-        internal static DataGridView Grid(Form f, string name = "grdMain")
-        {
-            return (DataGridView)Ui.Field(f, name);
-        }
-
-        private static string Text(Form f, string box)
-        {
-            return ((Control)Ui.Field(f, box)).Text;
+            return ui.OpenList("BOM", caption, field, value);
         }
 
         /// <summary>Fills the editor as the user does: parent item and BOM group by their pickers, one line through F7.</summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -44,7 +45,7 @@ namespace PlanM.Tests
             using (ui)
             {
                 Ui.Click(form, "button1");
-                Assert.Equal(rows.Length, ((DataGridView)Ui.Field(form, "grdmain")).Rows.Count);
+                Assert.Equal(rows.Length, Grid(form, "grdmain").Rows.Count);
                 Ui.Click(form, "yl");
             }
             form.Close();

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -36,31 +37,10 @@ namespace PlanM.Tests
             return id;
         }
 
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
-        }
-
-        private static string Text(Form f, string box)
-        {
-            return ((Control)Ui.Field(f, box)).Text;
-        }
-
         /// <summary>Opens a list from the menu; its query dialog is answered with a condition on 单据号.</summary>
         private static Form OpenList(Ui ui, string caption, string billNo)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = "单据号";
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = billNo;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("BOM", caption);
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || billNo == ""));
-            return list;
+            return ui.OpenList("BOM", caption, "单据号", billNo);
         }
 
         /// <summary>Fills a new bill in the editor: the parent, its groups and unit by their buttons; line 0 by F7 on child, line 1 by F7 on child2 then F6 for its unit group.</summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -27,28 +28,7 @@ namespace PlanM.Tests
         /// <summary>Opens the list from the menu; its query dialog is answered with a condition on 单据号.</summary>
         private static Form OpenList(Ui ui, string billNo)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = "单据号";
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = billNo;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("工艺路线", "工艺路线列表");
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || billNo == ""));
-            return list;
-        }
-
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
-        }
-
-        private static string Text(Form f, string name)
-        {
-            return ((Control)Ui.Field(f, name)).Text;
+            return ui.OpenList("工艺路线", "工艺路线列表", "单据号", billNo);
         }
 
         /// <summary>Picks the product with its button and, per step, process, work centre, section and line with F7.</summary>
@@ -265,7 +245,7 @@ namespace PlanM.Tests
                 string billNo = NewBill(ui, 1, 2);
                 Form list = OpenList(ui, billNo);
                 Assert.Equal("查询出 1 张单据|共有 2 条记录", Text(list, "lbldj") + "|" + Text(list, "lbljl"));
-                Assert.Equal(3.0, Convert.ToDouble(((DataGridView)Ui.Field(list, "grdSum")).Rows[0].Cells[Grid(list).Columns["加工数量"].Index].Value));
+                Assert.Equal(3.0, Convert.ToDouble(Grid(list, "grdSum").Rows[0].Cells[Grid(list).Columns["加工数量"].Index].Value));
                 Grid(list).SelectAll();
                 Ui.Click(list, "sy");
                 Assert.Equal("批量使用完毕！", ui.Messages.Last());

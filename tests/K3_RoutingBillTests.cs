@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -55,7 +56,7 @@ namespace PlanM.Tests
             {
                 ((TextBox)Ui.Field(form, "txtHRemark")).Text = sSheet;
                 ((Button)Ui.Field(form, "button1")).PerformClick();
-                Assert.Equal(rows.Length, ((DataGridView)Ui.Field(form, "grdmain")).Rows.Count);
+                Assert.Equal(rows.Length, Grid(form, "grdmain").Rows.Count);
                 Ui.Click(form, "yl");
             }
             form.Close();
@@ -70,30 +71,10 @@ namespace PlanM.Tests
             return (string)Db.Value("select HBillNo from K3_RoutingBillMain where HName=@p0", name);
         }
 
-        private static DataGridView Grid(Form f, string name = "grdMain")
-        {
-            return (DataGridView)Ui.Field(f, name);
-        }
-
         /// <summary>Opens K3工艺路线列表 from the menu; its query dialog is answered with 单据号 = billNo.</summary>
         private static Form OpenList(Ui ui, string billNo)
         {
-            Query(ui, billNo);
-            Form list = Ui.OpenFromMenu("工艺路线", "K3工艺路线列表");
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled && Grid(list).RowCount > 0);
-            return list;
-        }
-
-        private static void Query(Ui ui, string billNo)
-        {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = "单据号";
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = billNo;
-                q.cmdOK.PerformClick();
-            });
+            return ui.OpenList("工艺路线", "K3工艺路线列表", "单据号", billNo);
         }
 
         private static void Invoke(Form f, string method, object args)
@@ -146,7 +127,7 @@ namespace PlanM.Tests
             {
                 Form list = OpenList(ui, billNo);
                 Assert.Equal(2, Grid(list).RowCount);
-                Query(ui, otherNo);
+                ui.Query("单据号", otherNo);
                 Ui.Click(list, "cx");
                 Assert.Equal(new[] { otherNo, otherNo }, Grid(list).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["单据号"].Value));
                 Ui.Click(list, "sx");
@@ -157,7 +138,7 @@ namespace PlanM.Tests
                 ui.On("K3_RoutingBill", f =>
                 {
                     DataGridView g = Grid(f);
-                    shown = string.Join("|", new[] { "txtHBillNo", "txtHName", "txtHMaterID" }.Select(c => ((Control)Ui.Field(f, c)).Text)
+                    shown = string.Join("|", new[] { "txtHBillNo", "txtHName", "txtHMaterID" }.Select(c => Text(f, c))
                         .Concat(new[] { 2, 5, 8, 13 }.Select(c => Convert.ToString(g.Rows[1].Cells[c].Value))));
                     f.Close();
                 });

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -37,28 +38,7 @@ namespace PlanM.Tests
         /// <summary>Opens the list from the menu; its query dialog is answered with a condition on 单据号.</summary>
         private static Form OpenList(Ui ui, string menu, string billNo)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = "单据号";
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = billNo;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("制造指令", menu);
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || billNo == ""));
-            return list;
-        }
-
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
-        }
-
-        private static string Text(Form f, string name)
-        {
-            return ((Control)Ui.Field(f, name)).Text;
+            return ui.OpenList("制造指令", menu, "单据号", billNo);
         }
 
         /// <summary>Types into a cell of the bill grid, as the user does.</summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -55,31 +56,10 @@ namespace PlanM.Tests
             cusID = Db.Item("Gy_Customer", out cus);
         }
 
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
-        }
-
-        private static string Text(Form f, string name)
-        {
-            return ((Control)Ui.Field(f, name)).Text;
-        }
-
         /// <summary>Opens the list from the menu; its query dialog is answered with a condition on 单据号 ("" for all).</summary>
         private static Form OpenList(Ui ui, Kind k, string billNo)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = "单据号";
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = billNo;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("制造指令", k.Menu);
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || billNo == ""));
-            return list;
+            return ui.OpenList("制造指令", k.Menu, "单据号", billNo);
         }
 
         /// <summary>Fills line i of the editor: the typed code and every F7 pick; returns the ids picked.</summary>
@@ -294,7 +274,7 @@ namespace PlanM.Tests
                 string billNo = NewBill(ui, k, "E-01", "E-02");
                 Form list = OpenList(ui, k, billNo);
                 Assert.Equal("查询出 1 张单据|共有 2 条记录", Text(list, "lbldj") + "|" + Text(list, "lbljl"));
-                Assert.Equal(5.0, ((DataGridView)Ui.Field(list, "grdSum")).Rows[0].Cells[Grid(list).Columns["关联数量"].Index].Value);
+                Assert.Equal(5.0, Grid(list, "grdSum").Rows[0].Cells[Grid(list).Columns["关联数量"].Index].Value);
                 string marks = "";
                 foreach (string h in new[] { "关闭", "反关闭", "作废", "撤销作废", "审核", "审核", "反审核" })
                 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -27,23 +28,7 @@ namespace PlanM.Tests
         /// <summary>Opens the list from the menu; its query dialog is answered with a condition (none when value is "").</summary>
         private static Form OpenList(Ui ui, string field, string value)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = field;
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = value;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("生产计划", "计划订单列表");
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || value == ""));
-            return list;
-        }
-
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
+            return ui.OpenList("生产计划", "计划订单列表", field, value);
         }
 
         private static TextBox Box(Form f, string name)
@@ -232,11 +217,11 @@ namespace PlanM.Tests
                 Form list = OpenList(ui, "产品代码", mater);
                 Assert.Equal("查询出 2 张单据|共有 2 条记录", ((Label)Ui.Field(list, "lbldj")).Text + "|" + ((Label)Ui.Field(list, "lbljl")).Text);
                 Assert.Equal(new[] { second, first }, Grid(list).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["单据号"].Value));
-                Assert.Equal(8.0, ((DataGridView)Ui.Field(list, "grdSum")).Rows[0].Cells[Grid(list).Columns["建议订单量"].Index].Value);
+                Assert.Equal(8.0, Grid(list, "grdSum").Rows[0].Cells[Grid(list).Columns["建议订单量"].Index].Value);
                 Db.Run("update Sc_ICMrpResultBillMain_K3 set HAuxPlanQty=6 where HBillNo=@p0", first);
                 Ui.Click(list, "sx");
                 Ui.Wait(() => !((Timer)Ui.Field(list, "timer1")).Enabled);
-                Assert.Equal(11.0, ((DataGridView)Ui.Field(list, "grdSum")).Rows[0].Cells[Grid(list).Columns["建议订单量"].Index].Value);
+                Assert.Equal(11.0, Grid(list, "grdSum").Rows[0].Cells[Grid(list).Columns["建议订单量"].Index].Value);
 
                 string[] previews = new string[2];
                 Action<Form> pickTemplate = f => ((BLL.Gy_OpenTmp)f).cmdOK.PerformClick();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -25,23 +26,7 @@ namespace PlanM.Tests
         /// <summary>Opens the list from the menu; its query dialog is answered with a condition on 单据号.</summary>
         private static Form OpenList(Ui ui, string billNo)
         {
-            ui.On("frmBillQueryCondition_New", f =>
-            {
-                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
-                q.cmbField[0].Text = "单据号";
-                q.cmbCompare[0].Text = "=";
-                q.txtValue[0].Text = billNo;
-                q.cmdOK.PerformClick();
-            });
-            Form list = Ui.OpenFromMenu("生产计划", "预测单列表");
-            Ui.Wait(() => !((Timer)Ui.Field(list, "timer2")).Enabled && !((Timer)Ui.Field(list, "timer1")).Enabled
-                && (Grid(list).RowCount > 0 || billNo == ""));
-            return list;
-        }
-
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
+            return ui.OpenList("生产计划", "预测单列表", "单据号", billNo);
         }
 
         /// <summary>A saved bill of two lines, made through the editor opened by the list's 新增; returns its number.</summary>
@@ -187,7 +172,7 @@ namespace PlanM.Tests
                 string billNo = NewBill(ui, 1, 2);
                 Form list = OpenList(ui, billNo);
                 Assert.Equal("查询出 1 张单据|共有 2 条记录", ((Label)Ui.Field(list, "lbldj")).Text + "|" + ((Label)Ui.Field(list, "lbljl")).Text);
-                Assert.Equal(3.0, ((DataGridView)Ui.Field(list, "grdSum")).Rows[0].Cells[Grid(list).Columns["数量"].Index].Value);
+                Assert.Equal(3.0, Grid(list, "grdSum").Rows[0].Cells[Grid(list).Columns["数量"].Index].Value);
                 Grid(list).SelectAll();
                 Ui.Click(list, "qr");
                 ui.On("Sc_PPOrderBill_K3_Extend", f =>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -43,7 +44,7 @@ namespace PlanM.Tests
             using (ui)
             {
                 ((Button)Ui.Field(form, "button1")).PerformClick();
-                Assert.Equal(rows.Length, ((DataGridView)Ui.Field(form, "grdmain")).Rows.Count);
+                Assert.Equal(rows.Length, Grid(form, "grdmain").Rows.Count);
                 ((ToolStripButton)Ui.Field(form, "yl")).PerformClick();
             }
             return ui;

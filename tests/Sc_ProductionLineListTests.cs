@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using Xunit;
+using static PlanM.Tests.Ui;
 
 namespace PlanM.Tests
 {
@@ -37,11 +38,6 @@ namespace PlanM.Tests
         private static DataRow Status(string taskNo)
         {
             return Db.Table("select * from Sc_ICMOBillStatus_Tmp where HICMOBillNo=@p0", taskNo).Rows[0];
-        }
-
-        private static DataGridView Grid(Form f)
-        {
-            return (DataGridView)Ui.Field(f, "grdMain");
         }
 
         private static string[] Tasks(Form board)

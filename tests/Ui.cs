@@ -157,6 +157,45 @@ namespace PlanM.Tests
             return main.MdiChildren.Last();
         }
 
+        /// <summary>Answers the next query dialog of a list with field = value.</summary>
+        public void Query(string field, string value)
+        {
+            On("frmBillQueryCondition_New", f =>
+            {
+                DBUtility.frmBillQueryCondition_New q = (DBUtility.frmBillQueryCondition_New)f;
+                q.cmbField[0].Text = field;
+                q.cmbCompare[0].Text = "=";
+                q.txtValue[0].Text = value;
+                q.cmdOK.PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Opens a list from the menu, answering its query dialog with field = value, and waits until it has
+        /// refreshed and shows rows (none may show when value is "").
+        /// </summary>
+        public Form OpenList(string sGroup, string sCaption, string field, string value)
+        {
+            Query(field, value);
+            Form list = OpenFromMenu(sGroup, sCaption);
+            Wait(() => !((System.Windows.Forms.Timer)Field(list, "timer2")).Enabled
+                && !((System.Windows.Forms.Timer)Field(list, "timer1")).Enabled
+                && (Grid(list).RowCount > 0 || value == ""));
+            return list;
+        }
+
+        /// <summary>A form's grid, by its field name.</summary>
+        public static DataGridView Grid(Form f, string name = "grdMain")
+        {
+            return (DataGridView)Field(f, name);
+        }
+
+        /// <summary>The text of a form's control, by its field name.</summary>
+        public static string Text(Form f, string name)
+        {
+            return ((Control)Field(f, name)).Text;
+        }
+
         public void Dispose()
         {
             timer.Dispose();
