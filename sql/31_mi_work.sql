@@ -37,7 +37,9 @@ select m.HInterID as hmainid, s.HEntryID as hsubid, m.HBillNo as 单据号, m.HD
        p.HName as 工序, pm.HNumber as 工段代码, pm.HName as 工段, s.HFileType as 文件类型, s.HMakeUserName as 编制人,
        s.HSendDate as 发布日期, s.HPath as 文件存放路径, s.HRelationQty as 关联数量, s.HRelationMoney as 关联金额,
        s.HRemark as 备注, m.HRemark as 表头备注, m.HMaker as 制单人, m.HMakeDate as 制单日期, m.HChecker as 审核人,
-       m.HCheckDate as 审核日期, m.HCloseMan as 关闭人, m.HDeleteMan as 作废人
+       m.HCheckDate as 审核日期, m.HCloseMan as 关闭人, m.HDeleteMan as 作废人,
+       '3612'::varchar as hbilltype, s.HSourceInterID as hsourceinterid, s.HSourceBillType as hsourcebilltype,
+       s.HSourceBillNo as 源单单号
 from MI_WorkProceBillMain m
 join MI_WorkProceBillSub s on s.HInterID = m.HInterID
 left join Gy_Material t on t.HItemID = m.HMaterID
@@ -56,7 +58,9 @@ select m.HInterID as hmainid, s.HEntryID as hsubid, m.HBillNo as 单据号, m.HD
        pm.HNumber as 工段代码, pm.HName as 工段, e.HNumber as 对应加工设备代码, e.HName as 对应加工设备,
        s.HRelationQty as 关联数量, s.HRelationMoney as 关联金额, s.HRemark as 备注, m.HRemark as 表头备注,
        m.HMaker as 制单人, m.HMakeDate as 制单日期, m.HChecker as 审核人, m.HCheckDate as 审核日期,
-       m.HCloseMan as 关闭人, m.HDeleteMan as 作废人
+       m.HCloseMan as 关闭人, m.HDeleteMan as 作废人,
+       '3614'::varchar as hbilltype, s.HSourceInterID as hsourceinterid, s.HSourceBillType as hsourcebilltype,
+       s.HSourceBillNo as 源单单号
 from MI_WorkToolBillMain m
 join MI_WorkToolBillSub s on s.HInterID = m.HInterID
 left join Gy_Material t on t.HItemID = m.HMaterID

@@ -220,6 +220,28 @@ namespace PlanM.Tests
             }
         }
 
+        [Theory, MemberData(nameof(Kinds))]
+        public void CopiedBillIsRefusedTheNumberOfAnExistingBill(string kind)
+        {
+            Kind k = Of(kind);
+            using (Ui ui = new Ui())
+            {
+                string billNo = NewBill(ui, k, "G-01");
+                Form list = OpenList(ui, k, billNo);
+                ui.Messages.Clear();
+                ui.On(k.Bill, f =>
+                {
+                    Ui.Click(f, "fz");
+                    ((TextBox)Ui.Field(f, "txtHBillNo")).Text = billNo;
+                    Ui.Click(f, "bc");
+                    f.Close();
+                });
+                Ui.Click(list, "dj");
+                Assert.Contains("单据号重复！", ui.Messages);
+                Assert.Equal(1L, Db.Value("select count(*) from " + k.Table + "Main where HBillNo=@p0", billNo));
+            }
+        }
+
         /// <summary>增行 and a second line.</summary>
         private static void AddSecondLine(Ui ui, Kind k, Form f)
         {
@@ -332,6 +354,33 @@ namespace PlanM.Tests
                     Assert.Equal(billNo, sheet.GetRow(1).GetCell(Ui.VisibleIndex(Grid(list), "单据号")).StringCellValue);
                     Assert.Equal("F-01", sheet.GetRow(1).GetCell(Ui.VisibleIndex(Grid(list), k.ListTextCol)).StringCellValue);
                 }
+            }
+        }
+
+        [Theory, MemberData(nameof(Kinds))]
+        public void ListTracesTheSourceBillAndTheBillsMadeFromTheSelectedOne(string kind)
+        {
+            Kind k = Of(kind);
+            using (Ui ui = new Ui())
+            {
+                string billNo = NewBill(ui, k, "H-01"), source = "SRC" + Guid.NewGuid().ToString("N").Substring(0, 8), made = "SOP" + source;
+                long mainID = Convert.ToInt64(Db.Value("select HInterID from " + k.Table + "Main where HBillNo=@p0", billNo));
+                Db.Run("update " + k.Table + "Sub set HSourceBillType='3613',HSourceBillNo=@p1 where HInterID=@p0", mainID, source);
+                Db.Run("insert into MI_SOPBillMain (HInterID,HBillNo) select coalesce(max(HInterID),0)+1,@p0 from MI_SOPBillMain", made);
+                Db.Run("insert into MI_SOPBillSub (HInterID,HEntryID,HSourceBillType,HSourceInterID,HSourceBillNo) select HInterID,0,@p1,@p2,@p3 from MI_SOPBillMain where HBillNo=@p0",
+                    made, kind == "Proce" ? "3612" : "3614", mainID, billNo);
+                Form list = OpenList(ui, k, billNo);
+                Grid(list).CurrentCell = Grid(list).Rows[0].Cells[Grid(list).Columns["单据号"].Index];
+                string links = "";
+                foreach (string b in new[] { "shc", "xc" })
+                {
+                    Ui.Click(list, b);
+                    Form link = Application.OpenForms.Cast<Form>().Single(f => f.Name == "frmBillLink");
+                    DataGridView g = (DataGridView)link.Controls["grdLink"];
+                    links += g.Rows[0].Cells[0].Value + "|" + g.Rows[0].Cells[1].Value + ";";
+                    link.Close();
+                }
+                Assert.Equal("3613|" + source + ";3611|" + made + ";", links);
             }
         }
     }
