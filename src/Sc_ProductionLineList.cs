@@ -935,9 +935,9 @@ namespace PlanM
 				openTmp.txtHICMOBillNo.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("任务单号")].Value);
 				openTmp.HSourceInterID = lHInterid;
 				openTmp.txtHSplitNO.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("拆分号")].Value);
-				openTmp.ShowDialog();
-				// The row shows 挂起中 once the dialog closes. The dialog's outcome is not read here.
-				grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("状态")].Value = "挂起中";
+				// The row shows 挂起中 only when the dialog recorded the pause (OK); 取消 leaves it as it was.
+				if (openTmp.ShowDialog() == DialogResult.OK)
+					grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("状态")].Value = "挂起中";
 			}
 			else if (status == "已完工")
 			{

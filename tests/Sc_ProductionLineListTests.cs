@@ -187,6 +187,21 @@ namespace PlanM.Tests
         }
 
         [Fact]
+        public void HangCancelledInItsDialogLeavesTheTaskRunning()
+        {
+            using (Ui ui = new Ui())
+            {
+                string running = Task(1);
+                Form board = OpenBoard(ui);
+                DataGridViewCell cell = Select(board, running);
+                ui.On("Sc_MESHang", f => ((Sc_MESHang)f).cmdCancel.PerformClick());
+                Ui.Click(board, "sc");
+                Assert.Equal("生产中", cell.Value);
+                Assert.Equal(0L, Db.Value("select count(*) from Sc_ICMOPauseBillMain where HSourceInterID=@p0", Status(running)["HInterID"]));
+            }
+        }
+
+        [Fact]
         public void ResumeClosesOnlyTheNewestPauseOfItsTask()
         {
             using (Ui ui = new Ui())
