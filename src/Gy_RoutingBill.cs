@@ -1221,8 +1221,8 @@ namespace PlanM
                            HMyFixWorkDaysCol.ToString() + "," +
                            HRemarkCol.ToString();
             // Col is a comma-separated list of column indices, starting "23,19,5,22,24". It is
-            // handed to initGridLast together with Mod, the time-unit column.
-            string Mod = HTimeUnitCol.ToString();
+            // handed to initGridLast together with Mod, the work-quantity column that the totals row sums.
+            string Mod = HWorkQtyCol.ToString();
             DataGridViewCheckBoxCell cCell;
             DataGridViewCheckBoxCell cCell1;
             DataGridViewComboBoxCell cCell2;

@@ -126,6 +126,24 @@ namespace PlanM.Tests
         }
 
         [Fact]
+        public void EditorTotalsTheWorkQuantityOfItsSteps()
+        {
+            using (Ui ui = new Ui())
+            {
+                string billNo = NewBill(ui, 5, 7);
+                Form list = OpenList(ui, billNo);
+                object total = null;
+                ui.On("Gy_RoutingBill", f =>
+                {
+                    total = Grid(f, "grdSum").Rows[0].Cells[25].Value;
+                    f.Close();
+                });
+                Ui.Click(list, "dj");
+                Assert.Equal(12.0, Convert.ToDouble(total));
+            }
+        }
+
+        [Fact]
         public void BillOpenedFromTheListIsShownModifiedBrowsedCopiedAndDeleted()
         {
             using (Ui ui = new Ui())
