@@ -151,8 +151,10 @@ namespace PlanM.Tests
                 Assert.Equal(new[] { "BOM组没有选择！", "明细行不存在！", "仓库不能为空！", "单据号重复！" }, ui.Messages);
                 Assert.Equal(1, Bom(used).Rows.Count);
 
-                ui.Messages.Clear();
                 list = OpenList(ui, "生产BOM单列表 (K3)", "物料代码", parent);
+                Assert.Contains("单据号重复！", ui.SaveCopyUnderItsNumber(list, "Gy_ICBomBill_K3", used));
+                Assert.Equal(1, Bom(used).Rows.Count);
+                ui.Messages.Clear();
                 Db.Run("update Gy_ICBomBill_K3 set HChecker='x' where HInterID=@p0", id);
                 Ui.Click(list, "sc");
                 Assert.Equal(1, Bom(used).Rows.Count);

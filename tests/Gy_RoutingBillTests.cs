@@ -122,6 +122,8 @@ namespace PlanM.Tests
                 Ui.Click(list, "xz");
                 Assert.Equal(new[] { "产品没有选择！", "明细行不存在！", "第1行，工作中心不能为空", "第1行，加工数量不能为0或者小于0", "单据号重复！" }, ui.Messages);
                 Assert.Equal(1L, Db.Value("select count(*) from Gy_RoutingBillMain where HBillNo=@p0", used));
+                Assert.Contains("单据号重复！", ui.SaveCopyUnderItsNumber(OpenList(ui, used), "Gy_RoutingBill", used));
+                Assert.Equal(1L, Db.Value("select count(*) from Gy_RoutingBillMain where HBillNo=@p0", used));
             }
         }
 

@@ -227,17 +227,7 @@ namespace PlanM.Tests
             using (Ui ui = new Ui())
             {
                 string billNo = NewBill(ui, k, "G-01");
-                Form list = OpenList(ui, k, billNo);
-                ui.Messages.Clear();
-                ui.On(k.Bill, f =>
-                {
-                    Ui.Click(f, "fz");
-                    ((TextBox)Ui.Field(f, "txtHBillNo")).Text = billNo;
-                    Ui.Click(f, "bc");
-                    f.Close();
-                });
-                Ui.Click(list, "dj");
-                Assert.Contains("单据号重复！", ui.Messages);
+                Assert.Contains("单据号重复！", ui.SaveCopyUnderItsNumber(OpenList(ui, k, billNo), k.Bill, billNo));
                 Assert.Equal(1L, Db.Value("select count(*) from " + k.Table + "Main where HBillNo=@p0", billNo));
             }
         }

@@ -134,6 +134,8 @@ namespace PlanM.Tests
                 Assert.Equal(new[] { "生产车间没有选择！", "产品没有选择！", "计量单位没有选择！", "建议订单量不能为0！", "单据号重复！" }, ui.Messages);
                 Assert.Equal(1.0, Bill(used)["HAuxPlanQty"]);
                 Assert.Null(Bill(mine));
+                Assert.Contains("单据号重复！", ui.SaveCopyUnderItsNumber(OpenList(ui, "单据号", used), "Sc_ICMrpResultBill_K3", used));
+                Assert.Equal(1L, Db.Value("select count(*) from Sc_ICMrpResultBillMain_K3 where HBillNo=@p0", used));
             }
         }
 

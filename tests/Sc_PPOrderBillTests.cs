@@ -96,6 +96,8 @@ namespace PlanM.Tests
                 Ui.Click(list, "xz");
                 Assert.Equal(new[] { "明细行不存在！", "预测开始日期不能小于单据日期！", "单据号重复！" }, ui.Messages);
                 Assert.Equal(1, Lines(used).Rows.Count);
+                Assert.Contains("单据号重复！", ui.SaveCopyUnderItsNumber(OpenList(ui, used), "Sc_PPOrderBill_K3", used));
+                Assert.Equal(1, Lines(used).Rows.Count);
             }
         }
 

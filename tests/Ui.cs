@@ -184,6 +184,21 @@ namespace PlanM.Tests
             return list;
         }
 
+        /// <summary>单据 on the list's selected bill; in its editor 复制, the bill's own number typed back, 保存; returns the messages shown.</summary>
+        public List<string> SaveCopyUnderItsNumber(Form list, string kind, string billNo)
+        {
+            Messages.Clear();
+            On(kind, f =>
+            {
+                Click(f, "fz");
+                ((TextBox)Field(f, "txtHBillNo")).Text = billNo;
+                Click(f, "bc");
+                f.Close();
+            });
+            Click(list, "dj");
+            return Messages;
+        }
+
         /// <summary>A form's grid, by its field name.</summary>
         public static DataGridView Grid(Form f, string name = "grdMain")
         {
