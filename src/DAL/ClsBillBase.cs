@@ -114,11 +114,14 @@ namespace DAL
             return true;
         }
 
-        /// <summary>Whether another bill than lID has the number sBillNo.</summary>
-        protected bool BillNoUsed(string sBillNo, long lID)
+        /// <summary>
+        /// Whether another bill than lID has the number sBillNo. A new bill (status Add, also after 复制, when lID
+        /// is still the source's) is checked against every bill.
+        /// </summary>
+        protected bool BillNoUsed(string sBillNo, ClsPub.Enum_BillStatus oStatus, long lID)
         {
             return Convert.ToInt64(new ClsCN().GetTable("select count(*) from " + MainTable + " where HBillNo=@p0 and HInterID<>@p1",
-                sBillNo, lID).Rows[0][0]) > 0;
+                sBillNo, oStatus == ClsPub.Enum_BillStatus.Add ? 0 : lID).Rows[0][0]) > 0;
         }
 
         #region 审核 关闭 作废

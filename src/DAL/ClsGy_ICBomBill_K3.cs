@@ -12,7 +12,7 @@ namespace DAL
         /// <summary>True when another bill than lID has the number, as the editor reads it (true refuses).</summary>
         public bool IsExistBillNo(ref string sReturn, string sBillNo, ClsPub.Enum_BillStatus oStatus, long lID)
         {
-            return BillNoUsed(sBillNo, oStatus == ClsPub.Enum_BillStatus.Add ? 0 : lID);
+            return BillNoUsed(sBillNo, oStatus, lID);
         }
 
         /// <summary>The BOM of an item: the one in use first, else the latest one not voided.</summary>

@@ -11,7 +11,7 @@ namespace DAL
         /// <summary>True when another bill than lID has the number, as the editor reads it (a duplicate is refused).</summary>
         public bool IsExistBillNo(ref string sReturn, string sBillNo, ClsPub.Enum_BillStatus oStatus, long lID)
         {
-            return BillNoUsed(sBillNo, oStatus == ClsPub.Enum_BillStatus.Add ? 0 : lID);
+            return BillNoUsed(sBillNo, oStatus, lID);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace DAL
         /// <summary>True when another bill than lID has the number (a duplicate), as the editor reads it.</summary>
         public bool IsExistBillNo(ref string sReturn, string sBillNo, ClsPub.Enum_BillStatus oStatus, long lID)
         {
-            return BillNoUsed(sBillNo, oStatus == ClsPub.Enum_BillStatus.Add ? 0 : lID);
+            return BillNoUsed(sBillNo, oStatus, lID);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace DAL
         /// <summary>True when the number is free (no other bill than lID has it), as the editor reads it.</summary>
         public bool IsExistBillNo(ref string sReturn, string sBillNo, ClsPub.Enum_BillStatus oStatus, long lID)
         {
-            return !BillNoUsed(sBillNo, oStatus == ClsPub.Enum_BillStatus.Add ? 0 : lID);
+            return !BillNoUsed(sBillNo, oStatus, lID);
         }
 
         /// <summary>
