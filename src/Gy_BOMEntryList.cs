@@ -245,10 +245,11 @@ namespace PlanM
             Gy_ICBomBill_K3 f = new Gy_ICBomBill_K3();
             f.sHMaterID = interid;
             f.BillStatus = ClsPub.Enum_BillStatus.单据新增;
+            f.FormClosed += (s2, e2) => { if (!this.IsDisposed) Display(); };
             f.Show();
 
             // Show does not wait for the new bill, so this refresh runs at once, before that bill
-            // is saved.
+            // is saved. The list is refreshed again when the bill form closes.
             Display();
          
         }

@@ -364,7 +364,7 @@ namespace PlanM.Tests
         }
 
         [Fact]
-        public void BomEntryListShowsEveryEntryMarksSelfMadePartsWithoutABomAndOpensANewBomForOne()
+        public void BomEntryListShowsEveryEntryMarksSelfMadePartsWithoutABomAndOpensANewBomForOneThenRefreshes()
         {
             using (Ui ui = new Ui())
             {
@@ -392,11 +392,12 @@ namespace PlanM.Tests
                 Ui.Call(bel, "grdMain_DoubleClick");
                 Assert.Equal(new[] { "所选物料不是自制件，不允许生成BOM!" }, ui.Messages);
                 string opened = null;
-                ui.On("Gy_ICBomBill_K3", f => { opened = Text(f, "txtHMaterID"); f.Close(); });
+                ui.On("Gy_ICBomBill_K3", f => { opened = Text(f, "txtHMaterID"); MakeBom(parentID, childID, groupID, whID, 2, out id); f.Close(); });
                 g.CurrentCell = row(parentID).Cells["物料代码"];
                 Ui.Call(bel, "grdMain_DoubleClick");
                 Ui.Wait(() => opened != null);
                 Assert.Equal(parent, opened);
+                Assert.NotEqual(System.Drawing.Color.Red, row(parentID).DefaultCellStyle.BackColor);
 
                 string preview = null;
                 ui.On("frmPreview", p => { preview = p.Controls["txtPreview"].Text; p.Close(); });
