@@ -279,7 +279,7 @@ namespace PlanM
                     // A bill that has a checker is approved and cannot be deleted. The bill is
                     // reloaded from the database rather than read from the grid, so the state
                     // checked is the current one.
-                    if (oBill.omodel.HChecker != "")
+                    if (oBill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                     }
