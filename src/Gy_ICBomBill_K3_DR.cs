@@ -117,8 +117,8 @@ namespace PlanM
              o.omodel.HRemark = "EXCEL导入";
              //明细
              int HICItemID, HUnitID, HWhID, HSPID, HProcID, HChildType, HQty, HRelQty, HWasteRate, HRemark2, HRemark3, HRemark4;
-             // These are the same columns as the header's material and unit. Row 0 therefore
-             // supplies both the parent material and the first detail line.
+             // These are the same columns as the header's material and unit. Row 0 supplies
+             // the parent material and the detail lines start at row 1.
              HICItemID = DBUtility.Gy_BaseFun.Fun_GetCol("物料代码", grdmain);
              HUnitID = DBUtility.Gy_BaseFun.Fun_GetCol("计量单位代码", grdmain);
              HChildType = DBUtility.Gy_BaseFun.Fun_GetCol("子项目类型", grdmain);
@@ -134,13 +134,13 @@ namespace PlanM
              long v1 = 0, v2 = 0, v3 = 0, v4 = 0, v5 = 0;
 
             o.DetailColl = new List<Model.ClsGy_ICBomBillSub_K3>();
-             for (int i = 0; i <= grdmain.Rows.Count - 1; i++)
+             for (int i = 1; i <= grdmain.Rows.Count - 1; i++)
              {
                  
                  Model.ClsGy_ICBomBillSub_K3 oICBomBillSub = new Model.ClsGy_ICBomBillSub_K3();
                  // The entry number follows the grid position, not the count of lines kept. If
-                 // grid row 1 is skipped, rows 0 and 2 are saved as entries 1 and 3.
-                 oICBomBillSub.HEntryID = i + 1;
+                 // grid row 2 is skipped, rows 1 and 3 are saved as entries 1 and 3.
+                 oICBomBillSub.HEntryID = i;
                  oICBomBillSub.HRemark = "EXCEL导入";
                  oICBomBillSub.HSourceInterID = 0;
                  oICBomBillSub.HSourceEntryID = 0;
@@ -176,8 +176,7 @@ namespace PlanM
                  {
                      v3 = 0;
                      // A missing warehouse stops the whole save before AddBill, so nothing is
-                     // written. The number shown is the zero-based grid index, so the first data
-                     // row is reported as row 0.
+                     // written. The number shown is the grid index, which is the line number.
                      MessageBox.Show("第" + i.ToString() + "行，仓库不能为空！");
                      return;
                  }
@@ -198,12 +197,12 @@ namespace PlanM
                  {
                      v5 = 0;
                  }
-                 // Rows whose material or unit code is not found are dropped without a message.
-                 // The warehouse check runs first, so such a row with a bad warehouse still stops
-                 // the save.
+                 // Rows whose material or unit code is not found stop the whole save.
+                 // The warehouse check runs first, so its message is shown when both are bad.
                  if (v1 == 0 || v2 == 0 )
                  {
-                     continue;
+                     MessageBox.Show("第" + i.ToString() + "行，物料或计量单位不存在！");
+                     return;
                  }
                  oICBomBillSub.HMaterID = v1;
                  oICBomBillSub.HUnitID = v2;
@@ -228,12 +227,15 @@ namespace PlanM
                  o.DetailColl.Add(oICBomBillSub);
              }
              
-                 // Only success is reported here. On failure the return info is left in
-                 // sExeReturnInfo.
+                 // On failure the return info in sExeReturnInfo is shown.
                  bool tf1 = o.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                  if (tf1)
                  {
                      MessageBox.Show("保存完毕！");
+                 }
+                 else
+                 {
+                     MessageBox.Show("保存失败！" + Pub_Class.ClsPub.sExeReturnInfo);
                  }
              
 
@@ -268,9 +270,9 @@ namespace PlanM
                 fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // ".xlsx" must be tested before ".xls", because ".xls" is also found inside
                 // ".xlsx". A name containing neither leaves workbook as it was.
-                if (fileName.IndexOf(".xlsx") > 0)  //Excel 2007 以上版本
+                if (fileName.ToLower().IndexOf(".xlsx") > 0)  //Excel 2007 以上版本
                     workbook = new XSSFWorkbook(fs);
-                else if (fileName.IndexOf(".xls") > 0) // Excel 2007版本之前
+                else if (fileName.ToLower().IndexOf(".xls") > 0) // Excel 2007版本之前
                     workbook = new HSSFWorkbook(fs);
 
                 if (sheetName != null)
@@ -309,6 +311,10 @@ namespace PlanM
                                     data.Columns.Add(column);
                                 }
                             }
+                            else
+                            {
+                                data.Columns.Add();
+                            }
                         }
                         startRow = sheet.FirstRowNum + 1;
                     }
@@ -327,8 +333,7 @@ namespace PlanM
                         if (row == null) continue; //没有数据的行默认是null　　　　　　　
                         DataRow dataRow = data.NewRow();
                         // Each cell is stored by position j, so column j must exist in the table.
-                        // This relies on the header row having a named cell at each index up to
-                        // cellCount.
+                        // Every header index up to cellCount gets a column, named or not.
                         for (int j = row.FirstCellNum; j < cellCount; ++j)
                         {
                             if (row.GetCell(j) != null) //同理，没有数据的单元格都默认是null
@@ -343,6 +348,7 @@ namespace PlanM
             catch (Exception ex)
             {
                 Console.WriteLine("Exception: " + ex.Message);
+                MessageBox.Show("Exception: " + ex.Message);
                 return null;
             }
         }
@@ -357,8 +363,8 @@ namespace PlanM
             }
             OpenExcelFile.Title = "Open Excel File  ";
             OpenExcelFile.FileName = "";
-            // Only .xls appears in the dialog filter, although the reader also accepts .xlsx.
-            OpenExcelFile.Filter = "Microsoft Office Excel Files(*.xls)|*.xls";
+            // Both .xls and .xlsx appear in the dialog filter, as the reader accepts both.
+            OpenExcelFile.Filter = "Microsoft Office Excel Files(*.xls;*.xlsx)|*.xls;*.xlsx";
             OpenExcelFile.ShowDialog();
             if (OpenExcelFile.FileName != "")
             {

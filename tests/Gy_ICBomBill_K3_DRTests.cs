@@ -59,27 +59,30 @@ namespace PlanM.Tests
         }
 
         [Fact]
-        public void ImportSavesOneBomWithTheRowsWhoseItemAndUnitAreFound()
+        public void ImportSavesOneBomOfTheFirstRowsItemWithALinePerRowBelowIt()
         {
-            Ui ui = Import(new object[] { group, child, unit, 1, 98, "V1", "", "", "否", "普通件", 3, 3, 0.5, wh },
-                           new object[] { group, "NO-SUCH", unit, 1, 98, "V1", "", "", "否", "普通件", 1, 1, 0, wh });
+            Ui ui = Import(new object[] { group, parent, unit, 1, 98, "V1", "", "", "否", "", 0, 0, 0, wh },
+                           new object[] { group, child, unit, 1, 98, "V1", "", "", "否", "普通件", 3, 3, 0.5, wh });
             Assert.Equal(new[] { "保存完毕！" }, ui.Messages);
-            DataRow main = Db.Table("select * from Gy_ICBomBill_K3 where HInterID=@p0", BomOf(childID)).Rows[0];
-            Assert.Equal(new object[] { "EXCEL导入", groupID, childID, unitID, 1.0, 98f, "V1", DateTime.Today.Year, DateTime.Today.Month },
+            DataRow main = Db.Table("select * from Gy_ICBomBill_K3 where HInterID=@p0", BomOf(parentID)).Rows[0];
+            Assert.Equal(new object[] { "EXCEL导入", groupID, parentID, unitID, 1.0, 98f, "V1", DateTime.Today.Year, DateTime.Today.Month },
                 new[] { "HRemark", "HParentID", "HMaterID", "HUnitID", "HQty", "HProdRate", "HVersion", "HYear", "HPeriod" }.Select(c => main[c]));
             Assert.StartsWith("BOM", (string)main["HBillNo"]);
-            DataTable lines = Db.Table("select * from Gy_ICBomBillSub_K3 where HInterID=@p0", BomOf(childID));
+            DataTable lines = Db.Table("select * from Gy_ICBomBillSub_K3 where HInterID=@p0", BomOf(parentID));
             Assert.Single(lines.Rows);
             Assert.Equal(new object[] { childID, unitID, 3.0, 0.5f, whID, "普通件" },
                 new[] { "HMaterID", "HUnitID", "HQty", "HWasteRate", "HWhID", "HChildType" }.Select(c => lines.Rows[0][c]));
         }
 
         [Fact]
-        public void UnknownWarehouseOrAClosedPeriodStopsTheImport()
+        public void UnknownItemOrWarehouseOrAClosedPeriodStopsTheImport()
         {
             Ui ui = Import(new object[] { group, child, unit, 1, 100, "", "", "", "", "", 1, 1, 0, wh },
                            new object[] { group, child, unit, 1, 100, "", "", "", "", "", 1, 1, 0, "NO-SUCH" });
             Assert.Equal(new[] { "第1行，仓库不能为空！" }, ui.Messages);
+            ui = Import(new object[] { group, child, unit, 1, 100, "", "", "", "", "", 1, 1, 0, wh },
+                        new object[] { group, "NO-SUCH", unit, 1, 100, "", "", "", "", "", 1, 1, 0, wh });
+            Assert.Equal(new[] { "第1行，物料或计量单位不存在！" }, ui.Messages);
             Db.Run("update Xt_YearPeriod set HClosed=true where HYear=@p0 and HPeriod=@p1", DateTime.Today.Year, DateTime.Today.Month);
             try
             {
