@@ -207,6 +207,8 @@ namespace PlanM
          new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height),
                    new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -462,6 +464,14 @@ namespace PlanM
         }
         #endregion
 
+        private void Sub_SetPic(string sFile)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = Image.FromFile(sFile);
+            if (oOld != null)
+                oOld.Dispose();
+        }
+
         private void Gy_ICBomBill_Routing_Resize(object sender, EventArgs e)
         {
 
@@ -493,7 +503,7 @@ namespace PlanM
             txtHMakeDate.Text = Pub_Class.ClsPub.GetServerDate(-1);
             txtHChecker.Text = "";
 
-            txtHCloseDate.Text = "";
+            txtHCheckDate.Text = "";
             txtHCloseMan.Text = "";
             txtHCloseDate.Text = "";
             txtHDeleteMan.Text = "";
@@ -602,7 +612,7 @@ namespace PlanM
                         sc.Enabled = false;
                         pic1.Visible = true;
                         // Image.FromFile throws if the picture file is missing under AppPath/Pic.
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPic(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
                     {
@@ -613,7 +623,7 @@ namespace PlanM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPic(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
 
                     // Applied after the check and close branches so that a voided bill overrides
@@ -640,7 +650,7 @@ namespace PlanM
                         gb.Enabled = false;
                         hf.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPic(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
 
                     // In bsOpen the header box is disabled and grid edits are refused through
