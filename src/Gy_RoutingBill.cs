@@ -298,6 +298,8 @@ namespace PlanM
 
             g.DrawLine(myPen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(myPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            myPen.Dispose();
+            g.Dispose();
         }
 
 
@@ -773,11 +775,19 @@ namespace PlanM
             txtHBillNo.Enabled = true;
             txtHBillNo.Focus();
         }
+        private void Sub_SetPicImage(System.Drawing.Image oImage)
+        {
+            System.Drawing.Image oOld = this.pic1.Image;
+            this.pic1.Image = oImage;
+            if (oOld != null)
+                oOld.Dispose();
+        }
         /// <summary>
         /// 状态是否允许可操作
         /// </summary>
         public void Sub_OperStatus()
         {
+            Sub_SetPicImage(null);
             switch (BillStatus)
             {
                 //浏览状态
@@ -825,7 +835,7 @@ namespace PlanM
                                 // Image.FromFile throws when the file is missing, so Checked.jpg,
                                 // Closed.jpg and Deleted.jpg must exist in the Pic folder under
                                 // ClsPub.AppPath.
-                                this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                                Sub_SetPicImage(System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                             }
                             else
                             {
@@ -834,7 +844,7 @@ namespace PlanM
                                 this.xg.Enabled = false;
                                 this.sc.Enabled = false;
                                 this.pic1.Visible = true;
-                                this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                                Sub_SetPicImage(System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                             }
                         }
                         // A voided document overrides everything set above. All editing and
@@ -850,7 +860,7 @@ namespace PlanM
                             this.sh.Enabled = false;
                             this.qsh.Enabled = false;
                             this.pic1.Visible = true;
-                            this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                            Sub_SetPicImage(System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                         }
 
                         // Browse mode locks the header group box and clears grdStatus, which the
