@@ -156,6 +156,7 @@ namespace PlanM
                 }
                 else
                 {
+                    this.BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // Replacing BillOld leaves its HInterID at 0 while txtHBillNo still shows the
                     // deleted number. Sub_Next and Sub_Prev look up neighbours from that text, so
@@ -181,6 +182,13 @@ namespace PlanM
         }
 
 
+
+        private void Sub_SetPic(string sFile)
+        {
+            System.Drawing.Image oldImage = this.pic1.Image;
+            this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + sFile);
+            if (oldImage != null) oldImage.Dispose();
+        }
 
         private void bclk_Click(object sender, EventArgs e)
         {
@@ -271,6 +279,8 @@ namespace PlanM
                 new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));//修改人
             g.DrawLine(p, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height),
                 new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));//修改日期
+            p.Dispose();
+            g.Dispose();
         }
 
             
@@ -673,7 +683,7 @@ namespace PlanM
                             this.pic1.Visible = true;
                             // Image.FromFile throws if the stamp file is missing under
                             // AppPath/Pic.
-                            this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                            this.Sub_SetPic("/Pic/Checked.jpg");
                             
                         }
                         else 
@@ -683,7 +693,7 @@ namespace PlanM
                             this.xg.Enabled = false;
                             this.sc.Enabled = false;
                             this.pic1.Visible = true;
-                            this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                            this.Sub_SetPic("/Pic/Closed.jpg");
                         }
                        
                         
@@ -701,7 +711,7 @@ namespace PlanM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        this.Sub_SetPic("/Pic/Deleted.jpg");
                     }
                     this.Sub_LrtextStatus(false);//lrtext可编辑性
                     // With grdStatus false, Sub_GridKey, grdMain_CellLeave and
@@ -784,6 +794,31 @@ namespace PlanM
             }
             this.txtHName.Text = this.BillOld.omodel.HName;
             this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;//审核人
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;//审核日期
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;//关闭人
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;//关闭日期
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;//作废人
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;//作废日期
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.chkHStandard.Checked = this.BillOld.omodel.HStandard;
+            ClsGy_Unit_View oUnit = new ClsGy_Unit_View();
+            if (oUnit.GetInfoByID(this.BillOld.omodel.HUnitID))
+            {
+                this.txtHUnitID.Text = oUnit.omodel.HName;
+            }
+            this.txtHUnitID.Tag = this.BillOld.omodel.HUnitID.ToString();
+            this.txtHRoutingGroupID.Tag = this.BillOld.omodel.HRoutingGroupID.ToString();
+            this.txtHMainProcID.Tag = this.BillOld.omodel.HMainProcID.ToString();
+            this.txtHMainCenterID.Tag = this.BillOld.omodel.HMainCenterID.ToString();
+            this.cmbHMainTimeUnit.Text = this.BillOld.omodel.HMainTimeUnit;
+            this.txtHMainUnitTime.Text = this.BillOld.omodel.HMainUnitTime.ToString();
+            this.txtHMainWorkQty.Text = this.BillOld.omodel.HMainWorkQty.ToString();
+            this.txtHMainPrice.Text = this.BillOld.omodel.HMainPrice.ToString();
+            this.txtHStdSourceQty.Text = this.BillOld.omodel.HStdSourceQty.ToString();
+            this.txtHAddSourceRate.Text = this.BillOld.omodel.HAddSourceRate.ToString();
+            this.txtHDelSourceRate.Text = this.BillOld.omodel.HDelSourceRate.ToString();
 
             int i;
             i = 0;
@@ -927,6 +962,9 @@ namespace PlanM
                         MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，工作中心不能为空");
                         return false;
                     }
+                    omodelSub.HTimeUnit = ClsPub.isStrNull(this.grdMain.Rows[i].Cells[9].Value);//时间单位
+                    omodelSub.HUnitTime = ClsPub.isLong(this.grdMain.Rows[i].Cells[12].Value);//运行时间
+                    omodelSub.HRemark = ClsPub.isStrNull(this.grdMain.Rows[i].Cells[14].Value);//备注
                     this.BillNew.DetailColl.Add(omodelSub);
                 }
             }
@@ -1090,6 +1128,7 @@ namespace PlanM
                                 if (oProc.RefreshView())
                                 {
                                     grdMain.Rows[sRow].Cells[HProcIDCol].Value = oProc.oModel.HItemID.ToString();
+                                    grdMain.Rows[sRow].Cells[HProcNumberCol].Value = oProc.oModel.HNumber;
                                     grdMain.Rows[sRow].Cells[HProcNameCol].Value = oProc.oModel.HName;                                 
                                     // A picked process defaults the hidden time-unit column to
                                     // "小时" and the run time to 1, as cmdHMainProcID_Click does for
@@ -1106,6 +1145,7 @@ namespace PlanM
                                     // A cancelled process pick sets the ID to 0, so Sub_SaveBill
                                     // skips the row and IsNullRow treats it as empty.
                                     grdMain.Rows[sRow].Cells[HProcIDCol].Value = 0;
+                                    grdMain.Rows[sRow].Cells[HProcNumberCol].Value = "";
                                     grdMain.Rows[sRow].Cells[HProcNameCol].Value = "";                                 
                                 }
                                 break;
@@ -1116,7 +1156,7 @@ namespace PlanM
                                     grdMain.Rows[sRow].Cells[HCenterIDCol].Value = oCenter.oModel.HItemID.ToString();
                                     grdMain.Rows[sRow].Cells[HCenterNumberCol].Value = oCenter.oModel.HNumber;
                                     grdMain.Rows[sRow].Cells[HCenterNameCol].Value = oCenter.oModel.HName;
-                                    oEdit.Text = oCenter.oModel.HNumber;
+                                    oEdit.Text = oCenter.oModel.HName;
                          
                                 }
                                 else

@@ -135,15 +135,16 @@ namespace PlanM.Tests
                 Assert.Equal(2, Grid(list).RowCount);
 
                 string shown = null;
+                Db.Run("update K3_RoutingBillMain set HChecker='审核员' where HBillNo=@p0", otherNo);
                 ui.On("K3_RoutingBill", f =>
                 {
                     DataGridView g = Grid(f);
-                    shown = string.Join("|", new[] { "txtHBillNo", "txtHName", "txtHMaterID" }.Select(c => Text(f, c))
+                    shown = string.Join("|", new[] { "txtHBillNo", "txtHName", "txtHMaterID", "txtHChecker" }.Select(c => Text(f, c))
                         .Concat(new[] { 2, 5, 8, 13 }.Select(c => Convert.ToString(g.Rows[1].Cells[c].Value))));
                     f.Close();
                 });
                 Ui.Click(list, "dj");
-                Assert.Equal(otherNo + "|" + other + "|" + mater + "|20|测试" + proc2ID + "|测试" + centerID + "|6", shown);
+                Assert.Equal(otherNo + "|" + other + "|" + mater + "|审核员|20|测试" + proc2ID + "|测试" + centerID + "|6", shown);
                 Assert.Empty(ui.Messages);
             }
         }
