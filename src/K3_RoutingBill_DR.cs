@@ -57,6 +57,10 @@ namespace PlanM
         public void WriteClass()
         {
             ClsK3_RoutingBill ocls = new ClsK3_RoutingBill();
+            if (grdmain.Rows.Count == 0)
+            {
+                MessageBox.Show("没有可导入的数据", "提示"); return;
+            }
             SQLHelper.ClsCNK3 DContro = new SQLHelper.ClsCNK3();
             // Takes the next bill number for this routing bill; row 0, column 0 of the first table
             // becomes HBillNo.
@@ -91,8 +95,8 @@ namespace PlanM
             ocls.omodel.HPeriod = iPeriod;
             ocls.omodel.HDate = DateTime.Now;
             // Header fields come only from grid row 0, so the first Excel data row sets the name,
-            // product, unit, default flag and main operation for the whole bill. An empty grid has
-            // no row 0 here.
+            // product, unit, default flag and main operation for the whole bill. An empty grid was
+            // stopped above.
             ocls.omodel.HBillNo = objdsa.Tables[0].Rows[0][0].ToString().Trim();
             //获取物料信息
             if (oMater.GetInfoByNumber(ClsPub.isStrNull(grdmain.Rows[0].Cells[iMaterNO].Value)))
@@ -191,9 +195,9 @@ namespace PlanM
                 else
                 {
                     iCenter = 0;
-                    // The row in the message is the 0-based grid index, so the first data row
-                    // shows as 0. Returning drops the whole bill, and no rows are saved.
-                    MessageBox.Show("第" + j.ToString() + "行，工作中心不能为空");
+                    // The row in the message counts data rows from 1. Returning drops the whole
+                    // bill, and no rows are saved.
+                    MessageBox.Show("第" + (j + 1).ToString() + "行，工作中心不能为空");
                     return;
                 }
                 ocls_D.HProcID = iPorc;
@@ -203,7 +207,7 @@ namespace PlanM
                 // the first such row.
                 if (ocls_D.HWorkQty <= 0)
                 {
-                    MessageBox.Show("第" + j.ToString() + "行，加工数量不能为0或者小于0"); return;
+                    MessageBox.Show("第" + (j + 1).ToString() + "行，加工数量不能为0或者小于0"); return;
                 }
                 ocls_D.HProcNo = ClsPub.isInt(grdmain.Rows[j].Cells[iProcNo_D].Value);
                 ocls.DetailColl.Add(ocls_D);
@@ -211,12 +215,16 @@ namespace PlanM
 
             #endregion
 
-            // Save runs only when every row passed. On failure no message is shown here, and the
-            // detail is left in ClsPub.sExeReturnInfo.
+            // Save runs only when every row passed. On failure the detail in
+            // ClsPub.sExeReturnInfo is shown.
             bool bResult = ocls.AddBill(ref ClsPub.sExeReturnInfo);
             if (bResult)
             {
                 MessageBox.Show("保存完毕！");
+            }
+            else
+            {
+                MessageBox.Show("保存失败！" + ClsPub.sExeReturnInfo, "提示");
             }
         }
 
@@ -292,7 +300,7 @@ namespace PlanM
                         //考虑表头行
                         if (isFirstRowColumn)
                         {
-                            for (int i = firstRow.FirstCellNum; i < cellCount; ++i)
+                            for (int i = 0; i < cellCount; ++i)
                             {
                                 ICell cell = firstRow.GetCell(i);
                                 if (cell != null)
@@ -306,6 +314,8 @@ namespace PlanM
                                         data.Columns.Add(column);
                                     }
                                 }
+                                if (data.Columns.Count < i + 1)
+                                    data.Columns.Add(new DataColumn());
                             }
                             // With a header row, data starts on the row after the first physical
                             // row.
@@ -325,8 +335,8 @@ namespace PlanM
                             if (row == null) continue; //没有数据的行默认是null　　　
                             DataRow dataRow = data.NewRow();
                             // Cell j goes to DataTable column j, so header and data columns must
-                            // line up from column 0. A header cell left empty shifts the column
-                            // count.
+                            // line up from column 0. A header cell left empty gets a default
+                            // column name.
                             for (int j = row.FirstCellNum; j < cellCount; ++j)
                                 if (row.GetCell(j) != null)
                                     dataRow[j] = row.GetCell(j).ToString();
@@ -342,6 +352,7 @@ namespace PlanM
             {
                 // Every failure returns null, and the caller then leaves the grid as it was.
                 Console.WriteLine("Exception: " + ex.Message);
+                MessageBox.Show("读取Excel失败：" + ex.Message, "提示");
                 return null;
             }
         }

@@ -102,8 +102,8 @@ namespace PlanM.Tests
         public void AnUnknownCentreABadQuantityOrAClosedPeriodStopsTheImport()
         {
             string name = "路线" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Assert.Equal(new[] { "第1行，工作中心不能为空" }, Import("路线", Step(name, proc1, center, 4, 10), Step(name, proc1, "NO-SUCH", 4, 20)).Messages);
-            Assert.Equal(new[] { "第0行，加工数量不能为0或者小于0" }, Import("路线", Step(name, proc1, center, 0, 10)).Messages);
+            Assert.Equal(new[] { "第2行，工作中心不能为空" }, Import("路线", Step(name, proc1, center, 4, 10), Step(name, proc1, "NO-SUCH", 4, 20)).Messages);
+            Assert.Equal(new[] { "第1行，加工数量不能为0或者小于0" }, Import("路线", Step(name, proc1, center, 0, 10)).Messages);
             Db.Run("update Xt_YearPeriod set HClosed=true where HYear=@p0 and HPeriod=@p1", DateTime.Today.Year, DateTime.Today.Month);
             Ui ui;
             try
