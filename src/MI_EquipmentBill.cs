@@ -388,6 +388,8 @@ namespace PlanM
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
             g.DrawLine(p, new Point(txtHBacker.Left, txtHBacker.Top + txtHBacker.Height), new Point(txtHBacker.Left + txtHBacker.Width, txtHBacker.Top + txtHBacker.Height));
             g.DrawLine(p, new Point(txtHBackDate.Left, txtHBackDate.Top + txtHBackDate.Height), new Point(txtHBackDate.Left + txtHBackDate.Width, txtHBackDate.Top + txtHBackDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         /// <summary>
         /// ControlLocation 控件布局
@@ -851,6 +853,7 @@ namespace PlanM
                         xg.Enabled = true;
                         sc.Enabled = true;
                         pic1.Visible = false;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = null;
                     }
                     else
@@ -867,6 +870,7 @@ namespace PlanM
                             // Image.FromFile throws if the file is missing, so Pic/Checked.jpg,
                             // Closed.jpg and Deleted.jpg must exist under ClsPub.AppPath. Each
                             // file stays locked while its image is in use.
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
 
                         }
@@ -877,6 +881,7 @@ namespace PlanM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                             
                         }
@@ -898,6 +903,7 @@ namespace PlanM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     // In Show, the header group is disabled and the grid takes ViewColor.
@@ -1359,10 +1365,10 @@ namespace PlanM
             int i=-1;
             foreach (BillSelect om in oList)
             {
-                i++;
                 // Only selections whose BillType is "3710" produce a row.
                 if(om.BillType =="3710")
                  {
+                     i++;
                      grdMain.Rows.Add();
                      grdMain.Rows[i].Cells[HTagCol ].Value = "*";
                      oSet=oCn.RunProcReturn("select * from h_v_K3_ICMOProcByMaterType where hmainid=" + om.BillMainID.ToString ()  +" and hsubid=" + om.BillSubID.ToString () ,"h_v_K3_ICMOProcByMaterType");
