@@ -389,6 +389,8 @@ namespace PlanM
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
             g.DrawLine(p, new Point(txtHBacker.Left, txtHBacker.Top + txtHBacker.Height), new Point(txtHBacker.Left + txtHBacker.Width, txtHBacker.Top + txtHBacker.Height));
             g.DrawLine(p, new Point(txtHBackDate.Left, txtHBackDate.Top + txtHBackDate.Height), new Point(txtHBackDate.Left + txtHBackDate.Width, txtHBackDate.Top + txtHBackDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -829,6 +831,7 @@ namespace PlanM
                         this.xg.Enabled = true;
                         this.sc.Enabled = true;
                         this.pic1.Visible = false;
+                        if (this.pic1.Image != null) this.pic1.Image.Dispose();
                         this.pic1.Image = null;
                     }
                     else
@@ -844,6 +847,7 @@ namespace PlanM
                             // Status pictures are loaded from the Pic folder under ClsPub.AppPath
                             // each time status is refreshed; Image.FromFile throws if the file is
                             // missing.
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"); //已审核图片
                         }
                         else
@@ -853,6 +857,7 @@ namespace PlanM
                             this.xg.Enabled = false;
                             this.sc.Enabled = false;
                             this.pic1.Visible = true;
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");  //已关闭图片
                         }
                     }
@@ -869,6 +874,7 @@ namespace PlanM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
+                        if (this.pic1.Image != null) this.pic1.Image.Dispose();
                         this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");  //已作废图片
                     }
 
@@ -900,6 +906,7 @@ namespace PlanM
                     grdStatus = true; //true 允许编辑grd控件
                     this.fz.Enabled = false;
                     this.pic1.Visible = false;
+                    if (this.pic1.Image != null) this.pic1.Image.Dispose();
                     this.pic1.Image = null;
                     break;
                 // Edit mode sets exactly the same controls as add mode.
@@ -923,6 +930,7 @@ namespace PlanM
                     grdStatus = true; //true 允许编辑grd控件
                     this.fz.Enabled = false;
                     this.pic1.Visible = false;
+                    if (this.pic1.Image != null) this.pic1.Image.Dispose();
                     this.pic1.Image = null;
                     break;
             }
@@ -1283,10 +1291,10 @@ namespace PlanM
             int i = -1;
             foreach (BillSelect oBill in oList)
             {
-                i++;
-                // Other bill types are skipped, though the row counter i still advances for them.
+                // Other bill types are skipped, and the row counter i advances only for added rows.
                 if (oBill.BillType == "3710")
                 {
+                    i++;
                     grdMain.Rows.Add();
                     grdMain.Rows[i].Cells[HTagCol].Value = "*";
                     ods = oCN.RunProcReturn("select * from h_v_K3_ICMOProcByMaterType where hmainid=" + oBill.BillMainID + " and hsubid=" + oBill.BillSubID,
