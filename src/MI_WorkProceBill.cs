@@ -438,6 +438,8 @@ namespace PlanM
             oGraphic.DrawLine(oPen, new Point(txtHBacker.Left, txtHBacker.Top + txtHBacker.Height), new Point(txtHBacker.Left + txtHBacker.Width, txtHBacker.Top + txtHBacker.Height));
             //退回日期
             oGraphic.DrawLine(oPen, new Point(txtHBackDate.Left, txtHBackDate.Top + txtHBackDate.Height), new Point(txtHBackDate.Left + txtHBackDate.Width, txtHBackDate.Top + txtHBackDate.Height));
+            oPen.Dispose();
+            oGraphic.Dispose();
 
         }
 
@@ -900,6 +902,7 @@ namespace PlanM
                             pic1.Visible = true;
                             // Stamp images load from the Pic folder under AppPath on each change
                             // of status; Image.FromFile throws if the file is absent.
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
@@ -909,6 +912,7 @@ namespace PlanM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
                     }
@@ -929,6 +933,7 @@ namespace PlanM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     // View always locks the header and grid and clears grdStatus, which makes the
