@@ -398,6 +398,8 @@ namespace PlanM
             formGraphics.DrawLine(myPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
             formGraphics.DrawLine(myPen, new Point(txtHBacker.Left, txtHBacker.Top + txtHBacker.Height), new Point(txtHBacker.Left + txtHBacker.Width, txtHBacker.Top + txtHBacker.Height));
             formGraphics.DrawLine(myPen, new Point(txtHBackDate.Left, txtHBackDate.Top + txtHBackDate.Height), new Point(txtHBackDate.Left + txtHBackDate.Width, txtHBackDate.Top + txtHBackDate.Height));
+            myPen.Dispose();
+            formGraphics.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -777,6 +779,7 @@ namespace PlanM
                             xg.Enabled = true;
                             sc.Enabled = true;
                             pic1.Visible = false;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = null;
                         }
                         else if (this.txtHCloseMan.Text.Trim() == "" && this.txtHChecker.Text.Trim() != "")
@@ -788,6 +791,7 @@ namespace PlanM
                             pic1.Visible = true;
                             // FromFile throws if the image is missing under ClsPub.AppPath +
                             // "/Pic".
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
@@ -797,6 +801,7 @@ namespace PlanM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
 
@@ -816,6 +821,7 @@ namespace PlanM
                             sh.Enabled = false;
                             qsh.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                         }
 
@@ -1261,9 +1267,9 @@ namespace PlanM
             int i = -1;
             foreach (BillSelect oModel in oList)
             {
-                i = i + 1;
                 if (oModel.BillType == "3710")
                 {
+                    i = i + 1;
                     grdMain.Rows.Add();
                     grdMain.Rows[i].Cells[HTagCol].Value = "*";
                     SelectDataSet = CN.RunProcReturn("select * from h_v_K3_ICMOProcByMaterType where hmainid=" + oModel.BillMainID.ToString() + " and hsubid=" + oModel.BillSubID.ToString()
