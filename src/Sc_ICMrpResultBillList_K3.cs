@@ -291,7 +291,7 @@ namespace PlanM
                     {
                         // An order with a checker recorded is approved and cannot be deleted. This
                         // check runs after the confirmation, on the record just reloaded.
-                        if (oBill.omodel.HChecker != "")
+                        if (oBill.omodel.HChecker.Trim() != "")
                         {
                             MessageBox.Show("单据已经审核,不能删除！", "提示");
                             return;
