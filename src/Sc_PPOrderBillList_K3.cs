@@ -561,6 +561,11 @@ namespace PlanM
             {
                 MessageBox.Show("确认成功!", "提示");
             }
+            else
+            {
+                MessageBox.Show("确认失败!原因:" +
+                    ClsPub.sExeReturnInfo, "提示");
+            }
         }
 
         private void gg_Click(object sender, EventArgs e)
