@@ -123,10 +123,10 @@ namespace PlanM
                 Submodel.HCusID = HCusID;
                 Submodel.HQty = Pub_Class.ClsPub.isDoule(grdmain.Rows[row].Cells[TempQty].Value);
                 Submodel.HBeginDate = Pub_Class.ClsPub.isDate(grdmain.Rows[row].Cells[TempSrcDate].Value);
-                // HDate holds the time of day as well, so a start date of today at midnight is
-                // already earlier than it and is rejected. The first such row cancels the whole
-                // import, and earlier rows are not saved either.
-                if (Submodel.HBeginDate < omodel.omodel.HDate)
+                // Only the date part of HDate is compared, so a start date of today is accepted.
+                // The first earlier row cancels the whole import, and earlier rows are not saved
+                // either.
+                if (Submodel.HBeginDate < omodel.omodel.HDate.Date)
                 {
                     System.Windows.Forms.MessageBox.Show("预测开始日期不能小于单据日期！", "提示");
                     return;
@@ -138,12 +138,16 @@ namespace PlanM
             }
 
             // Every row can be skipped, and AddBill is still called with an empty detail list. Its
-            // message goes into the shared sExeReturnInfo; only success is shown here.
+            // message goes into the shared sExeReturnInfo, which is shown when saving fails.
             bool flag = omodel.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
 
             if (flag)
             {
                 MessageBox.Show("保存完毕！");
+            }
+            else
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
             }
              
       
@@ -181,8 +185,7 @@ namespace PlanM
             
                 try
                 {
-                    // The stream stays open in the fs field after reading, so the file remains
-                    // held by this process.
+                    // The stream is held in the fs field while reading and is closed afterwards.
                     fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     // ".xlsx" is checked first because ".xls" is also a prefix of it. A name with
                     // neither extension leaves workbook unchanged, which may be the previous
@@ -219,21 +222,22 @@ namespace PlanM
                         //Excel第一行为标题时
                         if (isFirstRowColumn)
                         {
-                            // Header cells that are missing add no column. That shifts later
-                            // columns left, so dataRow[j] can go past the columns and throw.
-                            for (int j = firstRow.FirstCellNum; j < cellCount; ++j)
+                            // Header cells that are missing add a column with a default name, so
+                            // every column index matches the cell index used by dataRow[j].
+                            for (int j = 0; j < cellCount; ++j)
                             {
                                 NPOI.SS.UserModel.ICell cell = firstRow.GetCell(j);
-                                if (cell != null)
+                                if (cell == null)
+                                {
+                                    data.Columns.Add(new DataColumn());
+                                }
+                                else
                                 {
                                     // StringCellValue throws on a numeric header cell, which ends
                                     // the import with null.
                                     string cellValue = cell.StringCellValue;
-                                    if (cellValue != null)
-                                    {
-                                        DataColumn column = new DataColumn(cellValue);
-                                        data.Columns.Add(column);
-                                    }
+                                    DataColumn column = new DataColumn(cellValue);
+                                    data.Columns.Add(column);
                                 }
                             }
                             //第一行列名 因此读取 sheet.FirstRowNum+1 开始的行
@@ -274,8 +278,13 @@ namespace PlanM
 
                 catch (Exception ex)
                 {
-                    Console.WriteLine("Exception: " + ex.Message);
+                    MessageBox.Show("导入失败：" + ex.Message, "提示");
                     return null;
+                }
+                finally
+                {
+                    if (fs != null)
+                        fs.Close();
                 }
 
         }

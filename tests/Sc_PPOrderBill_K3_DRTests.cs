@@ -59,7 +59,7 @@ namespace PlanM.Tests
         [Fact]
         public void ImportSavesOneBillWithTheRowsWhoseMaterialAndUnitAreFound()
         {
-            string begin = DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");
+            string begin = DateTime.Today.ToString("yyyy-MM-dd"), end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");
             Ui ui = Import(new object[] { cus, mater, unit, 25, begin, end },
                            new object[] { cus, "NO-SUCH", unit, 5, begin, end });
 
@@ -71,7 +71,7 @@ namespace PlanM.Tests
             Assert.Equal(DateTime.Today.Month, main["HPeriod"]);
             DataTable lines = Db.Table("select * from Sc_PPOrderBillSub_K3 where HInterID=@p0", LastBill());
             Assert.Single(lines.Rows);
-            Assert.Equal(new object[] { cusID, materID, unitID, 25.0, DateTime.Today.AddDays(2), DateTime.Today.AddDays(9) },
+            Assert.Equal(new object[] { cusID, materID, unitID, 25.0, DateTime.Today, DateTime.Today.AddDays(9) },
                 new[] { "HCusID", "HMaterID", "HUnitID", "HQty", "HBeginDate", "HEndDate" }.Select(c => lines.Rows[0][c]));
         }
 
