@@ -724,13 +724,13 @@ namespace PlanM
 			// Tag is "0" whenever no workshop is chosen, and then only the date filter applies.
 			if (Pub_Class.ClsPub.isLong(txtHWorkShopID.Tag) != 0)
 			{
-				// Rows are kept only when the date is strictly before the picker's date, compared
-				// as the picker's short-format text.
-				sConHDate = $" and 日期<'{dtpHDate.Text}' and HDeptID={Pub_Class.ClsPub.isLong(txtHWorkShopID.Tag)}";
+				// Rows are kept up to and including the picker's date, compared as the picker's
+				// short-format text.
+				sConHDate = $" and 日期<='{dtpHDate.Text}' and HDeptID={Pub_Class.ClsPub.isLong(txtHWorkShopID.Tag)}";
 			}
 			else
 			{
-				sConHDate = " and 日期<'" + dtpHDate.Text + "' ";
+				sConHDate = " and 日期<='" + dtpHDate.Text + "' ";
 			}
 			// sCondition is placed directly after the view name, so it must begin with its own
 			// where clause. Without it, "where 1=1" lets the " and" filters follow unchanged.
@@ -834,8 +834,10 @@ namespace PlanM
 			frmKB.lblLJS.Text = Pub_Class.ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("汇报数量")].Value);
 			// Defect rate is defects divided by reported quantity, shown as a raw fraction: 5
 			// defects of 200 reported shows 0.025.
-			frmKB.lblZBLL.Text = Pub_Class.ClsPub.isStrNull(Pub_Class.ClsPub.isDoule(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("不良数量")].Value) / Pub_Class.ClsPub.isDoule(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("汇报数量")].Value));
+			double dHBSL = Pub_Class.ClsPub.isDoule(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("汇报数量")].Value);
+			frmKB.lblZBLL.Text = dHBSL == 0 ? "" : Pub_Class.ClsPub.isStrNull(Pub_Class.ClsPub.isDoule(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("不良数量")].Value) / dHBSL);
 			frmKB.ShowDialog();
+			frmKB.Dispose();
 		}
 
 		private int Fun_GetCol(string sCol)

@@ -75,11 +75,11 @@ namespace PlanM.Tests
         }
 
         [Fact]
-        public void BoardShowsTheTasksBeforeTheDateByStatusResourceAndWorkshop()
+        public void BoardShowsTheTasksUpToTheDateByStatusResourceAndWorkshop()
         {
             using (Ui ui = new Ui())
             {
-                string waiting = Task(0, -1, childID), running = Task(1, -2, parentID), done = Task(3), hung = Task(2), later = Task(0, 1);
+                string waiting = Task(0, -1, childID), running = Task(1, -2, parentID), done = Task(3, 0), hung = Task(2), later = Task(0, 1);
                 string other = Task(0, -1, 0, Db.Item("K3_Department", out string otherDept));
                 Form board = Ui.OpenFromMenu("生产计划", "产线MES系统");
                 Ui.Wait(() => !((Timer)Ui.Field(board, "timer2")).Enabled && !((Timer)Ui.Field(board, "timer1")).Enabled);
