@@ -224,7 +224,7 @@ namespace PlanM
                 // HChecker) is never deleted.
                 if (MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
-                    if (obill.omodel.HChecker != "")
+                    if (obill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                         return;

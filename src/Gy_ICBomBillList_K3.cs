@@ -221,7 +221,7 @@ namespace PlanM
                                System.Windows.Forms.DialogResult.OK)
                 {
                     // A bill with a non-empty checker is refused only after the user confirms.
-                    if (oBill.omodel.HChecker != "")
+                    if (oBill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示"); return;
                     }

@@ -84,7 +84,7 @@ namespace PlanM
             }
             // Deletion is allowed only while HChecker is empty, that is, before the bill is
             // approved.
-            IsSuccess = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HChecker== "";
+            IsSuccess = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HChecker.Trim()== "";
             if (!IsSuccess)
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示"); return;

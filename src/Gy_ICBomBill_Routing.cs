@@ -68,7 +68,7 @@ namespace PlanM
                 return;
             }
 
-            bOK = BillOld.omodel.HChecker != "";
+            bOK = BillOld.omodel.HChecker.Trim() != "";
             if (bOK == true)
             {
                 MessageBox.Show("此单据已经被审核，不允许审核", "提示");

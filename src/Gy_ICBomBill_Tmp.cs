@@ -190,7 +190,7 @@ namespace PlanM
                 return;
             }
 
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;

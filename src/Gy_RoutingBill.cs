@@ -137,7 +137,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            BRet = (BillOld.omodel.HChecker != "");
+            BRet = (BillOld.omodel.HChecker.Trim() != "");
             if (BRet)
             {
                 MessageBox.Show("此单据已经被审核，不允许修改", "提示");
@@ -161,7 +161,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            BRet = (BillOld.omodel.HChecker != "");
+            BRet = (BillOld.omodel.HChecker.Trim() != "");
             if (BRet)
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");

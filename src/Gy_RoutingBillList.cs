@@ -227,7 +227,7 @@ namespace PlanM
                 {
                     // An approved routing cannot be deleted. This check runs after the user has
                     // already confirmed.
-                    if (oBill.omodel.HChecker != "")
+                    if (oBill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                        return;

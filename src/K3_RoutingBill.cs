@@ -113,7 +113,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            if (this.BillOld.omodel.HChecker != "")//如果已经被审核，那么提示
+            if (this.BillOld.omodel.HChecker.Trim() != "")//如果已经被审核，那么提示
             {
                 MessageBox.Show("此单据已经被审核，不允许修改", "提示");
                 return;
@@ -140,7 +140,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            if (this.BillOld.omodel.HChecker != "")//如果已经被审核，那么提示
+            if (this.BillOld.omodel.HChecker.Trim() != "")//如果已经被审核，那么提示
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;

@@ -271,7 +271,7 @@ namespace PlanM
                 {
                     // Approved documents cannot be deleted. HChecker holds the approver and is
                     // empty while unapproved.
-                    if (oBill.omodel.HChecker != "")
+                    if (oBill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                         return;

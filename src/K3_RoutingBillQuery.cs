@@ -323,7 +323,7 @@ namespace PlanM
                     MessageBox.Show(@"单据当前处于不能删除状态,不能删除！", @"提示"); return;
                 }
 
-                if (oFind.omodel.HChecker != "")
+                if (oFind.omodel.HChecker.Trim() != "")
                 {
                     MessageBox.Show(@"单据已经审核,不能删除！", @"提示"); return;
                 }

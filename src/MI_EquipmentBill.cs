@@ -130,7 +130,7 @@ namespace PlanM
             }
             // A non-empty HChecker means approved. Approved bills cannot be edited or deleted,
             // matching the buttons Sub_OperStatus disables.
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             {
                 MessageBox.Show("此单据已经被审核，不允许修改", "提示");
                 return;
@@ -155,7 +155,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;

@@ -242,7 +242,7 @@ namespace PlanM
                 {
                     // A non-empty HChecker means the bill is approved, and approved bills are
                     // never deleted from here. The check runs after the user confirms.
-                    if(oBill.omodel.HChecker!="")
+                    if(oBill.omodel.HChecker.Trim()!="")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                         return;

@@ -269,7 +269,7 @@ namespace PlanM
             }
             else
             {
-                if (BillOld.omodel.HChecker != "")
+                if (BillOld.omodel.HChecker.Trim() != "")
                 {
                     MessageBox.Show("此单据已经被审核，不允许修改", "提示");
                     return;
@@ -380,7 +380,7 @@ namespace PlanM
             }
             else
             {
-                if (BillOld.omodel.HChecker != "")
+                if (BillOld.omodel.HChecker.Trim() != "")
                 {
                     MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                     return;

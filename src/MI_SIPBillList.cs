@@ -884,7 +884,7 @@ namespace PlanM
                 
                 // A non-empty checker name marks the bill as checked, and this path never deletes
                 // a checked bill.
-                b = oBill.omodel.HChecker != "";
+                b = oBill.omodel.HChecker.Trim() != "";
                 if (b)
                 {
                     MessageBox.Show("单据已经审核,不能删除！", "提示");

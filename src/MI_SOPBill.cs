@@ -152,7 +152,7 @@ namespace PlanM
 
             // A nonempty HChecker means the bill is audited, and editing is refused until the
             // audit is reversed.
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             //单据已经审核
             {
                 MessageBox.Show("此单据已经被审核，不允许修改", "提示");
@@ -267,7 +267,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             //单据已经审核
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");

@@ -852,7 +852,7 @@ namespace PlanM
                 // HChecker value cannot be deleted.
                 if (DialogResult.OK == MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel))
                 {
-                    if (((DBUtility.ClsXt_BaseBillMain)oBill.omodel).HChecker != "")
+                    if (((DBUtility.ClsXt_BaseBillMain)oBill.omodel).HChecker.Trim() != "")
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                     else
                     {

@@ -166,7 +166,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            else if (((ClsMI_WorkProceBill)BillOld).omodel.HChecker != "")
+            else if (((ClsMI_WorkProceBill)BillOld).omodel.HChecker.Trim() != "")
             {
                 // A non-empty HChecker blocks editing, so an audited bill must have its audit
                 // reversed (Sub_AbandonCheck) before it can be changed.
@@ -200,7 +200,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            else if (((ClsMI_WorkProceBill)BillOld).omodel.HChecker != "")
+            else if (((ClsMI_WorkProceBill)BillOld).omodel.HChecker.Trim() != "")
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;

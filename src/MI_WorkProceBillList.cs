@@ -886,7 +886,7 @@ namespace PlanM
                     System.Windows.Forms.MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
                 {
                     // A non-empty HChecker marks the bill as approved.
-                    if (theBill.omodel.HChecker != "")
+                    if (theBill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                         return;

@@ -164,7 +164,7 @@ namespace PlanM
             }
             // A bill with any checker name cannot be edited. The test reads the reloaded model,
             // not txtHChecker.
-            ReturnValue = !(BillOld.omodel.HChecker != "");
+            ReturnValue = !(BillOld.omodel.HChecker.Trim() != "");
             if (!ReturnValue)
             {
                 MessageBox.Show("此单据已经被审核，不允许修改", "提示");
@@ -191,7 +191,7 @@ namespace PlanM
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
             }
-            ReturnValue = !(BillOld.omodel.HChecker != "");
+            ReturnValue = !(BillOld.omodel.HChecker.Trim() != "");
             if (!ReturnValue)
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");

@@ -848,7 +848,7 @@ namespace PlanM
                     // A non-empty HChecker marks the bill as approved. Approved bills cannot be
                     // deleted. This check runs after the user confirms, on the freshly loaded
                     // bill.
-                    if (oBill.omodel.HChecker != "")
+                    if (oBill.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                         return;

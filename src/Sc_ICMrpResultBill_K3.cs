@@ -1693,7 +1693,7 @@ namespace PlanM
                 return;
             }
             // A checked bill is recognised by a non-empty HChecker and may not be deleted.
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;

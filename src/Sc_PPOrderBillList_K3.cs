@@ -273,7 +273,7 @@ namespace PlanM
             {
                 if (MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
-                    if (oBillTmp.omodel.HChecker != "")
+                    if (oBillTmp.omodel.HChecker.Trim() != "")
                     {
                         MessageBox.Show("单据已经审核,不能删除！", "提示");
                         return;

@@ -153,7 +153,7 @@ namespace PlanM
                 return;
             }
             // A document with a non-empty HChecker cannot be deleted.
-            if (BillOld.omodel.HChecker != "")
+            if (BillOld.omodel.HChecker.Trim() != "")
             {
                 MessageBox.Show("此单据已经被审核，不允许删除", "提示");
                 return;
