@@ -297,7 +297,7 @@ namespace PlanM
 
                     if (isFirstRowColumn)
                     {
-                        for (int i = firstRow.FirstCellNum; i < cellCount; ++i)
+                        for (int i = 0; i < cellCount; ++i)
                         {
                             ICell cell = firstRow.GetCell(i);
                             if (cell != null)
@@ -350,6 +350,11 @@ namespace PlanM
                 Console.WriteLine("Exception: " + ex.Message);
                 MessageBox.Show("Exception: " + ex.Message);
                 return null;
+            }
+            finally
+            {
+                if (fs != null)
+                    fs.Close();
             }
         }
 

@@ -275,9 +275,9 @@ namespace PlanM
                     // Checks ".xlsx" first because ".xls" is also a substring of ".xlsx". Any
                     // other extension leaves workbook unset, and the exception that follows is
                     // caught below.
-                    if (fileName.IndexOf(".xlsx") > 0) // 2007版本
+                    if (fileName.ToLower().IndexOf(".xlsx") > 0) // 2007版本
                         workbook = new XSSFWorkbook(fs);
-                    else if (fileName.IndexOf(".xls") > 0) // 2003版本
+                    else if (fileName.ToLower().IndexOf(".xls") > 0) // 2003版本
                         workbook = new HSSFWorkbook(fs);
                     if (sheetName != null)
                     {
@@ -368,8 +368,8 @@ namespace PlanM
             }
             OpenExcelFile.Title = "Open Excel File  ";
             OpenExcelFile.FileName = "";
-            // Only .xls is offered, although ExcelToDataTable also reads .xlsx.
-            OpenExcelFile.Filter = "Microsoft Office Excel Files(*.xls)|*.xls";
+            // Both .xls and .xlsx are offered, as ExcelToDataTable reads both.
+            OpenExcelFile.Filter = "Microsoft Office Excel Files(*.xls;*.xlsx)|*.xls;*.xlsx";
             OpenExcelFile.ShowDialog();
             // A cancelled dialog leaves FileName empty because it was cleared just above.
             if (OpenExcelFile.FileName != "")

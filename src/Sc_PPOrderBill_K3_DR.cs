@@ -190,10 +190,10 @@ namespace PlanM
                     // ".xlsx" is checked first because ".xls" is also a prefix of it. A name with
                     // neither extension leaves workbook unchanged, which may be the previous
                     // file's workbook, or null.
-                    if (fileName.IndexOf(".xlsx") > 0)
+                    if (fileName.ToLower().IndexOf(".xlsx") > 0)
                         // 2007版本
                         workbook = new NPOI.XSSF.UserModel.XSSFWorkbook(fs);
-                    else if (fileName.IndexOf(".xls") > 0)
+                    else if (fileName.ToLower().IndexOf(".xls") > 0)
                         // 2003版本
                         workbook = new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
 
@@ -304,9 +304,8 @@ namespace PlanM
             }
             OpenExcelFile.Title = "Open Excel File  ";
             OpenExcelFile.FileName = "";
-            // Only .xls files are offered, so the .xlsx branch in ExcelToDataTable is used only
-            // when ExcelToDataTable is called directly.
-            OpenExcelFile.Filter = "Microsoft Office Excel Files(*.xls)|*.xls";
+            // Both .xls and .xlsx files are offered, as ExcelToDataTable reads both.
+            OpenExcelFile.Filter = "Microsoft Office Excel Files(*.xls;*.xlsx)|*.xls;*.xlsx";
             OpenExcelFile.ShowDialog();
 
             if (OpenExcelFile.FileName != "")
