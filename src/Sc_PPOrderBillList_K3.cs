@@ -621,6 +621,11 @@ namespace PlanM
                 {
                     MessageBox.Show("更改成功!", "提示");
                 }
+                else
+                {
+                    MessageBox.Show("更改失败!原因:" +
+                        ClsPub.sExeReturnInfo, "提示");
+                }
             }
         }
     }
