@@ -1329,9 +1329,9 @@ namespace PlanM
             int k = -1;
             foreach (BillSelect oRow in oList)
             {
-                k++;
                 if (oRow.BillType == "3710")
                 {//生产任务单
+                    k++;
                     grdMain.Rows.Add();
                     grdMain.Rows[k].Cells[0].Value = "*";
                     oDataSet = cn.RunProcReturn("select * from h_v_K3_ICMOProcByMaterType where hmainid=" + oRow.BillMainID + " and hsubid=" + oRow.BillSubID, "h_v_K3_ICMOProcByMaterType");

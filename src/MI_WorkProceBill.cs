@@ -1374,9 +1374,9 @@ namespace PlanM
             int j = -1;
             foreach (BillSelect oBillSelect in oList)
             {
-                j = j + 1;
                 if (oBillSelect.BillType == "3710")
                 {
+                    j = j + 1;
                     grdMain.Rows.Add();
                     grdMain.Rows[j].Cells[0].Value = "*";
                     // The query text is built from BillMainID and BillSubID, and only the first
