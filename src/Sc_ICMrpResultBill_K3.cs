@@ -2168,6 +2168,7 @@ namespace PlanM
                         pic1.Visible = true;
                         // Image.FromFile throws FileNotFoundException if the picture is missing
                         // under AppPath/Pic. The same holds for Closed.jpg and Deleted.jpg.
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
@@ -2180,6 +2181,7 @@ namespace PlanM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
                     // This block runs after the check/close block, so a voided bill disables edit,
@@ -2204,6 +2206,7 @@ namespace PlanM
                         gb.Enabled = false;
                         hf.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     Sub_LrtextStatus(false);

@@ -358,6 +358,8 @@ namespace PlanM
                 new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height),
                 new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
 
+            l.Dispose();
+            gp.Dispose();
         }
         //调整控件布局
         private void Sub_ControlLocation()
@@ -764,6 +766,7 @@ namespace PlanM
                                 this.pic1.Visible = true;
                                 // The stamp image is read from the Pic folder under ClsPub.AppPath
                                 // each time this branch runs.
+                                if (this.pic1.Image != null) this.pic1.Image.Dispose();
                                 this.pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Checked.jpg");
                             }
                             else
@@ -775,6 +778,7 @@ namespace PlanM
                                 this.xg.Enabled = false;
                                 this.sc.Enabled = false;
                                 this.pic1.Visible = true;
+                                if (this.pic1.Image != null) this.pic1.Image.Dispose();
                                 this.pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Closed.jpg");
                             }
                         }
@@ -799,6 +803,7 @@ namespace PlanM
                             this.gb.Enabled = false;
                             this.hf.Enabled = false;
                             this.pic1.Visible = true;
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg");
                         }
                         // Show mode always locks the header and marks the grid as not editable.
