@@ -1,4 +1,4 @@
--- Manufacturing instructions I (issue 10): the equipment list (设备清单, bill type 3613), SIP (3610) and SOP (3611)
+-- Manufacturing instructions: the equipment list (设备清单, bill type 3613), SIP (3610) and SOP (3611)
 -- bills: DAL.ClsMI_EquipmentBill / ClsMI_SIPBill / ClsMI_SOPBill, their list views, rights and number rules.
 
 insert into Gy_UserRight (HUserName, HRightName)
