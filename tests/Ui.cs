@@ -24,6 +24,7 @@ namespace PlanM.Tests
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
         private readonly Dictionary<string, Queue<Action<Form>>> answers = new Dictionary<string, Queue<Action<Form>>>();
         private readonly HashSet<Form> answered = new HashSet<Form>();
+        private readonly List<Form> openBefore = Application.OpenForms.Cast<Form>().ToList();
 
         public Ui()
         {
@@ -211,8 +212,12 @@ namespace PlanM.Tests
             return ((Control)Field(f, name)).Text;
         }
 
+        /// <summary>Closes the windows opened while it lived, the newest first, then stops answering.</summary>
         public void Dispose()
         {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Except(openBefore).Reverse().ToList())
+                if (!f.IsDisposed)
+                    f.Close();
             timer.Dispose();
             if (Error != null)
                 throw new Exception("in a dialog: " + Error.Message, Error);
