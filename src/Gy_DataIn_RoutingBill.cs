@@ -70,6 +70,8 @@ namespace PlanM
             string sno = "";
             string mNo = "";
             int i;
+            // Products whose stored routings this run has already replaced (覆盖).
+            System.Collections.Generic.HashSet<long> oReplaced = new System.Collections.Generic.HashSet<long>();
 
             // Header text lookup returns -1 when the title is absent. The defaults set on the
             // fields are always overwritten here.
@@ -162,8 +164,8 @@ namespace PlanM
                         return;
                     }
                     // Only consecutive rows with the same code are grouped. If a code reappears
-                    // after another code, that later block becomes a separate bill, and its delete
-                    // by HMaterID removes the bill saved for the earlier block.
+                    // after another code, that later block becomes a separate bill beside the
+                    // earlier block's.
                     if (sno == Pub_Class.ClsPub.isStrNull(grdMain.Rows[i].Cells[HMaterNumberCol].Value))
                     {
                         if (this.oMaterHlp.GetInfoByNumber(material))
@@ -198,11 +200,10 @@ namespace PlanM
                         var connection = new SQLHelper.ClsCN();
                         bool flagUpDate = false;
                         DataSet DtstMain = connection.RunProcReturn("Select HMaterID from Gy_RoutingBillMain Where HMaterID=" + BillNew.omodel.HMaterID.ToString(), "Gy_RoutingBillMain");
-                        // Both branches delete the routings stored for this HMaterID before the
-                        // new bill is added.
+                        // 追加 adds the bill beside the routings stored for this HMaterID; 覆盖
+                        // deletes those first, once per product in a run.
                         if (checkadd.Checked == true)//追加
                         {
-                            BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                             flagUpDate = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                             // A failed save stops the import. Bills already saved for earlier
                             // products stay saved, and no count message is shown.
@@ -216,7 +217,8 @@ namespace PlanM
                         }
                         else//覆盖
                         {
-                            BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
+                            if (oReplaced.Add(BillNew.omodel.HMaterID))
+                                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                             flagUpDate = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                             if (flagUpDate == false)
                             {
@@ -275,7 +277,8 @@ namespace PlanM
             {
                 var connection = new SQLHelper.ClsCN();
                 bool flagUpDate = false;
-                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
+                if (checkadd.Checked == false && oReplaced.Add(BillNew.omodel.HMaterID))
+                    BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                 flagUpDate = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                 if (flagUpDate == false)
                 {

@@ -205,6 +205,8 @@ namespace PlanM
         {
             string b = "";//物料代码 
             string prefix = ""; //前缀
+            // Products whose stored routings this run has already replaced (覆盖).
+            System.Collections.Generic.HashSet<long> oReplaced = new System.Collections.Generic.HashSet<long>();
             // Fun_GetCol returns -1 when the header text is absent. Each of these headers must
             // match the spreadsheet title exactly.
             HMaterNumberCol = DBUtility.Gy_BaseFun.Fun_GetCol("产品代码", this.grdMain);
@@ -319,6 +321,21 @@ namespace PlanM
                 MessageBox.Show("没有找到【工序类型】的标题", "提示");
                 return;
             }
+            if (HMyWorkDaysCol == -1)
+            {
+                MessageBox.Show("没有找到【生产周期】的标题", "提示");
+                return;
+            }
+            if (HMyFixWorkDaysCol == -1)
+            {
+                MessageBox.Show("没有找到【固定生产天数】的标题", "提示");
+                return;
+            }
+            if (HSubStdEmpQtyCol == -1)
+            {
+                MessageBox.Show("没有找到【人数】的标题", "提示");
+                return;
+            }
             // Validation runs over every row and reports all unknown names together before
             // anything is written. A failure here leaves the database untouched.
             if (!Checkdata())
@@ -347,9 +364,8 @@ namespace PlanM
                 j = -1;
             }
 
-            // Rows must be sorted by product code. A code that reappears after a different code
-            // starts a second bill. DeleteByMaterID then removes the first one, so only the later
-            // group survives.
+            // Rows should be sorted by product code. A code that reappears after a different code
+            // starts a second bill beside the first.
             for (int i = 0; i <= grdMain.Rows.Count - 1; i++)
             {
                 //前面相同的话，直接WriteClass(i)
@@ -411,10 +427,7 @@ namespace PlanM
                         DataSet dsMaterIDList = cn.RunProcReturn("Select HMaterID from Gy_RoutingBillMain Where HMaterID=" + BillNew.omodel.HMaterID.ToString(), "Gy_RoutingBillMain");
                         if (checkadd.Checked)
                         {
-                            // Any existing routing for the product is deleted before the add, so
-                            // each product keeps exactly one routing.
-                            BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
-
+                            // 追加: the bill is added beside any routing stored for the product.
                             sqlReturn = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                             if (sqlReturn)
                             {
@@ -429,7 +442,9 @@ namespace PlanM
                         }
                         else
                         {
-                            BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
+                            // 覆盖: the product's stored routings are deleted once per run.
+                            if (oReplaced.Add(BillNew.omodel.HMaterID))
+                                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                             sqlReturn = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                             if (sqlReturn)
                             {
@@ -498,7 +513,8 @@ namespace PlanM
             {
                 SQLHelper.ClsCN cn = new SQLHelper.ClsCN();
                 bool sqlReturn = false;
-                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
+                if (!checkadd.Checked && oReplaced.Add(BillNew.omodel.HMaterID))
+                    BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                 sqlReturn = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                 if (sqlReturn)
                 {

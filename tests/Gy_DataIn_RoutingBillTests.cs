@@ -75,11 +75,13 @@ namespace PlanM.Tests
         }
 
         [Fact]
-        public void ImportSavesAnApprovedRoutingPerProductReplacingItsOldOnes()
+        public void ImportSavesAnApprovedRoutingPerProductReplacingItsOldOnesOrBesideThemWhenAppending()
         {
             using (Ui ui = new Ui())
             {
                 Form form = Ui.OpenFromMenu("工艺路线", "工艺路线导入");
+                CheckBox append = (CheckBox)Ui.Field(form, "checkadd");
+                append.Checked = false;
                 Run(ui, form, Sheet(Head, Row(materA, proc1ID, centerID, 5)));
                 Run(ui, form, Sheet(Head, Row(materA, proc1ID, centerID, 10), Row(materA, proc2ID, centerID, 20), Row(materB, proc2ID, centerID, 30)));
                 Assert.Equal(new[] { "导入完毕:共1个工艺路线", "导入完毕:共2个工艺路线" }, ui.Messages);
@@ -92,15 +94,22 @@ namespace PlanM.Tests
                 Assert.Equal(op, Routings(materBID).Rows.Cast<DataRow>().Single()["HChecker"]);
                 Assert.Equal(new object[] { 0, 30f }, new[] { "HEntryID", "HWorkQty" }.Select(c => Lines(materBID).Rows[0][c]));
                 Assert.Equal(0, Grid(form, "grdMain").RowCount);
+                // A product met again further down is not deleted by its own later block; with 追加 the old routings stay.
+                Run(ui, form, Sheet(Head, Row(materB, proc1ID, centerID, 40), Row(materA, proc1ID, centerID, 50), Row(materB, proc2ID, centerID, 60)));
+                append.Checked = true;
+                Run(ui, form, Sheet(Head, Row(materA, proc2ID, centerID, 70)));
+                Assert.Equal(new[] { "40", "60" }, Lines(materBID).Rows.Cast<DataRow>().Select(r => r["HWorkQty"].ToString()).OrderBy(q => q));
+                Assert.Equal(new[] { "50", "70" }, Lines(materAID).Rows.Cast<DataRow>().Select(r => r["HWorkQty"].ToString()).OrderBy(q => q));
             }
         }
 
         [Fact]
-        public void NewImportKeepsSectionLineAndUserOfEveryBillAndRestartsEntriesOnEachRun()
+        public void NewImportKeepsSectionLineAndUserOfEveryBillRestartsEntriesOnEachRunAndAppendsOrReplaces()
         {
             using (Ui ui = new Ui())
             {
                 Form form = Ui.OpenFromMenu("工艺路线", "工艺路线导入（新）");
+                ((CheckBox)Ui.Field(form, "checkadd")).Checked = false;
                 Run(ui, form, Sheet(HeadNew, Row(materA, proc1ID, centerID, 5, "测试" + sectID, "测试" + lineID), Row(materB, proc1ID, centerID, 6)));
                 object firstUser = Routings(materAID).Rows[0]["HUseMan"];
                 Run(ui, form, Sheet(HeadNew, Row(materA, proc1ID, centerID, 10, "测试" + sectID, "测试" + lineID), Row(materA, proc2ID, centerID, 20),
@@ -116,11 +125,15 @@ namespace PlanM.Tests
                         "HChangeMould", "HMyWorkDays", "HMyFixWorkDays" }.Select(c => lines.Rows[0][c])
                         .Concat(new[] { "HEntryID", "HProcID_S", "HCenterID_S" }.Select(c => lines.Rows[1][c])));
                 Assert.Equal(0, Lines(materBID).Rows[0]["HEntryID"]);
+                Run(ui, form, Sheet(HeadNew, Row(materB, proc1ID, centerID, 40), Row(materA, proc1ID, centerID, 50), Row(materB, proc2ID, centerID, 60)));
+                ((CheckBox)Ui.Field(form, "checkadd")).Checked = true;
+                Run(ui, form, Sheet(HeadNew, Row(materA, proc2ID, centerID, 70)));
+                Assert.Equal(new[] { 2, 2 }, new[] { materAID, materBID }.Select(m => Routings(m).Rows.Count));
             }
         }
 
         [Fact]
-        public void RowsWithUnknownProcessCentreSectionOrLineAreListedAndNothingIsSaved()
+        public void RowsWithUnknownProcessCentreSectionOrLineOrAMissingTitleAreReportedAndNothingIsSaved()
         {
             using (Ui ui = new Ui())
             {
@@ -133,6 +146,9 @@ namespace PlanM.Tests
                 Assert.Equal("[测试-1]工序不存在\r\n[测试-2]工作中心不存在\r\n", errors[0]);
                 Assert.Equal("[无此工段]工段不存在\r\n[无此产线]产线不存在\r\n[测试-2]工作中心不存在\r\n", errors[1]);
                 Assert.Empty(ui.Messages);
+                Run(ui, Ui.OpenFromMenu("工艺路线", "工艺路线导入（新）"), Sheet(HeadNew.Select(h => h == "生产周期" ? "周期" : h).ToArray(),
+                    Row(materA, proc1ID, centerID, 5)));
+                Assert.Equal(new[] { "没有找到【生产周期】的标题" }, ui.Messages);
                 Assert.Equal(0, Routings(materAID).Rows.Count + Routings(materBID).Rows.Count);
             }
         }
