@@ -201,7 +201,7 @@ namespace PlanM
                         bool flagUpDate = false;
                         DataSet DtstMain = connection.RunProcReturn("Select HMaterID from Gy_RoutingBillMain Where HMaterID=" + BillNew.omodel.HMaterID.ToString(), "Gy_RoutingBillMain");
                         // 追加 adds the bill beside the routings stored for this HMaterID; 覆盖
-                        // deletes those first, once per product in a run.
+                        // deletes those once the bill is saved, once per product in a run.
                         if (checkadd.Checked == true)//追加
                         {
                             flagUpDate = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
@@ -217,13 +217,13 @@ namespace PlanM
                         }
                         else//覆盖
                         {
-                            if (oReplaced.Add(BillNew.omodel.HMaterID))
-                                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                             flagUpDate = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                             if (flagUpDate == false)
                             {
                                 return;
                             }
+                            if (oReplaced.Add(BillNew.omodel.HMaterID))
+                                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID, BillNew.omodel.HInterID);
 
                             c++;
                             BillNew.CheckBill(BillNew.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
@@ -277,13 +277,13 @@ namespace PlanM
             {
                 var connection = new SQLHelper.ClsCN();
                 bool flagUpDate = false;
-                if (checkadd.Checked == false && oReplaced.Add(BillNew.omodel.HMaterID))
-                    BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                 flagUpDate = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                 if (flagUpDate == false)
                 {
                     return;
                 }
+                if (checkadd.Checked == false && oReplaced.Add(BillNew.omodel.HMaterID))
+                    BillNew.DeleteByMaterID(BillNew.omodel.HMaterID, BillNew.omodel.HInterID);
 
                 c++;
                 BillNew.CheckBill(BillNew.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);

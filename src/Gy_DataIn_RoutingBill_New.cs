@@ -442,12 +442,12 @@ namespace PlanM
                         }
                         else
                         {
-                            // 覆盖: the product's stored routings are deleted once per run.
-                            if (oReplaced.Add(BillNew.omodel.HMaterID))
-                                BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
+                            // 覆盖: once the bill is saved, the product's other stored routings are deleted, once per run.
                             sqlReturn = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                             if (sqlReturn)
                             {
+                                if (oReplaced.Add(BillNew.omodel.HMaterID))
+                                    BillNew.DeleteByMaterID(BillNew.omodel.HMaterID, BillNew.omodel.HInterID);
                                 c = c + 1;
                                 BillNew.CheckBill(BillNew.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
                             }
@@ -513,11 +513,11 @@ namespace PlanM
             {
                 SQLHelper.ClsCN cn = new SQLHelper.ClsCN();
                 bool sqlReturn = false;
-                if (!checkadd.Checked && oReplaced.Add(BillNew.omodel.HMaterID))
-                    BillNew.DeleteByMaterID(BillNew.omodel.HMaterID);
                 sqlReturn = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
                 if (sqlReturn)
                 {
+                    if (!checkadd.Checked && oReplaced.Add(BillNew.omodel.HMaterID))
+                        BillNew.DeleteByMaterID(BillNew.omodel.HMaterID, BillNew.omodel.HInterID);
                     c = c + 1;
                     BillNew.CheckBill(BillNew.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
                 }

@@ -66,8 +66,7 @@ namespace PlanM
 
             long HCusID = 0, HMaterID = 0, HUnitID = 0;
             omodel.DetailColl = new List<Model.ClsSc_PPOrderBillSub_K3>();
-            // HEntryID is the grid row plus one, so skipped rows leave gaps. For example, if row 1
-            // of 0..2 is skipped, the saved entries are 1 and 3.
+            // HEntryID is the grid row plus one.
             for (int row = 0; row <= grdmain.Rows.Count - 1; row++)
             {
                 Model.ClsSc_PPOrderBillSub_K3 Submodel = new Model.ClsSc_PPOrderBillSub_K3();
@@ -112,11 +111,11 @@ namespace PlanM
                     HUnitID = 0;
                 }
 
-                // Rows whose item or unit code is not found are dropped silently and never
-                // reported to the user.
+                // A row whose item or unit code is not found stops the import; nothing is saved.
                 if (HMaterID == 0 || HUnitID == 0)
                 {
-                    continue;
+                    MessageBox.Show("第" + (row + 1).ToString() + "行，物料或计量单位不存在！", "提示");
+                    return;
                 }
                 Submodel.HMaterID = HMaterID;
                 Submodel.HUnitID = HUnitID;
@@ -137,8 +136,13 @@ namespace PlanM
                 omodel.DetailColl.Add(Submodel);
             }
 
-            // Every row can be skipped, and AddBill is still called with an empty detail list. Its
-            // message goes into the shared sExeReturnInfo, which is shown when saving fails.
+            // A sheet without rows saves no bill. AddBill's message goes into the shared
+            // sExeReturnInfo, which is shown when saving fails.
+            if (omodel.DetailColl.Count == 0)
+            {
+                MessageBox.Show("没有可导入的数据", "提示");
+                return;
+            }
             bool flag = omodel.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
 
             if (flag)

@@ -129,6 +129,12 @@ namespace PlanM.Tests
                 ((CheckBox)Ui.Field(form, "checkadd")).Checked = true;
                 Run(ui, form, Sheet(HeadNew, Row(materA, proc2ID, centerID, 70)));
                 Assert.Equal(new[] { 2, 2 }, new[] { materAID, materBID }.Select(m => Routings(m).Rows.Count));
+                // A bill that fails to save (its 模具编号 is longer than the column) leaves the product's routings in place.
+                ((CheckBox)Ui.Field(form, "checkadd")).Checked = false;
+                object[] tooLong = Row(materA, proc1ID, centerID, 80);
+                tooLong[13] = new string('M', 81);
+                Run(ui, form, Sheet(HeadNew, tooLong, Row(materB, proc1ID, centerID, 90)));
+                Assert.Equal(new[] { 2, 2 }, new[] { materAID, materBID }.Select(m => Routings(m).Rows.Count));
             }
         }
 

@@ -57,11 +57,10 @@ namespace PlanM.Tests
         }
 
         [Fact]
-        public void ImportSavesOneBillWithTheRowsWhoseMaterialAndUnitAreFound()
+        public void ImportSavesOneBillWithALineForEachRow()
         {
             string begin = DateTime.Today.ToString("yyyy-MM-dd"), end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");
-            Ui ui = Import(new object[] { cus, mater, unit, 25, begin, end },
-                           new object[] { cus, "NO-SUCH", unit, 5, begin, end });
+            Ui ui = Import(new object[] { cus, mater, unit, 25, begin, end });
 
             Assert.Equal(new[] { "保存完毕！" }, ui.Messages);
             DataRow main = Db.Table("select * from Sc_PPOrderBillMain_K3 where HInterID=@p0", LastBill()).Rows[0];
@@ -76,9 +75,12 @@ namespace PlanM.Tests
         }
 
         [Fact]
-        public void StartDateBeforeTodayOrClosedPeriodStopsTheImport()
+        public void UnknownMaterialOrUnitNoRowsStartDateBeforeTodayOrClosedPeriodStopsTheImport()
         {
             string end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");
+            Assert.Equal(new[] { "第2行，物料或计量单位不存在！" }, Import(new object[] { cus, mater, unit, 1, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), end },
+                new object[] { cus, "NO-SUCH", unit, 5, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), end }).Messages);
+            Assert.Equal(new[] { "没有可导入的数据" }, Import().Messages);
             Ui ui = Import(new object[] { cus, mater, unit, 1, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), end },
                            new object[] { cus, mater, unit, 1, DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), end });
             Assert.Equal(new[] { "预测开始日期不能小于单据日期！" }, ui.Messages);

@@ -26,12 +26,12 @@ namespace DAL
             return base.ModifyBill(lID, ref sReturn);
         }
 
-        /// <summary>Deletes every routing of the product lMaterID (an import replaces them).</summary>
-        public bool DeleteByMaterID(long lMaterID)
+        /// <summary>Deletes every routing of the product lMaterID but lKeepID (an import replaces them with the bill it has saved).</summary>
+        public bool DeleteByMaterID(long lMaterID, long lKeepID)
         {
             ClsCN cn = new ClsCN();
-            cn.Execute("delete from Gy_RoutingBillSub where HInterID in (select HInterID from Gy_RoutingBillMain where HMaterID=@p0)", lMaterID);
-            cn.Execute("delete from Gy_RoutingBillMain where HMaterID=@p0", lMaterID);
+            cn.Execute("delete from Gy_RoutingBillSub where HInterID in (select HInterID from Gy_RoutingBillMain where HMaterID=@p0 and HInterID<>@p1)", lMaterID, lKeepID);
+            cn.Execute("delete from Gy_RoutingBillMain where HMaterID=@p0 and HInterID<>@p1", lMaterID, lKeepID);
             return true;
         }
 
